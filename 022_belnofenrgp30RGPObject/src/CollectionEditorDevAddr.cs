@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using System.ComponentModel.Design;
+using System.ComponentModel;
+
+namespace belnofen.rgp30.RGPObject
+{
+    /// <summary>
+    /// Collection editor for DevAddress arrays; entries can be edited but not removed.
+    /// </summary>
+    public class CollectionEditorDevAddr : CollectionEditor
+    {
+        private Type _t;
+        private List<DevAddress> _items = new List<DevAddress>();
+
+        public CollectionEditorDevAddr(Type type)
+            : base(typeof(List<DevAddress>))
+        {
+            _t = type;
+        }
+
+        protected override CollectionForm CreateCollectionForm()
+        {
+            CollectionForm collectionForm = base.CreateCollectionForm();
+
+            // Hides the second child of the form's first control, relying on the framework's
+            // internal form layout.
+            collectionForm.Controls[0].Controls[1].Visible = false;
+
+            collectionForm.Text = Properties.Resources.TXT_DEV_ADDR_COLLECTION_EDITOR;
+            return collectionForm;
+        }
+
+        protected override Type CreateCollectionItemType()
+        {
+            return typeof(List<DevAddress>);
+        }
+
+
+        protected override bool CanRemoveInstance(object value)
+        {
+            return false;
+        }
+
+
+        protected override bool CanSelectMultipleInstances()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// editValue must be a DevAddress array, or the cast throws.
+        /// </summary>
+        protected override object[] GetItems(object editValue)
+        {
+            _items = new List<DevAddress>((DevAddress[])editValue);
+            return (DevAddress[])editValue;
+        }
+
+        /// <summary>
+        /// Returns a new DevAddress array in the edited order.
+        /// </summary>
+        protected override object SetItems(object editValue, object[] value)
+        {
+            object[] objs = value;
+            List<DevAddress> lib = new List<DevAddress>();
+            foreach (object obj in objs)
+            {
+                lib.Add((DevAddress)obj);
+            }
+            return lib.ToArray();
+        }
+
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+        {
+            return (DevAddress[])base.EditValue(context, provider, value);
+        }
+    }
+}

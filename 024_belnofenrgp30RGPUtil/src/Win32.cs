@@ -1,0 +1,9 @@
+namespace belnofen.rgp30.RGPUtil
+{
+    /// <summary>
+    /// Holds no members here.
+    /// </summary>
+    class Win32
+    {
+    }
+}
