@@ -396,7 +396,7 @@ namespace belnofen.rgp30.SlaveDriver.DeviceMemory
 					// SWAP is written only for 32-bit and float types; the bitwise test assumes
 					// those AccessType members are distinct flag bits, so a combined value with
 					// any of them also writes SWAP.
-					if((s.type & (AccessType.I32 | AccessType.U32 | AccessType.FLOAT)) != 0){
+					if((s.type & (AccessType.I32 | AccessType.U32 | AccessType.Float)) != 0){
 						_xml.WriteValue("SWAP", SwapToString(s.swap));			//	ﾊﾞｲﾄ逆転
 					}
 					_xml.TagClose("DEVICE");
@@ -428,7 +428,7 @@ namespace belnofen.rgp30.SlaveDriver.DeviceMemory
 					_xml.WriteValue("LENGTH", ld.device_length.ToString());										//	PGﾃﾞﾊﾞｲｽ長
 					_xml.WriteValue("NO", ld.device_no.ToString());							//	対象PGﾃﾞﾊﾞｲｽ番号
 					_xml.WriteValue("BIT", ld.bit.ToString());								//	BIT位置
-					if((ld.type & (AccessType.I32 | AccessType.U32 | AccessType.FLOAT)) != 0){
+					if((ld.type & (AccessType.I32 | AccessType.U32 | AccessType.Float)) != 0){
 						_xml.WriteValue("SWAP", SwapToString(ld.swap));						//	ﾊﾞｲﾄ逆転
 					}
 					_xml.TagClose("DEVICE");
@@ -488,14 +488,14 @@ namespace belnofen.rgp30.SlaveDriver.DeviceMemory
 			// Matched by exact value, so a combination of access flags falls to the default and is
 			// saved as an empty string.
 			switch (_m) {
-				case AccessType.BIT:		ret = "Bit";		break;
+				case AccessType.Bit:		ret = "Bit";		break;
 				case AccessType.I8: 		ret = "I8";;		break;
 				case AccessType.U8:			ret = "U8";;		break;
 				case AccessType.I16:		ret = "I16";		break;
 				case AccessType.U16:		ret = "U16";		break;
 				case AccessType.I32:		ret = "I32";		break;
 				case AccessType.U32:		ret = "U32";		break;
-				case AccessType.FLOAT:		ret = "Float";		break;
+				case AccessType.Float:		ret = "Float";		break;
 				default:				ret = "";				break;
 			}
 			return(ret);

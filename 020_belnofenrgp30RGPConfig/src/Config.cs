@@ -49,6 +49,7 @@ namespace belnofen.rgp30.RGPConfig
             XmlSerializer xsRO = new XmlSerializer(typeof(RO));
             try
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(_pathRO));
                 using (StreamWriter srRO = new StreamWriter(_pathRO))
                 {
                     xsRO.Serialize(srRO, _ro);
