@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
+using Stubs.OleDb;
 
 namespace belnofen.rgp30.RGPData
 {
@@ -38,6 +38,11 @@ namespace belnofen.rgp30.RGPData
             }
 
             _command = new OleDbCommand(_sql, _cnn, _tran);
+            // The other options are the values of the "?" marks in the select, in order.
+            for (int i = (options.Length > 0 && options[0] is bool) ? 1 : 0; i < options.Length; i++)
+            {
+                _command.Parameters.Add(new OleDbParameter("", options[i]));
+            }
             _adapter = new OleDbDataAdapter(_command);
             // The builder creates the insert, update and delete commands that Update uses, from
             // the select text and its key columns.

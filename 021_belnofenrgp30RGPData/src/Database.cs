@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
+using Stubs.OleDb;
 
 
 namespace belnofen.rgp30.RGPData

@@ -207,7 +207,7 @@ namespace belnofen.rgp30.RGPObject
 				{
 					// The clear is written out before the copy so that the master's default rows
 					// never mix with the copied ones.
-					cDst.Table.Rows.Clear();
+					foreach (DataRow rowDel in cDst.Table.Select()) { rowDel.Delete(); }
 					cDst.Update();
 					foreach (DataRow rowSrc in cSrc.Table.Rows)
 					{
