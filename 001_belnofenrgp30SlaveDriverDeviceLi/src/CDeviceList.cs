@@ -87,7 +87,7 @@ namespace belnofen.rgp30.SlaveDriver.DeviceList
                     // file.
                     foreach (var type in Assembly.LoadFrom(s).GetTypes())
                     {
-                        if( ! type.IsInterface )
+                        if( ! type.IsInterface && ! type.IsAbstract && typeof(CSlaveDriver).IsAssignableFrom(type) )
                         { 
                             CSlaveDriver     d1;
 
@@ -193,7 +193,7 @@ namespace belnofen.rgp30.SlaveDriver.DeviceList
                 // throws. The catch turns that into false with both outputs left at -1.
                 drv             = DriverList?.Find(x => x.DriverCode == _drivercode);
                 return drv.drv.DRV_GetDeviceDefault(_mode, _accesstype,
-                    ref tmp_devicecode, ref tmp_no);
+                    out tmp_devicecode, out tmp_no);
             }
             catch (Exception)
             {
@@ -308,7 +308,7 @@ namespace belnofen.rgp30.SlaveDriver.DeviceList
 
             // Both outputs stay -1 when dev is null or the driver leaves them unchanged.
             ret = dev?.DRV_GetDeviceDefault(_mode, _accesstype, 
-                        ref tmp_devicecode , ref tmp_no) ?? false;
+                        out tmp_devicecode , out tmp_no) ?? false;
 
             _devicecode  = tmp_devicecode;
             _no          = tmp_no;

@@ -49,7 +49,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverFAM3{
         static readonly DeviceElement[] device = {
             new DeviceElement(){
                 dev_name = "I", 
-                dev_code = (uint)DEV.DEV_I,
+                dev_code = (int)DEV.DEV_I,
                 dev_top = 1,
                 dev_end = 65535,
                 dev_bits = 1,
@@ -58,7 +58,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverFAM3{
                 mod_start = 0},
             new DeviceElement(){
                 dev_name = "X", 
-                dev_code = (uint)DEV.DEV_X,
+                dev_code = (int)DEV.DEV_X,
                 dev_top = 65,
                 dev_end = 8192,
                 dev_bits = 1,
@@ -67,7 +67,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverFAM3{
                 mod_start = 64},
             new DeviceElement(){
                 dev_name = "M", 
-                dev_code = (uint)DEV.DEV_M,
+                dev_code = (int)DEV.DEV_M,
                 dev_top = 1,
                 dev_end = 9984,
                 dev_bits = 1,
@@ -76,7 +76,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverFAM3{
                 mod_start = 10000},
             new DeviceElement(){
                 dev_name = "Z", 
-                dev_code = (uint)DEV.DEV_Z,
+                dev_code = (int)DEV.DEV_Z,
                 dev_top = 1,
                 dev_end = 1024,
                 dev_bits = 16,
@@ -85,7 +85,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverFAM3{
                 mod_start = 0},
             new DeviceElement(){
                 dev_name = "D", 
-                dev_code = (uint)DEV.DEV_D,
+                dev_code = (int)DEV.DEV_D,
                 dev_top = 1,
                 dev_end = 65535,
                 dev_bits = 16,

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using belnofen.rgp30.SlaveDriver.Common;
 using belnofen.rgp30.SlaveDriver.ControlDeviceAddress;
+using belnofen.rgp30.SlaveDriver.DriverMELiQR;
 using belnofen.rgp30.SlaveDriver.DeviceMemory;
 using belnofen.rgp30.SlaveDriver.Interface;
 using belnofen.rgp30.SlaveDriver.LocalXML;
@@ -345,9 +346,9 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQF
             switch (_accesstype)
             {
                 case AccessType.Bit: str += "B/"; break;
-                case AccessType.I8: case AccessType.U8: case AccessType.H8: str += "H/"; break;
-                case AccessType.I16: case AccessType.U16: case AccessType.H16: str += "W/"; break;
-                case AccessType.I32: case AccessType.U32: case AccessType.H32: str += "L/"; break;
+                case AccessType.I8: case AccessType.U8: case AccessType.IU8: str += "H/"; break;
+                case AccessType.I16: case AccessType.U16: case AccessType.IU16: str += "W/"; break;
+                case AccessType.I32: case AccessType.U32: case AccessType.IU32: str += "L/"; break;
                 case AccessType.Float: str += "F/"; break;
                 default: return "";
             }
@@ -358,10 +359,10 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQF
             str += device.DeviceName;
             switch (device.Disp)
             {
-                case DispStyle.Decimal: str += _deviceno.ToString(); break;
+                case DispStyle.Dec: str += _deviceno.ToString(); break;
                 // Octal and hex devices show their number in that base. For example, X number 8
                 // shows as "X10", and W number 255 shows as "WFF".
-                case DispStyle.Octal: str += Convert.ToString(_deviceno, 8); break;
+                case DispStyle.Oct: str += Convert.ToString(_deviceno, 8); break;
                 case DispStyle.Hex: str += _deviceno.ToString("X"); break;
                 default: return "";
             }
@@ -380,14 +381,14 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQF
 
                 switch (device.DispBit)
                 {
-                    case DispStyle.Decimal: str += _bitno.ToString(); break;
-                    case DispStyle.Octal: str += Convert.ToString(_bitno, 8); break;
+                    case DispStyle.Dec: str += _bitno.ToString(); break;
+                    case DispStyle.Oct: str += Convert.ToString(_bitno, 8); break;
                     case DispStyle.Hex: str += _bitno.ToString("X"); break;
                     default: return "";
                 }
             }
-            else if ( (((int)_accesstype & ((int)AccessType.I8 | (int)AccessType.U8 | (int)AccessType.H8)) != 0 && device.DeviceLength > 8 ) ||
-                        (((int)_accesstype & ((int)AccessType.I16 | (int)AccessType.U16 | (int)AccessType.H16)) != 0 && device.DeviceLength > 16 ))
+            else if ( (((int)_accesstype & ((int)AccessType.I8 | (int)AccessType.U8 | (int)AccessType.IU8)) != 0 && device.DeviceLength > 8 ) ||
+                        (((int)_accesstype & ((int)AccessType.I16 | (int)AccessType.U16 | (int)AccessType.IU16)) != 0 && device.DeviceLength > 16 ))
             {
                 // 範囲エラー
                 if (!Utility.IsRange(_bitno, 0, device.DeviceLength - 1))
@@ -401,8 +402,8 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQF
 
                 switch (device.DispBit)
                 {
-                    case DispStyle.Decimal: str += _bitno.ToString(); break;
-                    case DispStyle.Octal: str += Convert.ToString(_bitno, 8); break;
+                    case DispStyle.Dec: str += _bitno.ToString(); break;
+                    case DispStyle.Oct: str += Convert.ToString(_bitno, 8); break;
                     case DispStyle.Hex: str += _bitno.ToString("X"); break;
                     default: return "";
                 }
@@ -476,7 +477,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQF
                         {
                             Utility.Check(_device.Bit < 16);
                         }
-                        else if (_device.Accesstype == AccessType.U8 || _device.Accesstype == AccessType.H8)
+                        else if (_device.Accesstype == AccessType.I8 || _device.Accesstype == AccessType.U8 || _device.Accesstype == AccessType.IU8)
                         {
                             // On a 16-bit device, byte access must start on a byte boundary, so
                             // only bit 0 or 8 is accepted. Types not listed here return false.
@@ -499,14 +500,14 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQF
                         {
                             Utility.Check(_device.Bit < 32);
                         }
-                        else if (_device.Accesstype == AccessType.U8 || _device.Accesstype == AccessType.H8)
+                        else if (_device.Accesstype == AccessType.I8 || _device.Accesstype == AccessType.U8 || _device.Accesstype == AccessType.IU8)
                         {
                             // On a 32-bit device, byte access must start at bit 0, 8, 16 or 24,
                             // and 16-bit access at bit 0 or 16.
                             Utility.Check((_device.Bit & 7) == 0);
                         }
                         else if (_device.Accesstype == AccessType.I16 || _device.Accesstype == AccessType.U16
-                                    || _device.Accesstype == AccessType.H16)
+                                    || _device.Accesstype == AccessType.IU16)
                         {
                             Utility.Check((_device.Bit & 15) == 0);
                         }
@@ -1103,8 +1104,8 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQF
         /// </summary>
         static readonly DeviceElement[] device = {
             new DeviceElement { dev_name="M",dev_code=0x20090,dev_end=0x7fff,dev_bits=1,access=access_bit },
-            new DeviceElement { dev_name="X",dev_code=0x2009c,dev_end=0x03ff,dev_bits=1,access=access_bit,dev_disp=DispStyle.Octal },
-            new DeviceElement { dev_name="Y",dev_code=0x2009d,dev_end=0x03ff,dev_bits=1,access=access_bit,dev_disp=DispStyle.Octal },
+            new DeviceElement { dev_name="X",dev_code=0x2009c,dev_end=0x03ff,dev_bits=1,access=access_bit,dev_disp=DispStyle.Oct },
+            new DeviceElement { dev_name="Y",dev_code=0x2009d,dev_end=0x03ff,dev_bits=1,access=access_bit,dev_disp=DispStyle.Oct },
             new DeviceElement { dev_name="D",dev_code=0x200a8,dev_end=0x1f3f,dev_bits=16,access=access_word },
             new DeviceElement { dev_name="SM",dev_code=0x20091,dev_end=0x270f,dev_bits=1,access=access_bit },
             new DeviceElement { dev_name="SD",dev_code=0x200a9,dev_end=0x2edf,dev_bits=16,access=access_word },

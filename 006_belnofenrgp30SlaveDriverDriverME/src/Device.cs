@@ -45,10 +45,17 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQF {
         DEV_ZR      = 131248     ,
   }
   /// <summary>
-  /// WORD must stay 0 and DWORD 1, because code outside the enum may depend on these values.
+  /// ドライバの基本情報 (the SLMP constants as for iQ-R)
   /// </summary>
-  public enum QueryAccess : int {
-    WORD  = 0,
-    DWORD = 1,
+  public struct CONFIG {
+    public static readonly int DriverCode = 0x00020001;
+    public static readonly string[] Name = { "MELSEC iQ-F(Mitsubishi Electric)", "MELSEC iQ-F(三菱電機)" };
+    public static readonly int RANDOM_MAX = 96;
+
+    public static readonly string COM_READ = "0x0401";
+    public static readonly string COM_RANDOM = "0x0403";
+    public static readonly string COM_SUB = "0x0002";
+    public static readonly string SUBCOMMAND_BIT = "0x0003";	//ビット単位
+    public static readonly string SUBCOMMAND_WORD = "0x0002";	//ワード単位
   }
 }

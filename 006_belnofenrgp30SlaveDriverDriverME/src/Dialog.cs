@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using belnofen.rgp30.SlaveDriver.Common;
 using belnofen.rgp30.SlaveDriver.ControlDeviceAddress;
+using belnofen.rgp30.SlaveDriver.DriverMELiQR;
 
 namespace belnofen.rgp30.SlaveDriver.DriverMELiQF {
   /// <summary>デバイスアドレスの設定ダイアログ
@@ -48,12 +50,12 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQF {
       // An unrecognised mode leaves Mask at 0, so no area passes the filter and the combo box
       // stays empty.
       UInt32 Mask;
-      if(_device.Mode == Common.Mode.Debug)
-        Mask = (uint)DeviceInformationLocal.acMode.program;
-      else if(_device.Mode == Common.Mode.System)
-        Mask = (uint)DeviceInformationLocal.acMode.service;
+      if(_device.Mode == Common.Mode.Input)
+        Mask = (uint)IO.In;
+      else if(_device.Mode == Common.Mode.Output)
+        Mask = (uint)IO.Out;
       else if(_device.Mode == Common.Mode.Both)
-        Mask = (uint)(DeviceInformationLocal.acMode.program | DeviceInformationLocal.acMode.service);
+        Mask = (uint)(IO.In | IO.Out);
       else
         Mask = 0;
 
@@ -177,7 +179,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQF {
       // The last address offered leaves room for the whole access, as in RegisterDevice.
       DeviceNo.SetStyle(di.Disp, di.Min, di.Max - r);
       //立ち上げ時にBITデバイスに対する設定
-      if((device.Accesstype & Common.DevAcs.BIT) != 0) {
+      if((device.Accesstype & Common.AccessType.Bit) != 0) {
         //2ビット以上の場合
         if(di.DeviceLength > 1) {
           BitNo.SetStyle(di.DispBit, 0, (int)(di.DeviceLength - 1));
@@ -195,7 +197,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQF {
         }
       }
       //立ち上げ時にBYTEデバイスに対する設定
-      else if((device.Accesstype & (Common.DevAcs.BYTE | Common.DevAcs.RBYTE)) != 0) {
+      else if((device.Accesstype & (Common.AccessType.I8 | Common.AccessType.U8)) != 0) {
         //8ビットを超える場合
         if(di.DeviceLength > 8) {
           // Byte offsets move in steps of 8 and must leave a full byte. For DeviceLength 32 the
@@ -214,7 +216,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQF {
         }
       }
       //立ち上げ時にWORDまたはDWORDデバイスに対する設定
-      else if((device.Accesstype & (Common.DevAcs.WORD | Common.DevAcs.DWORD)) != 0) {
+      else if((device.Accesstype & (Common.AccessType.I16 | Common.AccessType.U16)) != 0) {
         //16ビットを超える場合
         if(di.DeviceLength > 16) {
           // For DeviceLength 32 the word offsets are 0 and 16.

@@ -12,9 +12,9 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQR
 		public int dev_code;
 		public int dev_start;
 		public int dev_end;
-		public DispStyle dev_disp = DispStyle.DEC;
-		public DispStyle dev_dispbit = DispStyle.HEX;
-		public IO dev_io = IO.NONE;
+		public DispStyle dev_disp = DispStyle.Dec;
+		public DispStyle dev_dispbit = DispStyle.Hex;
+		public IO dev_io = IO.InOut;
 		public int dev_bits;
 		public string access;
 	}
@@ -402,9 +402,9 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQR
 		    {
 		        switch (t)
 		        {
-		            case AccessType.BIT32:
+		            case AccessType.I32:
 		                break;
-		            case AccessType.DWORD:
+		            case AccessType.U32:
 		                // A 32-bit device spans two slots, so bits 16 to 31 move to the upper
 		                // slot. For example, bit 20 becomes dmno+1, bit 4.
 		                if (bit >= 16)
@@ -413,16 +413,16 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQR
 		                    bit -= 16;
 		                }
 		                break;
-		            case AccessType.WORD:
-		            case AccessType.QWORD:
+		            case AccessType.I16:
+		            case AccessType.U16:
 		                if (bit >= 16)
 		                {
 		                    ++dmno;
 		                    bit -= 16;
 		                }
 		                break;
-		            case AccessType.BIT:
-		            case AccessType.SHORT:
+		            case AccessType.Bit:
+		            case AccessType.I8:
 		                if (bit >= 16)
 		                {
 		                    ++dmno;
@@ -686,4 +686,11 @@ namespace belnofen.rgp30.SlaveDriver.DriverMELiQR
 	}
 
 
+	/// <summary>
+	/// WORD must stay 0 and DWORD 1, because code outside the enum may depend on these values.
+	/// </summary>
+	public enum QueryAccess : int {
+		WORD  = 0,
+		DWORD = 1,
+	}
 }

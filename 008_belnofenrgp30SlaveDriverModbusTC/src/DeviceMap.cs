@@ -121,20 +121,20 @@ namespace belnofen.rgp30.SlaveDriver.ModbusTCP
         {
             switch (_type)
             {
-                case AccessType.Long:       //1--32bit+
+                case AccessType.Bit:       //1--32bit+
                     if (_Bit >= 16)  { _mno++; _Bit -= 16; }
                     break;
-                case AccessType.Float:      //2
-                case AccessType.Real:       //4
+                case AccessType.I8:      //2
+                case AccessType.U8:       //4
                     if (_Bit >= 16)  { _mno++; _Bit -= 16; }
                     break;
-                case AccessType.ULong:      //8
-                case AccessType.Double:     //16
+                case AccessType.I16:      //8
+                case AccessType.U16:     //16
                     if (_Bit >= 16)  { _mno++; _Bit -= 16; }
                     break;
-                case AccessType.Bool:               //32
+                case AccessType.I32:               //32
                     break;
-                case AccessType.Word:               //128
+                case AccessType.Float:               //128
                     break;
             }
             return _mno;
@@ -148,23 +148,23 @@ namespace belnofen.rgp30.SlaveDriver.ModbusTCP
         {
             switch (_type)
             {
-                case AccessType.Long:       //1--32bit+
+                case AccessType.Bit:       //1--32bit+
                     if (_Bit >= 16)  _Bit -= 16;
                     else             _mno++;
                     break;
-                case AccessType.Float:      //2
-                case AccessType.Real:       //4
+                case AccessType.I8:      //2
+                case AccessType.U8:       //4
                     if (_Bit >= 16)  _Bit -= 16;
                     else          _mno++;
                     break;
-                case AccessType.ULong:      //8
-                case AccessType.Double:     //16
+                case AccessType.I16:      //8
+                case AccessType.U16:     //16
                     if (_Bit >= 16)  _Bit -= 16;
                     else          _mno++;
                     break;
-                case AccessType.Bool:               //32
+                case AccessType.I32:               //32
                     break;
-                case AccessType.Word:               //128
+                case AccessType.Float:               //128
                     break;
             }
             return _mno;
@@ -181,21 +181,21 @@ namespace belnofen.rgp30.SlaveDriver.ModbusTCP
         {
             switch (_type)
             {
-                case AccessType.Long:       //1--32bit+
+                case AccessType.Bit:       //1--32bit+
                     if ((_device_offset & 0x1) != 0) _Bit += 8;
                     break;
-                case AccessType.Float:      //2
-                case AccessType.Real:       //4
+                case AccessType.I8:      //2
+                case AccessType.U8:       //4
                     if ((_device_offset & 0x1) != 0) _Bit = 8;
                     break;
-                case AccessType.ULong:      //8
-                case AccessType.Double:     //16
+                case AccessType.I16:      //8
+                case AccessType.U16:     //16
                     if ((_device_offset & 0x1) != 0) return -1;
                     break;
-                case AccessType.Bool:               //32
+                case AccessType.I32:               //32
                     // bool型で8bit デバイスが選択されること自体想定外だが...
-                case AccessType.LReal:              //64
-                case AccessType.Word:               //128
+                case AccessType.U32:              //64
+                case AccessType.Float:               //128
                     if ((_device_offset & 1) != 0) return -1;
                     break;
             }
@@ -211,20 +211,20 @@ namespace belnofen.rgp30.SlaveDriver.ModbusTCP
         {
             switch (_type)
             {
-                case AccessType.Long:       //1--32bit+
+                case AccessType.Bit:       //1--32bit+
                     if ((_device_offset & 0x1) == 0) _Bit += 8;
                     break;
-                case AccessType.Float:      //2
-                case AccessType.Real:       //4
+                case AccessType.I8:      //2
+                case AccessType.U8:       //4
                     if ((_device_offset & 0x1) == 0) _Bit = 8;
                     break;
-                case AccessType.ULong:      //8
-                case AccessType.Double:     //16
+                case AccessType.I16:      //8
+                case AccessType.U16:     //16
                     if ((_device_offset & 0x1) != 0) return -1;
                     break;
-                case AccessType.Bool:               //32
-                case AccessType.LReal:              //64
-                case AccessType.Word:               //128
+                case AccessType.I32:               //32
+                case AccessType.U32:              //64
+                case AccessType.Float:               //128
                     if ((_device_offset & 0x1) != 0) return -1;
                     break;
             }

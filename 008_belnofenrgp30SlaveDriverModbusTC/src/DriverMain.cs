@@ -4,10 +4,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.IO.Compression;
 using Microsoft.Win32;
-using belnofen.rgp30.CtlDeviceAddress;
 using belnofen.rgp30.SlaveDriver.Common;
-using CLocalXML;
-using CDeviceMemory;
 
 namespace belnofen.rgp30.SlaveDriver.ModbusTCP
 {

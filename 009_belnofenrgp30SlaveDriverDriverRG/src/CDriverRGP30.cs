@@ -139,29 +139,29 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 		{
 			new DeviceInformationLocal(
 				(int)DEV.DEV_GB, "GB", 1, CONFIG.DEVICE_MIN, CONFIG.DEVICE_MAX,
-				DispStyle.DEC, DispStyle.DEC,
-				(uint)Accessible.LABEL | (uint)Accessible.WRITE,
-				(uint)AccessType.BIT),
+				DispStyle.Dec, DispStyle.Dec,
+				(uint)IO.In | (uint)IO.Out,
+				(uint)AccessType.Bit),
 			new DeviceInformationLocal(
 				(int)DEV.DEV_GW, "GW", 16, CONFIG.DEVICE_MIN, CONFIG.DEVICE_MAX,
-				DispStyle.DEC, DispStyle.DEC,
-				(uint)Accessible.LABEL | (uint)Accessible.WRITE,
-				(uint)AccessType.BIT | (uint)AccessType.INT | (uint)AccessType.UINT),
+				DispStyle.Dec, DispStyle.Dec,
+				(uint)IO.In | (uint)IO.Out,
+				(uint)AccessType.Bit | (uint)AccessType.I16 | (uint)AccessType.U16),
 			new DeviceInformationLocal(
 				(int)DEV.DEV_GL, "GL", 32, CONFIG.DEVICE_MIN, CONFIG.DEVICE_MAX,
-				DispStyle.DEC, DispStyle.DEC,
-				(uint)Accessible.LABEL | (uint)Accessible.WRITE,
-				(uint)AccessType.BIT | (uint)AccessType.LONG | (uint)AccessType.ULONG),
+				DispStyle.Dec, DispStyle.Dec,
+				(uint)IO.In | (uint)IO.Out,
+				(uint)AccessType.Bit | (uint)AccessType.I32 | (uint)AccessType.U32),
 			new DeviceInformationLocal(
 				(int)DEV.DEV_GF, "GF", 32, CONFIG.DEVICE_MIN, CONFIG.DEVICE_MAX,
-				DispStyle.DEC, DispStyle.DEC,
-				(uint)Accessible.LABEL | (uint)Accessible.WRITE,
-				(uint)AccessType.FLOAT),
+				DispStyle.Dec, DispStyle.Dec,
+				(uint)IO.In | (uint)IO.Out,
+				(uint)AccessType.Float),
 			new DeviceInformationLocal(
 				(int)DEV.DEV_SW, "SW", 16, CONFIG.DEVICE_MIN, CONFIG.DEVICE_MAX,
-				DispStyle.DEC, DispStyle.DEC,
-				(uint)Accessible.LABEL | (uint)Accessible.WRITE,
-				(uint)AccessType.BIT | (uint)AccessType.INT | (uint)AccessType.UINT,
+				DispStyle.Dec, DispStyle.Dec,
+				(uint)IO.In | (uint)IO.Out,
+				(uint)AccessType.Bit | (uint)AccessType.I16 | (uint)AccessType.U16,
 				true)
 		};
 
@@ -276,12 +276,12 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 			List<DeviceInformationLocal> found_devices;
 			List<DeviceInformationLocal> widetype_devices;
 
-			if (_mode == Mode.LABEL)
+			if (_mode == Mode.Input)
 			{
 				//表示可能なデバイスを検索
 				found_devices = device_info.FindAll((DeviceInformationLocal x) => {
 					return (
-						(x.Accessible & (uint)(Accessible.LABEL)) != 0 &&
+						(x.Accessible & (uint)(IO.In)) != 0 &&
 						(x.Accesstype & (uint)_accesstype) != 0);
 				});
 
@@ -312,7 +312,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 				//広さの一致するデバイスから表示可能なデバイスを検索
 				widetype_devices = found_devices.FindAll((DeviceInformationLocal x) => {
 					return (
-						x.Accessible == (uint)Accessible.LABEL);
+						x.Accessible == (uint)IO.In);
 				});
 
 				//表示のみ専用デバイスがなかった場合
@@ -325,12 +325,12 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 				//見つけた中で最初のデバイスを返す
 				return (widetype_devices[0]);
 			}
-			else if (_mode == Mode.WRITE)
+			else if (_mode == Mode.Output)
 			{
 				//書き込み可能なデバイスを検索
 				found_devices = device_info.FindAll((DeviceInformationLocal x) => {
 					return (
-						(x.Accessible & (uint)Accessible.WRITE) != 0 &&
+						(x.Accessible & (uint)IO.Out) != 0 &&
 						(x.Accesstype & (uint)_accesstype) != 0);
 				});
 
@@ -359,7 +359,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 				//広さの一致するデバイスから書き込み可能なデバイスを検索
 				widetype_devices = found_devices.FindAll((DeviceInformationLocal x) => {
 					return (
-						x.Accessible == (uint)Accessible.WRITE);
+						x.Accessible == (uint)IO.Out);
 				});
 
 				//入力専用デバイスがなかった場合
@@ -450,35 +450,35 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 			switch (_accesstype)
 			{
 				//ビット
-				case AccessType.BIT:
+				case AccessType.Bit:
 					// The prefix records the access width, not the device: SHORT, INT and LONG
 					// families map to H, W and L whatever area they address.
 					result += "B/";
 					break;
 
 				//符号付ハーフワード
-				case AccessType.SHORT:
-				case AccessType.USHORT:
-				case AccessType.BCD2:
+				case AccessType.I8:
+				case AccessType.U8:
+				case AccessType.IU8:
 					result += "H/";
 					break;
 
 				//符号付ワード
-				case AccessType.INT:
-				case AccessType.UINT:
-				case AccessType.BCD4:
+				case AccessType.I16:
+				case AccessType.U16:
+				case AccessType.IU16:
 					result += "W/";
 					break;
 
 				//符号付ダブルワード
-				case AccessType.LONG:
-				case AccessType.ULONG:
-				case AccessType.BCD8:
+				case AccessType.I32:
+				case AccessType.U32:
+				case AccessType.IU32:
 					result += "L/";
 					break;
 
 				//単精度浮動小数点（float）
-				case AccessType.FLOAT:
+				case AccessType.Float:
 					result += "F/";
 					break;
 
@@ -497,17 +497,17 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 			switch (device.Disp)
 			{
 				//10進数表記
-				case DispStyle.DEC:
+				case DispStyle.Dec:
 					result += _deviceno.ToString();
 					break;
 
 				//8進数表記
-				case DispStyle.OCT:
+				case DispStyle.Oct:
 					result += Convert.ToString((int)_deviceno, 8);
 					break;
 
 				//16進数表記
-				case DispStyle.HEX:
+				case DispStyle.Hex:
 					// Uppercase hex with no prefix, so 26 is written as "1A".
 					result += ((int)_deviceno).ToString("X");
 					break;
@@ -519,7 +519,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 
 			//アクセスタイプがビット、かつ、１デバイスが１バイト以上の場合
 			if (
-				_accesstype == AccessType.BIT &&
+				_accesstype == AccessType.Bit &&
 				device.DeviceLength != 1)
 			{
 				//ビット番号が範囲外の場合
@@ -538,17 +538,17 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 				switch (device.DispBit)
 				{
 					//10進数表記
-					case DispStyle.DEC:
+					case DispStyle.Dec:
 						result += _bitno.ToString();
 						break;
 
 					//8進数表記
-					case DispStyle.OCT:
+					case DispStyle.Oct:
 						result += Convert.ToString((int)_bitno, 8);
 						break;
 
 					//16進数表記
-					case DispStyle.HEX:
+					case DispStyle.Hex:
 						result += ((int)_bitno).ToString("X");
 						break;
 
@@ -583,16 +583,16 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 				Utility.Check(((int)_device.Accesstype & (int)device.Accesstype) != 0);
 
 				//入力用の場合
-				if (_mode == Mode.LABEL)
+				if (_mode == Mode.Input)
 				{
 					//入力可能なデバイスでない場合
-					Utility.Check((device.Accessible & (uint)Accessible.LABEL) != 0);
+					Utility.Check((device.Accessible & (uint)IO.In) != 0);
 				}
 				//出力用の場合
-				else if (_mode == Mode.WRITE)
+				else if (_mode == Mode.Output)
 				{
 					//出力可能なデバイスでない場合
-					Utility.Check((device.Accessible & (uint)Accessible.WRITE) != 0);
+					Utility.Check((device.Accessible & (uint)IO.Out) != 0);
 				}
 				else
 				{
@@ -610,7 +610,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 					if (device.DeviceLength == 16)
 					{
 						//ﾋﾞｯﾄでのﾋﾞｯﾄ番号0～15以外はエラー
-						if (_device.Accesstype == AccessType.BIT)
+						if (_device.Accesstype == AccessType.Bit)
 						{
 							// On 16-bit devices, BIT access needs a bit number below 16, and
 							// whole-value access must be INT or UINT.
@@ -618,8 +618,8 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 						}
 						//ﾜｰﾄﾞ以外はエラー
 						else if (
-							_device.Accesstype != AccessType.INT &&
-							_device.Accesstype != AccessType.UINT
+							_device.Accesstype != AccessType.I16 &&
+							_device.Accesstype != AccessType.U16
 						)
 						{
 							return (false);
@@ -629,7 +629,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 					else if (device.DeviceLength == 32)
 					{
 						//ﾋﾞｯﾄでのﾋﾞｯﾄ番号0～31以外はエラー
-						if (_device.Accesstype == AccessType.BIT)
+						if (_device.Accesstype == AccessType.Bit)
 						{
 							// On 32-bit devices, BIT access needs a bit number below 32, and
 							// whole-value access must be LONG, ULONG or FLOAT.
@@ -637,9 +637,9 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 						}
 						//ﾀﾞﾌﾞﾙﾜｰﾄﾞ、浮動小数点以外はエラー
 						else if (
-							_device.Accesstype != AccessType.LONG &&
-							_device.Accesstype != AccessType.ULONG &&
-							_device.Accesstype != AccessType.FLOAT
+							_device.Accesstype != AccessType.I32 &&
+							_device.Accesstype != AccessType.U32 &&
+							_device.Accesstype != AccessType.Float
 						)
 						{
 							return (false);
@@ -680,8 +680,8 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 			{
 				//ハーフワード
 				if (
-					_device.Accesstype == AccessType.SHORT ||
-					_device.Accesstype == AccessType.USHORT
+					_device.Accesstype == AccessType.I8 ||
+					_device.Accesstype == AccessType.U8
 				)
 				{
 					_device.Bit = 0;
@@ -689,9 +689,9 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 				}
 				//ワード系
 				else if (
-					_device.Accesstype == AccessType.INT ||
-					_device.Accesstype == AccessType.UINT ||
-					_device.Accesstype == AccessType.FLOAT
+					_device.Accesstype == AccessType.I16 ||
+					_device.Accesstype == AccessType.U16 ||
+					_device.Accesstype == AccessType.Float
 				)
 				{
 					_device.Bit = 0;
@@ -699,8 +699,8 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 				}
 				//ダブルワード
 				else if (
-					_device.Accesstype == AccessType.LONG ||
-					_device.Accesstype == AccessType.ULONG
+					_device.Accesstype == AccessType.I32 ||
+					_device.Accesstype == AccessType.U32
 				)
 				{
 					_device.Bit = 0;
@@ -712,9 +712,9 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 			{
 				//ワード系
 				if (
-					_device.Accesstype == AccessType.INT ||
-					_device.Accesstype == AccessType.UINT ||
-					_device.Accesstype == AccessType.FLOAT
+					_device.Accesstype == AccessType.I16 ||
+					_device.Accesstype == AccessType.U16 ||
+					_device.Accesstype == AccessType.Float
 				)
 				{
 					// Whole-value access starts at bit 0, so a leftover bit number from an earlier
@@ -724,8 +724,8 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 				}
 				//ダブルワード
 				else if (
-					_device.Accesstype == AccessType.LONG ||
-					_device.Accesstype == AccessType.ULONG
+					_device.Accesstype == AccessType.I32 ||
+					_device.Accesstype == AccessType.U32
 				)
 				{
 					_device.Bit = 0;
@@ -737,9 +737,9 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 			{
 				//ダブルワード、浮動小数点
 				if (
-					_device.Accesstype == AccessType.LONG ||
-					_device.Accesstype == AccessType.ULONG ||
-					_device.Accesstype == AccessType.FLOAT
+					_device.Accesstype == AccessType.I32 ||
+					_device.Accesstype == AccessType.U32 ||
+					_device.Accesstype == AccessType.Float
 				)
 				{
 					_device.Bit = 0;
@@ -780,7 +780,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 			}
 
 			//入力用メモリに登録する場合
-			if (_mode == Mode.LABEL)
+			if (_mode == Mode.Input)
 			{
 				//入力元のデバイスによって変換
 				switch ((DEV)device.DeviceCode)
@@ -849,7 +849,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 				}
 			}
 			//出力用メモリに登録する場合
-			else if (_mode == Mode.WRITE)
+			else if (_mode == Mode.Output)
 			{
 				//デバイス名
 				string device_name = GetDeviceName(device.DeviceCode);

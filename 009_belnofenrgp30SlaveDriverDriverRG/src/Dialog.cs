@@ -56,22 +56,22 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 			DeviceName.Items.Clear();
 
 			//モードごとにマスクビットを作成
-			if (_device.Mode == Mode.LABEL)
+			if (_device.Mode == Mode.Input)
 			{
-				Mask = ((uint)Accessible.LABEL);
+				Mask = ((uint)IO.In);
 			}
-			else if (_device.Mode == Mode.WRITE)
+			else if (_device.Mode == Mode.Output)
 			{
-				Mask = ((uint)Accessible.WRITE);
+				Mask = ((uint)IO.Out);
 			}
-			else if (_device.Mode == Mode.INDEX)
+			else if (_device.Mode == Mode.Both)
 			{
 				// INDEX mode lists devices that have either capability.
-				Mask = ((uint)Accessible.LABEL | (uint)Accessible.WRITE);
+				Mask = ((uint)IO.In | (uint)IO.Out);
 			}
 			else
 			{
-				Mask = ((uint)Accessible.NONE);
+				Mask = ((uint)0);
 			}
 
 			//モードとﾁｪｯｸﾊﾟﾀｰﾝと一致したﾃﾞﾊﾞｲｽを検索
@@ -219,7 +219,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 			DeviceNo.SetStyle(device_entry.Disp, device_entry.Min, device_entry.Max - high_address_limit);
 
 			//ビット
-			if ((device.Accesstype & AccessType.BIT) != 0)
+			if ((device.Accesstype & AccessType.Bit) != 0)
 			{
 				if (device_entry.DeviceLength > 1)
 				{
@@ -242,7 +242,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 				}
 			}
 			//ハーフワード
-			else if ((device.Accesstype & (AccessType.SHORT | AccessType.USHORT)) != 0)
+			else if ((device.Accesstype & (AccessType.I8 | AccessType.U8)) != 0)
 			{
 				if (device_entry.DeviceLength > 8)
 				{
@@ -267,7 +267,7 @@ namespace belnofen.rgp30.SlaveDriver.DriverRGP30
 				}
 			}
 			//ワード系
-			else if ((device.Accesstype & (AccessType.INT | AccessType.UINT)) != 0)
+			else if ((device.Accesstype & (AccessType.I16 | AccessType.U16)) != 0)
 			{
 				if (device_entry.DeviceLength > 16)
 				{

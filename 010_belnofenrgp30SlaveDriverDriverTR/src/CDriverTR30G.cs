@@ -47,6 +47,9 @@ namespace belnofen.rgp30.SlaveDriver.DriverTR30
         DEV_AIS = 196617,    // AREA:3X, TYPE:ワード, WRITE, LIST, 2階層
         DEV_DIS = 196618,     // AREA:1X, TYPE:ビット, WRITE, LIST, 2階層
         DEV_PIS = 196619,   // AREA:3X, TYPE:2ワード, WRITE, LIST, 2階層
+        DEV_IREG = 196620,  // AREA:0X, TYPE:ビット
+        DEV_STS = 196621,   // AREA:1X, TYPE:ビット
+        DEV_ERR = 196622,   // AREA:1X, TYPE:ビット
     }
 
     /// <summary>
@@ -162,13 +165,13 @@ namespace belnofen.rgp30.SlaveDriver.DriverTR30
             new DeviceElement{dev_name = "OI", dev_code = (Int32)DEV.DEV_OI, dev_top = 1, dev_end = 32, dev_disp = 10, dev_bits = 32, mod_type = "3X", access = access_oi, mod_start = 400},
            
             // ビット
-            new DeviceElement{dev_name = "IREG", dev_code = 0, dev_top = 1, dev_end = 3, dev_disp = 10, dev_bits = 1, mod_type = "0X", access = access_ireg, mod_start =  8000},
+            new DeviceElement{dev_name = "IREG", dev_code = (Int32)DEV.DEV_IREG, dev_top = 1, dev_end = 3, dev_disp = 10, dev_bits = 1, mod_type = "0X", access = access_ireg, mod_start =  8000},
 
             // ビット
-            new DeviceElement{dev_name = "STS", dev_code = 0, dev_top = 1, dev_end = 2, dev_disp = 10, dev_bits = 1, mod_type = "1X", access = access_sts, mod_start = 8000},
+            new DeviceElement{dev_name = "STS", dev_code = (Int32)DEV.DEV_STS, dev_top = 1, dev_end = 2, dev_disp = 10, dev_bits = 1, mod_type = "1X", access = access_sts, mod_start = 8000},
 
             // ビット
-            new DeviceElement{dev_name = "ERR", dev_code = 0, dev_top = 1, dev_end = 3, dev_disp = 10, dev_bits = 1, mod_type = "1X", access = access_err, mod_start = 8100},
+            new DeviceElement{dev_name = "ERR", dev_code = (Int32)DEV.DEV_ERR, dev_top = 1, dev_end = 3, dev_disp = 10, dev_bits = 1, mod_type = "1X", access = access_err, mod_start = 8100},
 
             // ワード
             new DeviceElement{dev_name = "AIS", dev_code = (Int32)DEV.DEV_AIS, dev_top = 1, dev_end = 64, dev_disp = 10, dev_bits = 16, mod_type = "4X", access = access_ais, mod_start = 4000},

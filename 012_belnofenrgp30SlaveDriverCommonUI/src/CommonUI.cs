@@ -4,8 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using Rc2.Slmp;
-using rGP30Ctrl;
+using belnofen.rgp30.SlaveDriver.ControlDeviceAddress;
 
 
 
@@ -61,100 +60,6 @@ namespace belnofen.rgp30.SlaveDriver.Common.UI
 	}
 	#endregion
 
-	#region CtlDeviceAddress
-	/// <summary>
-	/// デバイス&アドレス入力用コントロールの基底クラス
-	/// </summary>
-	public class CtlDeviceAddress : UserControl
-	{
-		public event EventHandler PropertyChanged;
-
-		public Device _device;
-		/// <summary>
-		/// The value -1 remains when the parameterless constructor is used.
-		/// </summary>
-		public int _slaveNo = -1;
-		public int _driverCode = -1;
-
-		protected string _addressString = "";
-		
-		protected bool _loaded = false;
-
-		private System.ComponentModel.IContainer components;
-		
-		/// <summary>
-		/// コンストラクタ
-		/// </summary>
-		public CtlDeviceAddress()
-		{
-			InitializeComponent();
-		}
-		/// <summary>
-		/// コンストラクタ
-		/// </summary>
-		public CtlDeviceAddress(Device device, int slaveNo, int driverCode)
-			: base()
-		{
-			InitializeComponent();
-			this._device = device;
-			this._slaveNo = slaveNo;
-			this._driverCode = driverCode;
-		}
-
-		protected void RaisePropertyChanged(object sender)
-		{
-			if (PropertyChanged != null)
-				PropertyChanged(sender, new EventArgs());
-		}
-
-		/// <summary>
-		/// 入力情報を元に値の整合性を確認する
-		/// </summary>
-		public virtual bool ValidateValue()
-		{
-			// The base never accepts input; derived controls override this.
-			return false;
-		}
-		/// <summary>
-		/// 入力情報を元にAddressStringを決定する
-		/// </summary>
-		public virtual void BuildAddressString()
-		{
-		}
-
-		/// <summary>
-		///  Clean up any resources being used.
-		/// </summary>
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
-
-		#region Component Designer generated code
-		/// <summary>
-		///  required method for Designer support - do not modify 
-		///  the contents of this method with the code editor.
-		/// </summary>
-		private void InitializeComponent()
-		{
-			this.SuspendLayout();
-			// 
-			// CtlDeviceAddress
-			// 
-			this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 15F);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.Name = "CtlDeviceAddress";
-			this.Padding = new System.Windows.Forms.Padding(3);
-			this.ResumeLayout(false);
-
-		}
-		#endregion
-	}
-	#endregion
 
 	#region CtlDeviceAddressDummy
 	/// <summary>
@@ -514,17 +419,17 @@ namespace belnofen.rgp30.SlaveDriver.Common.UI
 
 			// The first matching flag decides the prefix, so Block wins over Random, and so on
 			// down to Scanonly.
-			if ((this._device.Accesstype & AccessType.Block) > 0)
+			if ((this._device.Accesstype & AccessType.IU8) > 0)
 				ss += "O/";
-			else if ((this._device.Accesstype & AccessType.Random) > 0)
+			else if ((this._device.Accesstype & AccessType.IU16) > 0)
 				ss += "W/";
-			else if ((this._device.Accesstype & AccessType.RandomMulti) > 0)
+			else if ((this._device.Accesstype & AccessType.IU32) > 0)
 				ss += "D/";
 			else if ((this._device.Accesstype & AccessType.Bit) > 0)
 				ss += "B/";
-			else if ((this._device.Accesstype & AccessType.FixRandom) > 0)
+			else if ((this._device.Accesstype & AccessType.Float) > 0)
 				ss += "F/";
-			else if ((this._device.Accesstype & AccessType.Scanonly) > 0)
+			else if ((this._device.Accesstype & AccessType.String) > 0)
 				ss += "S/";
 			else
 			{

@@ -76,7 +76,7 @@ namespace belnofen.rgp30.SlaveDriver.ScanList
                 int dci = -1;
                 int dno = -1;
 
-                bool ret = belnofen.rgp30.SlaveDriver.DeviceList.CDeviceList.GetDeviceDefault(_drivercode, _mode, _accesstype, ref dci, ref dno);
+                bool ret = belnofen.rgp30.SlaveDriver.DeviceList.CDeviceList.GetDeviceDefault(_drivercode, _mode, _accesstype, out dci, out dno);
 
                 _devicecode = dci;
                 _no = dno;
@@ -341,7 +341,7 @@ namespace belnofen.rgp30.SlaveDriver.ScanList
                 int dci = -1;
                 int dno = -1;
 
-                bool ret = slave?[_slaveno]?.GetDeviceDefault(_mode, _accesstype, ref dci, ref dno) ?? false;
+                bool ret = slave?[_slaveno]?.GetDeviceDefault(_mode, _accesstype, out dci, out dno) ?? false;
 
                 _devicecode = dci;
                 _no = dno;

@@ -83,6 +83,7 @@ namespace belnofen.rgp30.SlaveDriver.Common
             _device.Interlockmode = _d.Interlockmode;
             _device.Interlockdevno = _d.Interlockdevno;
             _device.Purpose = _d.Purpose;
+            _device.Status = _d.Status;
 
             return _device;
         }
