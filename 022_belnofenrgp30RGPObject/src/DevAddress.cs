@@ -21,8 +21,8 @@ namespace belnofen.rgp30.RGPObject
 	public class DevAddress : PropNotifyer, IDisposable, ICloneable
 	{
 		/// <summary>
-		/// The default constructor skips Init, so a DevAddress built that way has no UID and a null
-		/// Device; every property that reads through the device throws until Device is assigned.
+		/// Both constructors run Init, so every DevAddress starts with a UID and a zeroed Device;
+		/// the serializer then replaces the Device with the stored one.
 		/// </summary>
 		private bool _isExpression = false;
 		private bool _isSymbol = false;
@@ -41,14 +41,14 @@ namespace belnofen.rgp30.RGPObject
 		#endregion
 
 		#region Constructor/Destructor
-		public DevAddress() { }
+		public DevAddress() { Init(); }
 		public DevAddress(RGPParts p) : base(p)
 		{
 			Init();
 		}
 		/// <summary>
 		/// This gives each new instance a fresh UID and a zeroed device. Its interlock device
-		/// number of -1 and ConditionOnly mode form the empty state.
+		/// number of -1 and InterlockMode.NONE form the empty state.
 		/// </summary>
 		private void Init()
 		{
@@ -60,7 +60,7 @@ namespace belnofen.rgp30.RGPObject
 			_devaddr.DeviceAddress = 0;
 			_devaddr.Accesstype = default(AccessType);
 			_devaddr.Bit = 0;
-			_devaddr.Interlockmode = InterlockMode.ConditionOnly;
+			_devaddr.Interlockmode = InterlockMode.NONE;
 			_devaddr.Interlockdevno = -1;
 		}
 		/// <summary>

@@ -43,9 +43,9 @@ namespace belnofen.rgp30.RGPObject
                     ret = folder.EnableChgScreenEx && folder.ScreenSync == ScreenSyncEnum.Sync;
                     break;
                 case "HTTPProto":
-                    // Hidden only for RGP3000, with the model read from the open workspace
+                    // Hidden only for RGP30_N, with the model read from the open workspace
                     // project.
-                    ret = RGPWorkspace.GetContext().Project.Model != belnofen.rgp30.RGPObject.ModelEnum.RGP3000;
+                    ret = RGPWorkspace.GetContext().Project.Model != belnofen.rgp30.RGPObject.ModelEnum.RGP30_N;
                     break;
                 default:
                     ret = true;

@@ -26,74 +26,74 @@ namespace belnofen.rgp30.RGPObject
                 switch (attrHidden.Key)
                 {
                     case "ScreenChangeAction":
-                        // The screen-change action is shown for an IFrame, or for any frame whose
-                        // action is Jump.
-                        if (FrameProp.FrameType == RGPFrameProperty.FrameTypeEnum.IFrame
-                         || FrameProp.FrameAction == RGPCrossFrame.FrameActionEnum.Jump)
+                        // The screen-change action is shown for an Inline frame, or for any frame whose
+                        // action is Device.
+                        if (FrameProp.FrameType == FrameTypeEnum.Inline
+                         || FrameProp.FrameAction == FrameActionEnum.Device)
                             bVisible = true;
                         else
                             bVisible = false;
                         break;
                     case "FrameAction":
-                        // FrameAction is hidden only for an IFrame.
-                        if (FrameProp.FrameType != RGPFrameProperty.FrameTypeEnum.IFrame)
+                        // FrameAction is hidden only for an Inline frame.
+                        if (FrameProp.FrameType != FrameTypeEnum.Inline)
                             bVisible = true;
                         else
                             bVisible = false;
                         break;
                     case "Src":
-                        // Src is hidden when navigation is by URL or the frame loops, and shown
+                        // Src is hidden when navigation is by URL or the frame follows switches, and shown
                         // otherwise.
-                        if (FrameProp.ScreenChangeAction == RGPFrameProperty.ScreenChangeActionEnum.NavigateByURL
-                         || FrameProp.FrameAction == RGPCrossFrame.FrameActionEnum.Loop)
+                        if (FrameProp.ScreenChangeAction == ScreenChangeActionEnum.NavigateByURL
+                         || FrameProp.FrameAction == FrameActionEnum.Switch)
                             bVisible = false;
                         else
                             bVisible = true;
                         break;
                     case "Uri":
-                        // Uri appears only for a Jump that navigates by URL. It is the counterpart
+                        // Uri appears only for a Device frame that navigates by URL. It is the counterpart
                         // of Src, and the two are not strict complements.
-                        if (FrameProp.ScreenChangeAction == RGPFrameProperty.ScreenChangeActionEnum.NavigateByURL
-                         && FrameProp.FrameAction == RGPCrossFrame.FrameActionEnum.Jump)
+                        if (FrameProp.ScreenChangeAction == ScreenChangeActionEnum.NavigateByURL
+                         && FrameProp.FrameAction == FrameActionEnum.Device)
                             bVisible = true;
                         else
                             bVisible = false;
                         break;
                     case "ScreenChangeActionInit":
-                        // The initial screen-change action applies only to Window and IFrame
+                        // The initial screen-change action applies only to Window and Inline
                         // frames.
-                        if (FrameProp.FrameType == RGPFrameProperty.FrameTypeEnum.Window
-                         || FrameProp.FrameType == RGPFrameProperty.FrameTypeEnum.IFrame)
+                        if (FrameProp.FrameType == FrameTypeEnum.Window
+                         || FrameProp.FrameType == FrameTypeEnum.Inline)
                             bVisible = true;
                         else
                             bVisible = false;
                         break;
                     case "SrcInit":
                         // SrcInit and UriInit show only for a Window, and only when the initial
-                        // action matches. An IFrame shows neither.
-                        if (FrameProp.ScreenChangeActionInit == RGPFrameProperty.ScreenChangeActionEnum.Navigate
-                         && FrameProp.FrameType == RGPFrameProperty.FrameTypeEnum.Window)
+                        // action matches. An Inline frame shows neither.
+                        if (FrameProp.ScreenChangeActionInit == ScreenChangeActionEnum.ChangeScreen
+                         && FrameProp.FrameType == FrameTypeEnum.Window)
                             bVisible = true;
                         else
                             bVisible = false;
                         break;
                     case "UriInit":
-                        if (FrameProp.ScreenChangeActionInit == RGPFrameProperty.ScreenChangeActionEnum.NavigateByURL
-                         && FrameProp.FrameType == RGPFrameProperty.FrameTypeEnum.Window)
+                        if (FrameProp.ScreenChangeActionInit == ScreenChangeActionEnum.NavigateByURL
+                         && FrameProp.FrameType == FrameTypeEnum.Window)
                             bVisible = true;
                         else
                             bVisible = false;
                         break;
                     case "MonitorAddress":
-                        // The monitor address matters only when a non-IFrame frame jumps.
-                        if (FrameProp.FrameType != RGPFrameProperty.FrameTypeEnum.IFrame
-                         && FrameProp.FrameAction == RGPCrossFrame.FrameActionEnum.Jump)
+                        // The monitor address matters only when a non-Inline frame follows the device.
+                        if (FrameProp.FrameType != FrameTypeEnum.Inline
+                         && FrameProp.FrameAction == FrameActionEnum.Device)
                             bVisible = true;
                         else
                             bVisible = false;
                         break;
                     case "Scale":
-                        if (FrameProp.FrameType == RGPFrameProperty.FrameTypeEnum.Window)
+                        if (FrameProp.FrameType == FrameTypeEnum.Window)
                         {
                             bVisible = true;
                         }

@@ -15,15 +15,15 @@ namespace belnofen.rgp30.RGPObject
 
             switch (attrHidden.Key)
             {
-                // Both enable flags are offered only for the Lamp and SwitchPriority types.
+                // Both enable flags are offered only for the LampPriority and SwitchPriority types.
                 case "EnableLamp":
-                    if (prop.LampSwitchType == LSTypeEnum.Lamp || prop.LampSwitchType == LSTypeEnum.SwitchPriority)
+                    if (prop.LampSwitchType == LSTypeEnum.LampPriority || prop.LampSwitchType == LSTypeEnum.SwitchPriority)
                         bRetVal = true;
                     else
                         bRetVal = false;
                     break;
                 case "EnableSwitch":
-                    if (prop.LampSwitchType == LSTypeEnum.Lamp || prop.LampSwitchType == LSTypeEnum.SwitchPriority)
+                    if (prop.LampSwitchType == LSTypeEnum.LampPriority || prop.LampSwitchType == LSTypeEnum.SwitchPriority)
                         bRetVal = true;
                     else
                         bRetVal = false;

@@ -36,9 +36,9 @@ namespace belnofen.rgp30.RGPObject
                 switch (attrHidden.Key)
                 {
                     case "ScreenChangeActionType":
-                        // The mode choice is hidden on RGP3000 and RGP6_N projects, with the model
+                        // The mode choice is hidden on RGP30_N and RGP6_N projects, with the model
                         // read from the open workspace.
-                        ret = RGPWorkspace.GetContext().Project.Model != ModelEnum.RGP3000 && RGPWorkspace.GetContext().Project.Model != ModelEnum.RGP6_N;
+                        ret = RGPWorkspace.GetContext().Project.Model != ModelEnum.RGP30_N && RGPWorkspace.GetContext().Project.Model != ModelEnum.RGP6_N;
                         break;
                     case "Screen":
                         ret = ca.ScreenChangeActionType == ScreenChangeActionEnum.ChangeScreen;

@@ -12,7 +12,7 @@ namespace belnofen.rgp30.RGPObject
         /// </summary>
         public string PropertyName;
         /// <summary>
-        /// An OBJTYPE value converted to int, as returned by ObjectType.
+        /// An RGPBaseTypeIDs value converted to int, as returned by ObjectType.
         /// </summary>
         public int ObjectType;
         /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using belnofen.rgp30.RGPArchive;
-using belnofen.rgp30.CScanList;
-using belnofen.rgp30.CDeviceList.Address;
 
 namespace belnofen.rgp30.RGPObject
 {
@@ -62,11 +60,11 @@ namespace belnofen.rgp30.RGPObject
         }
 
         /// <summary>
-        /// The application type: RGPObjectBase.OBJTYPE.APP
+        /// The application type: RGPBaseTypeIDs.RGPApplications
         /// </summary>
         public override int ObjectType
         {
-            get { return (int)OBJTYPE.APP; }
+            get { return (int)RGPBaseTypeIDs.RGPApplications; }
         }
 
         /// <summary>

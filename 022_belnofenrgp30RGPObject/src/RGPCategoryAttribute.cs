@@ -11,8 +11,26 @@ namespace belnofen.rgp30.RGPObject
     [AttributeUsage(AttributeTargets.Property)]
     public class RGPCategoryAttribute : CategoryAttribute
     {
+        /// <summary>
+        /// Categories given by name through the enum form of the attribute.
+        /// </summary>
+        public new enum Category
+        {
+            Common,
+            Display,
+        }
+
         public RGPCategoryAttribute(string category)
             : base(category)
+        {
+        }
+
+        /// <summary>
+        /// The enum form; the number is the place of the property within the category, which
+        /// the grid takes from FromResource's order, so it is not kept here.
+        /// </summary>
+        public RGPCategoryAttribute(Category category, int order = 0)
+            : base(category.ToString())
         {
         }
 

@@ -2,7 +2,6 @@ using belnofen.rgp30.RGPObject;
 using belnofen.rgp30.RGPObject.UI;
 using System.Drawing.Design;
 using System.ComponentModel;
-using RGPData.Properties;
 
 namespace belnofen.rgp30.RGPObject {
 	/// <summary>

@@ -71,9 +71,9 @@ namespace belnofen.rgp30.RGPObject {
             _monitorAddrPopup = new DevAddress((RGPParts)null);
 			// Popup monitoring watches a bit turning on, while screen-change monitoring reads a
 			// word value.
-			_monitorAddrPopup.AccessType= AccessType.BIT_TURN_ON;
+			_monitorAddrPopup.AccessType= AccessType.I8;
             _monitorAddrChgScreen = new DevAddress((RGPParts)null);
-			_monitorAddrChgScreen.AccessType = AccessType.WORD_DEV;
+			_monitorAddrChgScreen.AccessType = AccessType.I16;
 		}
 		#region property
 		public override string UID {

@@ -33,7 +33,7 @@ namespace belnofen.rgp30.RGPObject
 		public RGPFrame()
 		{
 			_monitorAddress = new DevAddress(this);
-			_monitorAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.Read;
+			_monitorAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.I16;
 			_prop = new RGPFrameProperty(this);
 		}
 		static public RGPFrame DefaultParts(RGPBase parent, string name, Point location, int value, params object[] args)
@@ -87,7 +87,7 @@ namespace belnofen.rgp30.RGPObject
 		public RGPFrame(RGPBase parent, string name):base(parent,name)
 		{
 			_monitorAddress = new DevAddress(this);
-			_monitorAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.Read;
+			_monitorAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.I16;
 			BorderColor = Color.Transparent;
 			BorderSize = 0;
 			// This translucent grey is the colour for an unclassified frame. DefaultParts and the
@@ -101,7 +101,7 @@ namespace belnofen.rgp30.RGPObject
 			// The fresh DevAddress is replaced on the next line. The copy therefore shares the
 			// template's MonitorAddress object rather than owning a separate one.
 			_monitorAddress = new DevAddress(this);
-			_monitorAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.Read;
+			_monitorAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.I16;
 			_monitorAddress = tmp.MonitorAddress;
 			_frameType = tmp.FrameType;
 			_frameAction = tmp.FrameAction;

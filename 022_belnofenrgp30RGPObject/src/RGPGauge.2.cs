@@ -10,7 +10,6 @@ using belnofen.rgp30;
 using belnofen.rgp30.RGPObject;
 using belnofen.rgp30.RGPData;
 using belnofen.rgp30.RGPConfig;
-using belnofen.rgp30.CtlDeviceAddress;
 
 namespace belnofen.rgp30.RGPObject
 {

@@ -1,4 +1,3 @@
-using belnofen.rgp30.RGPEditor.Dialog;
 using belnofen.rgp30.RGPObject.Properties;
 using System;
 using System.Drawing;
@@ -223,7 +222,7 @@ namespace belnofen.rgp30.RGPObject
                 bool flag = this._monitorAddress != null && !RGPWorkspace.InhibitCheck;
                 if (flag)
                 {
-                    this._monitorAddress.AccessType = value;
+                    this._monitorAddress.AccessType = (SlaveDriver.Common.AccessType)value;
                 }
                 base.SetProperty<RGPGauge.DataTypeEnum>(ref this._dataType, value, "DataType");
                 // Runs after the field is updated so the clamp uses the range of the new type.
@@ -954,9 +953,9 @@ namespace belnofen.rgp30.RGPObject
             this.HHF = tmp.HHF;
             this.SetLimit();
             base.DisplayData.SetDisp(this.Disp);
-            // RGP5 projects reset the source's indicator colour to the default for its gauge type
+            // RGP6_N projects reset the source's indicator colour to the default for its gauge type
             // before it is copied; this also changes tmp itself.
-            bool flag = RGPWorkspace.GetContext().Project.Model == RGPProject.ModelEnum.RGP5;
+            bool flag = RGPWorkspace.GetContext().Project.Model == ModelEnum.RGP6_N;
             if (flag)
             {
                 tmp._indicatorColor = RGPGauge.GetDefIndColor(tmp._gaugeType);

@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 
 using belnofen.rgp30.RGPObject.Properties;
 using belnofen.rgp30.RGPObject;
-using belnofen.rgp30.RGPExtension.Interface;
 using belnofen.rgp30.SlaveDriver.Common;
 
 namespace belnofen.rgp30.RGPObject
@@ -149,7 +148,7 @@ namespace belnofen.rgp30.RGPObject
 					BitAction actionParts = new BitAction(parts);
 					actionParts.BitActionType = BitActionEnum.Alternate;
 					actionParts.TargetAddress = RGPWorkspace.GetDefaultAddress(true, 1, (RGPParts)parts);
-					actionParts.TargetAddress.AccessType = AccessType.Auto;
+					actionParts.TargetAddress.AccessType = AccessType.Any;
 					parts.SwitchAction.Add(actionParts);
 				}
 
@@ -300,10 +299,10 @@ namespace belnofen.rgp30.RGPObject
             _dispToutched = new Disp(this);
 
             _interlockAddress = RGPWorkspace.GetDefaultAddress(true, 0, this);
-			_interlockAddress.AccessType = AccessType.Auto;
+			_interlockAddress.AccessType = AccessType.Any;
 			_switchAction = new SupList<SwitchAction>(this);
 
-			_interlockAddress.AccessType = AccessType.Auto;
+			_interlockAddress.AccessType = AccessType.Any;
 
 			_prop = new RGPLampSwitchProperty(this);
         }
@@ -321,7 +320,7 @@ namespace belnofen.rgp30.RGPObject
             _dispToutched = new Disp(this);
 
             _interlockAddress = RGPWorkspace.GetDefaultAddress(true, 0, this);
-			_interlockAddress.AccessType = AccessType.Auto;
+			_interlockAddress.AccessType = AccessType.Any;
 
 			// The type is set on the field first, so the EnableSwitch setter below sees it when it
 			// decides whether to add a default action.
@@ -386,19 +385,19 @@ namespace belnofen.rgp30.RGPObject
                 ChangeDispLength();
 
                 // The default action is skipped while checks are inhibited, which keeps loading
-                // from adding actions. Only the Normal and SwitchPriority types get the default
+                // from adding actions. Only the LampPriority and SwitchPriority types get the default
                 // alternate bit.
                 if (!RGPWorkspace.InhibitCheck)
                 {
                     if (value && _switchAction.Count == 0)
                     {
-						if ((LampSwitchType == LSTypeEnum.Normal) || 
+						if ((LampSwitchType == LSTypeEnum.LampPriority) || 
 							(LampSwitchType == LSTypeEnum.SwitchPriority))
                         {
                             BitAction actionParts = new BitAction(this);
                             actionParts.BitActionType = BitActionEnum.Alternate;
                             actionParts.TargetAddress = RGPWorkspace.GetDefaultAddress(true, 1, this);
-							actionParts.TargetAddress.AccessType = AccessType.Auto;
+							actionParts.TargetAddress.AccessType = AccessType.Any;
 							_switchAction.Add(actionParts);
                         }
                     }
@@ -827,7 +826,7 @@ namespace belnofen.rgp30.RGPObject
                         ScreenChangeAction scAct = (ScreenChangeAction)swAct;
                         // A fixed-screen change must point to an existing screen that has the same
                         // PID as the screen holding this part.
-                        if (scAct.ScreenChangeActionType == ScreenChangeActionEnum.StatScreen)
+                        if (scAct.ScreenChangeActionType == ScreenChangeActionEnum.ChangeScreen)
                         {
                             var _scrn = RGPWorkspace.GetScreenFromID(scAct.Screen);
                             if (_scrn == null)

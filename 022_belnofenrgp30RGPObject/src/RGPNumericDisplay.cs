@@ -314,7 +314,7 @@ namespace  belnofen.rgp30.RGPObject
 			get { return _dataType; }
 			set
 			{
-				_monitorAddress.AccessType = value;
+				_monitorAddress.AccessType = (AccessType)value;
 
 				SetProperty(ref _dataType, value);
 				SetLimit();
@@ -347,7 +347,7 @@ namespace  belnofen.rgp30.RGPObject
 					oldAddr2.DeviceCode = oldAddr.DeviceCode;
 
 					// Input/Outputでフィルタされたアドレスを返す
-					if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(MonitorAddress.ConnectDeviceNo), value ? belnofen.rgp30.SlaveDriver.Common.Mode.INPUT : belnofen.rgp30.SlaveDriver.Common.Mode.OUTPUT, oldAddr2))
+					if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(MonitorAddress.ConnectDeviceNo), value ? belnofen.rgp30.SlaveDriver.Common.Mode.Output : belnofen.rgp30.SlaveDriver.Common.Mode.Input, oldAddr2))
 					{
 						// The address is rebuilt either way; if the device is valid for the new
 						// direction it is kept, otherwise only the slave number, mode and access
@@ -379,9 +379,9 @@ namespace  belnofen.rgp30.RGPObject
 					// Mode is forced after the comparison above, so the comparison sees the mode
 					// of the rebuilt address, not the requested one.
 					if (value)
-						MonitorAddress.Device.Mode = belnofen.rgp30.SlaveDriver.Common.Mode.INPUT;
+						MonitorAddress.Device.Mode = belnofen.rgp30.SlaveDriver.Common.Mode.Output;
 					else
-						MonitorAddress.Device.Mode = belnofen.rgp30.SlaveDriver.Common.Mode.OUTPUT;
+						MonitorAddress.Device.Mode = belnofen.rgp30.SlaveDriver.Common.Mode.Input;
 				}
 
 				SetProperty(ref _enableInput, value);

@@ -1,4 +1,3 @@
-using System.DESIGN.WinForm;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;

@@ -5,19 +5,10 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using belnofen.datalogic;
-using belnofen.std;
-using RGPArchive;
 using System.Linq;
 using System.Drawing.Drawing2D;
-using belnofen.rgp30.RGPObject.PropInfo;
-using CtlDeviceAddress;
-using RGPData;
 using RGPBase = belnofen.rgp30.RGPObject.RGPBase;
-using RGPConfig;
 using RGPRes = belnofen.rgp30.RGPObject.Properties.Resources;
-using RGPUtil;
-using RGPProperty.TypeConverters;
 
 namespace belnofen.rgp30.RGPObject
 {
@@ -507,7 +498,7 @@ namespace belnofen.rgp30.RGPObject
 
         public override int ObjectType
         {
-            get { return (int)(ObjType.PARTS); }
+            get { return (int)RGPBaseTypeIDs.RGPParts; }
         }
         #endregion
 

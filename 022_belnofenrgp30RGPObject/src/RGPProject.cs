@@ -53,11 +53,11 @@ namespace belnofen.rgp30.RGPObject
 			// AutoShutdownAddress and AutoRebootAddress setters enforce.
 			_prop = new RGPProjectProperty(this);
 			_autoShutdownAddress = new DevAddress();
-			_autoShutdownAddress.AccessType = AccessType.Word;
+			_autoShutdownAddress.AccessType = AccessType.I16;
 			_autoShutdownAddress.Device.Purpose = 1;
 
 			_autoRebootAddress = new DevAddress();
-			_autoRebootAddress.AccessType = AccessType.Word;
+			_autoRebootAddress.AccessType = AccessType.I16;
 			_autoRebootAddress.Device.Purpose = 2;
 
 			// Devices must be added before applications; the Devices and Applications getters read
@@ -92,7 +92,7 @@ namespace belnofen.rgp30.RGPObject
 			if (tmp._autoShutdownAddress == null)
 			{
 				_autoShutdownAddress = new DevAddress();
-				_autoShutdownAddress.AccessType = AccessType.Word;
+				_autoShutdownAddress.AccessType = AccessType.I16;
 				_autoShutdownAddress.Device.Purpose = 1;
 			}
 			else
@@ -106,7 +106,7 @@ namespace belnofen.rgp30.RGPObject
 			if (tmp._autoRebootAddress == null)
 			{
 				_autoRebootAddress = new DevAddress();
-				_autoRebootAddress.AccessType = AccessType.Word;
+				_autoRebootAddress.AccessType = AccessType.I16;
 				_autoRebootAddress.Device.Purpose = 2;
 			}
 			else
@@ -467,7 +467,7 @@ namespace belnofen.rgp30.RGPObject
 				// Recalculates the address before checking it, so CheckDevice sees current device
 				// data.
 				tmp.RecalcAddress();
-				if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(tmp.ConnectDeviceNo), Mode.Read, tmp.Device) == false)
+				if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(tmp.ConnectDeviceNo), Mode.Input, tmp.Device) == false)
 				{
 					result |= NG;
 					if (resultCallback != null)
@@ -482,7 +482,7 @@ namespace belnofen.rgp30.RGPObject
 			{
 				DevAddress tmp = this._autoRebootAddress;
 				tmp.RecalcAddress();
-				if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(tmp.ConnectDeviceNo), Mode.Read, tmp.Device) == false)
+				if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(tmp.ConnectDeviceNo), Mode.Input, tmp.Device) == false)
 				{
 					result |= NG;
 					if (resultCallback != null)
@@ -507,7 +507,7 @@ namespace belnofen.rgp30.RGPObject
 						{
 							curAddress.RecalcAddress();
 
-							if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(curAddress.ConnectDeviceNo), Mode.Read, curAddress.Device) == false)
+							if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(curAddress.ConnectDeviceNo), Mode.Input, curAddress.Device) == false)
 							{
 								result |= NG;
 								if (resultCallback != null)
@@ -532,7 +532,7 @@ namespace belnofen.rgp30.RGPObject
 				foreach (DevAddress address in folder.GetWriteAddresses())
 				{
 					address.RecalcAddress();
-					if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode (address.ConnectDeviceNo), Mode.Write, address.Device) == false)
+					if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode (address.ConnectDeviceNo), Mode.Output, address.Device) == false)
 					{
 						result |= NG;
 						if (resultCallback != null)
@@ -557,7 +557,7 @@ namespace belnofen.rgp30.RGPObject
 							{
 								curAddress.RecalcAddress();
 
-								if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(curAddress.ConnectDeviceNo), Mode.Read, curAddress.Device) == false)
+								if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(curAddress.ConnectDeviceNo), Mode.Input, curAddress.Device) == false)
 								{
 									result |= NG;
 									if (resultCallback != null)
@@ -579,7 +579,7 @@ namespace belnofen.rgp30.RGPObject
 					foreach (DevAddress address in screen.GetWriteAddresses())
 					{
 						address.RecalcAddress();
-						if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(address.ConnectDeviceNo), Mode.Write, address.Device) == false)
+						if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(address.ConnectDeviceNo), Mode.Output, address.Device) == false)
 						{
 							result |= NG;
 							if (resultCallback != null)
@@ -601,7 +601,7 @@ namespace belnofen.rgp30.RGPObject
 								{
 									curAddress.RecalcAddress();
 
-									if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(curAddress.ConnectDeviceNo), Mode.Read, curAddress.Device) == false)
+									if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(curAddress.ConnectDeviceNo), Mode.Input, curAddress.Device) == false)
 									{
 										result |= NG;
 										if (resultCallback != null)
@@ -623,7 +623,7 @@ namespace belnofen.rgp30.RGPObject
 						foreach (DevAddress address in part.GetWriteAddresses())
 						{
 							address.RecalcAddress();
-							if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(address.ConnectDeviceNo), Mode.Write, address.Device) == false)
+							if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(address.ConnectDeviceNo), Mode.Output, address.Device) == false)
 							{
 								result |= NG;
 								if (resultCallback != null)
@@ -639,7 +639,7 @@ namespace belnofen.rgp30.RGPObject
 						if(il != null)
 						{
 							il.RecalcAddress();
-							if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(il.ConnectDeviceNo), Mode.Read, il.Device) == false)
+							if (DriverInfo.CheckDevice(RGPWorkspace.GetDriverCode(il.ConnectDeviceNo), Mode.Input, il.Device) == false)
 							{
 								result |= NG;
 								if (resultCallback != null)

@@ -1,4 +1,3 @@
-using CtlDeviceAddress;
 using belnofen.rgp30.RGPData;
 using belnofen.rgp30.RGPUtil;
 using System;
@@ -827,7 +826,7 @@ namespace belnofen.rgp30.RGPObject
         /// <summary>
         /// The read addresses are the trigger addresses of all OnBit triggers.
         /// </summary>
-        public CtlDeviceAddress.DevAddress[] GetReadAddresses()
+        public DevAddress[] GetReadAddresses()
         {
             List<DevAddress> tResult = new List<DevAddress>();
 
@@ -846,7 +845,7 @@ namespace belnofen.rgp30.RGPObject
         /// The write addresses are only the OnBit triggers that switch their bit off after the
         /// screen change.
         /// </summary>
-        public CtlDeviceAddress.DevAddress[] GetWriteAddresses()
+        public DevAddress[] GetWriteAddresses()
         {
             List<DevAddress> tResult = new List<DevAddress>();
 

@@ -1,6 +1,4 @@
-using System.DESIGN.WinForm;
 using System.Xml.Serialization;
-using System.DESIGN;
 using System;
 using System.Drawing;
 using System.ComponentModel;

@@ -170,7 +170,7 @@ namespace belnofen.rgp30.RGPObject
             _monitorAddress = RGPWorkspace.GetDefaultAddress(false, 0, this);
             // Value access is set so the monitored device is read as a value that selects the
             // table image.
-            _monitorAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.Value;
+            _monitorAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.I16;
 
             _prop = new RGPShapePictureProperty(this);
         }
@@ -193,7 +193,7 @@ namespace belnofen.rgp30.RGPObject
             if (tmp._monitorAddress == null)
             {
                 _monitorAddress = RGPWorkspace.GetDefaultAddress(false, 0, this);
-                _monitorAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.Value;
+                _monitorAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.I16;
             }
             else
             {

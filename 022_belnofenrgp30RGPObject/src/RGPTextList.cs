@@ -127,7 +127,7 @@ namespace belnofen.rgp30.RGPObject
             {
                 // The address access type is set before the notice, so listeners see an address
                 // matching the new type.
-                _monitorAddress.AccessType = value;
+                _monitorAddress.AccessType = (SlaveDriver.Common.AccessType)value;
                 // 値を変更
                 SetProperty(ref _monitorType, value, "MonitorType");
 

@@ -22,6 +22,7 @@ namespace belnofen.rgp30.RGPObject
     [XmlInclude(typeof(OnTime))]
     [XmlInclude(typeof(OnBit))]
     [XmlInclude(typeof(OnPageOpen))]
+    [XmlInclude(typeof(OnPageClose))]
     public class RGPTrigger
     {
         /// <summary>
@@ -59,7 +60,7 @@ namespace belnofen.rgp30.RGPObject
         /// 処理内容を取得/設定します。
         /// </summary>
         [Editor(typeof(belnofen.rgp30.RGPObject.UI.UIECollectionEditor<RGPTriggerAction>), typeof(UITypeEditor))]
-        [FromResource("PROP_TRIGGER_ACTION", "DESC_TRIGGER_ACTION", Resources.ResourcesCategory.Trigger)]
+        [FromResource("PROP_TRIGGER_ACTION", "DESC_TRIGGER_ACTION")]
         public RGPTriggerAction[] TriggerActions { get; set; } = new RGPTriggerAction[] { };
 
         #endregion
@@ -184,7 +185,7 @@ namespace belnofen.rgp30.RGPObject
             this.Interval = src._interval;
         }
 
-        [FromResource("PROP_CHGSCRNTERM", "DESC_CHGSCRNTERM", Resources.ResourcesCategory.Screen)]
+        [FromResource("PROP_CHGSCRNTERM", "DESC_CHGSCRNTERM")]
         public int Interval
         {
             get { return _interval; }
@@ -239,7 +240,7 @@ namespace belnofen.rgp30.RGPObject
 
         [TypeConverter(typeof(TimeConverter))]
         [Editor(typeof(UITimeEditor), typeof(Drawing_D.UITypeEditor))]
-        [FromResource("PROP_TRGTIME", "DESC_TRGTIME", Resources.ResourcesCategory.Screen)]
+        [FromResource("PROP_TRGTIME", "DESC_TRGTIME")]
         public DateTime Time { get; set; } = DateTime.Now;
 
         public override string ToString()
@@ -297,11 +298,11 @@ namespace belnofen.rgp30.RGPObject
             }
         }
 
-        [FromResource("PROP_TRGADDR", "DESC_TRGADDR", Resources.ResourcesCategory.Screen)]
+        [FromResource("PROP_TRGADDR", "DESC_TRGADDR")]
         [IgnoreExpression]
         public DevAddress TriggerAddress { get; set; }
 
-        [FromResource("PROP_TRGTOFF", "DESC_TRGTOFF", Resources.ResourcesCategory.Screen)]
+        [FromResource("PROP_TRGTOFF", "DESC_TRGTOFF")]
         public bool TurnOffAfterChange { get; set; }
 
         public override string ToString()

@@ -5,7 +5,6 @@ namespace belnofen.rgp30.RGPObject
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
-    using RGPData;
 
     /// <summary>
     /// トリガー効果を格納するクラス
@@ -87,7 +86,7 @@ namespace belnofen.rgp30.RGPObject
         /// 切り替える画面のID を取得/設定します。
         /// </summary>
         [TypeConverter(typeof(ListScreenConverter))]
-        [FromResource("PROP_TGTSCREEN", "DESC_TGTSCREEN", Resources.ResourcesCategory.Screen)]
+        [FromResource("PROP_TGTSCREEN", "DESC_TGTSCREEN")]
         public string Screen { get; set; } = "";
 
         /// <summary>
@@ -136,14 +135,14 @@ namespace belnofen.rgp30.RGPObject
         /// </summary>
         [Hidden("Frame")]
         [TypeConverter(typeof(ListFrameConverter))]
-        [FromResource("PROP_TGTFRAME", "DESC_TGTFRAME", Resources.ResourcesCategory.Screen)]
+        [FromResource("PROP_TGTFRAME", "DESC_TGTFRAME")]
         public string Target { get; set; } = "";
 
         /// <summary>
         /// 切り替える画面のID を取得/設定します。
         /// </summary>
         [TypeConverter(typeof(ListScreenConverter))]
-        [FromResource("PROP_TGTSCREEN", "DESC_TGTSCREEN", Resources.ResourcesCategory.Screen)]
+        [FromResource("PROP_TGTSCREEN", "DESC_TGTSCREEN")]
         public string Screen { get; set; } = "";
 
         /// <summary>
@@ -176,7 +175,7 @@ namespace belnofen.rgp30.RGPObject
         /// <summary>
         /// 縮小表示の倍率を取得/設定します。
         /// </summary>
-        [FromResource("PROP_FRAMESCALE", "DESC_FRAMESCALE", Resources.ResourcesCategory.Screen)]
+        [FromResource("PROP_FRAMESCALE", "DESC_FRAMESCALE")]
         [Hidden("Scale")]
         [TypeConverter(typeof(RatioConverter))]
         public int Scale

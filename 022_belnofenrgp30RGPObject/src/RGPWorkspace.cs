@@ -1140,8 +1140,8 @@ namespace belnofen.rgp30.RGPObject
         /// <returns>目標アドレス</returns>
         public static DevAddress GetDefaultAddress(bool IsBit, int mode, RGPParts rgpParts)
         {
-            // Bit access maps to AccessType.BIT and every other request to WORD_R.
-            return GetDefaultAddress(IsBit ? AccessType.BIT : AccessType.WORD_R, mode, rgpParts);
+            // Bit access maps to AccessType.Bit and every other request to I16 (word read).
+            return GetDefaultAddress(IsBit ? AccessType.Bit : AccessType.I16, mode, rgpParts);
         }
         /// <summary>
         /// アドレスのデフォルト値を取得
@@ -1178,7 +1178,7 @@ namespace belnofen.rgp30.RGPObject
                 int deviceCode = 0;
                 int deviceAddress = 0;
                 //
-                DeviceList.CDeviceList.GetDeviceDefault(drv.Driver.DriverCode, (Mode)mode, type, ref deviceCode, ref deviceAddress);
+                DriverInfo.GetDeviceDefault(drv.Driver.DriverCode, (Mode)mode, type, out deviceCode, out deviceAddress);
                 DeviceInformation inf = null;
                 DeviceInformation[] ifs = DriverInfo.GetDeviceInformation(drv.Driver.DriverCode);
                 if (ifs != null)
@@ -1209,7 +1209,7 @@ namespace belnofen.rgp30.RGPObject
                     ((Device)target.Device).Bit = 0;
                     target.Device.DeviceName = inf.DeviceName;
                     ((Device)target.Device).Interlockdevno = -1;
-                    ((Device)target.Device).Interlockmode = InterlockMode.None;
+                    ((Device)target.Device).Interlockmode = InterlockMode.NONE;
                     target.Device.Mode = (Mode)mode;
                 }
             }

@@ -1,4 +1,3 @@
-using RGPData;
 
 namespace belnofen.rgp30.RGPObject
 {

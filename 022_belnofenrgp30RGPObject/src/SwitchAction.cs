@@ -64,7 +64,7 @@ namespace belnofen.rgp30.RGPObject
             this.SwitchActionType = RGPObject.SwitchActionType.BitAction;
             this._devAddress = new DevAddress(p);
             // The address is written to, not read, so its access type is Write.
-            this._devAddress.AccessType = SlaveDriver.Common.AccessType.Write;
+            this._devAddress.AccessType = SlaveDriver.Common.AccessType.U8;
         }
         #endregion
 

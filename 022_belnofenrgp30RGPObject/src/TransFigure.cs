@@ -578,7 +578,7 @@ namespace belnofen.rgp30.RGPObject
 			_lampDisp = new SupList<Disp>(p);
 
 			// The monitor address is set to read-write access.
-			_monitorAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.ReadWrite;
+			_monitorAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.IU8;
 			// Two display formats are created; presumably one per lamp state, though the code does
 			// not say so.
 			_lampDisp.Add(new Disp(p));

@@ -49,7 +49,8 @@ namespace belnofen.rgp30.RGPUtil
                 }
                 else
                 {
-                    DirectoryInfo[] dirs = rootpath.GetDirectories();
+                    // Sorted by name: the file system's own order differs between machines.
+                    DirectoryInfo[] dirs = rootpath.GetDirectories().OrderBy(d => d.Name, StringComparer.OrdinalIgnoreCase).ToArray();
                     foreach (DirectoryInfo nextpath in dirs)
                     {
                         // Only the last subfolder's result is kept, so an earlier failure can be
@@ -60,7 +61,7 @@ namespace belnofen.rgp30.RGPUtil
                     {
                         try
                         {
-                            FileInfo[] fs = rootpath.GetFiles();
+                            FileInfo[] fs = rootpath.GetFiles().OrderBy(f => f.Name, StringComparer.OrdinalIgnoreCase).ToArray();
                             if (fs.Length > 0)
                             {
                                 using (StreamWriter sw = new StreamWriter(pathOutput, true, Encoding.UTF8))

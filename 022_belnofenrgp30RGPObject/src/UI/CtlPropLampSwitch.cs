@@ -48,9 +48,9 @@ namespace belnofen.rgp30.RGPObject.UI
             _rgpLampSwitch = (RGPLampSwitch)_rgpObjectWork;
             _prop = _rgpLampSwitch.RGPProperty as RGPLampSwitchProperty;
 
-            // Only Type1 and SwitchPriority let the user toggle the lamp and switch sections.
+            // Only LampPriority and SwitchPriority let the user toggle the lamp and switch sections.
             // Every other type shows the loaded EnableLamp/EnableSwitch values as fixed.
-            if (_prop.LampSwitchType == LSTypeEnum.Type1 || _prop.LampSwitchType == LSTypeEnum.SwitchPriority)
+            if (_prop.LampSwitchType == LSTypeEnum.LampPriority || _prop.LampSwitchType == LSTypeEnum.SwitchPriority)
             {
                 chkLamp.Enabled = true;
                 chkSwitch.Enabled = true;
@@ -487,7 +487,7 @@ namespace belnofen.rgp30.RGPObject.UI
                 BitAction action = new BitAction((RGPLampSwitch)_prop.Owner);
                 action.BitActionType = BitActionEnum.Alternate;
                 action.TargetAddress = RGPWorkspace.GetDefaultAddress(true, 1, (RGPLampSwitch)_prop.Owner);
-                action.TargetAddress.AccessType = AccessType.Word;
+                action.TargetAddress.AccessType = AccessType.I16;
                 ((RGPLampSwitch)_prop.Owner).SwitchAction.Add(action);
             }
             RefreshAction();

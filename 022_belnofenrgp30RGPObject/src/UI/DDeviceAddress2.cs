@@ -35,7 +35,7 @@ namespace belnofen.rgp30.RGPObject.UI
             }
 
             // RGP6ならばシステム変数は⽆視する
-            if ((RGPWorkspace.GetContext().Project.Model == ModelEnum.RGP7
+            if ((RGPWorkspace.GetContext().Project.Model == ModelEnum.RGP6_G
                 || RGPWorkspace.GetContext().Project.Model == ModelEnum.RGP6_N))
             {
                 ignoreSys = true;
@@ -314,7 +314,7 @@ namespace belnofen.rgp30.RGPObject.UI
             RGPWorkspace context = RGPWorkspace.GetContext();
 
             // RGP6_NではNGマニュアルアドレスへの書込みは禁⽌
-            if ((context.Project.Model == ModelEnum.RGP7 || context.Project.Model == ModelEnum.RGP6_N))
+            if ((context.Project.Model == ModelEnum.RGP6_G || context.Project.Model == ModelEnum.RGP6_N))
             {
                 // Clears bits 2 and 4. For example, 255 becomes 249, so SymbolType 1 is dropped
                 // even when the "all" button passes 255.
@@ -331,57 +331,57 @@ namespace belnofen.rgp30.RGPObject.UI
             // request accepts read, write and read/write symbols.
             switch ( _devAddressTmp.AccessType)
             {
-                case AccessType.INPUT:
+                case AccessType.Bit:
                     at = 1;
                     wheres.Add("(AccessType=1)");
                     break;
 
-                case AccessType.BIT_READ:
+                case AccessType.I8:
                     at = 2;
                     wheres.Add("(AccessType=2 or AccessType=6)");
                     break;
 
-                case AccessType.BIT_WRITE:
+                case AccessType.U8:
                     at = 4;
                     wheres.Add("(AccessType=4 or AccessType=6)");
                     break;
 
-                case AccessType.BIT_READWRITE:
+                case AccessType.IU8:
                     at = 6;
                     wheres.Add("(AccessType=2 or AccessType=4 or AccessType=6)");
                     break;
 
-                case AccessType.WORD_READ:
+                case AccessType.I16:
                     at = 8;
                     wheres.Add("(AccessType=8 or AccessType=24)");
                     break;
 
-                case AccessType.WORD_WRITE:
+                case AccessType.U16:
                     at = 16;
                     wheres.Add("(AccessType=16 or AccessType=24)");
                     break;
 
-                case AccessType.WORD_READWRITE:
+                case AccessType.IU16:
                     at = 24;
                     wheres.Add("(AccessType=8 or AccessType=16 or AccessType=24)");
                     break;
 
-                case AccessType.DWORD_READ:
+                case AccessType.I32:
                     at = 32;
                     wheres.Add("(AccessType=32 or AccessType=96)");
                     break;
 
-                case AccessType.DWORD_WRITE:
+                case AccessType.U32:
                     at = 64;
                     wheres.Add("(AccessType=64 or AccessType=96)");
                     break;
 
-                case AccessType.DWORD_READWRITE:
+                case AccessType.IU32:
                     at = 96;
                     wheres.Add("(AccessType=32 or AccessType=64 or AccessType=96)");
                     break;
 
-                case AccessType.STRING:
+                case AccessType.Float:
                     at = 128;
                     wheres.Add("(AccessType=128)");
                     break;

@@ -76,8 +76,8 @@ namespace belnofen.rgp30.RGPObject.UI
                     dgPic.Rows[dgPic.RowCount - 1].Cells[0].Value = num.ToString("00");
                     dgPic.Rows[dgPic.RowCount - 1].Cells[1].Value = icon1;
                     dgPic.Rows[dgPic.RowCount - 1].Cells[2].Value = icon2;
-                    dgPic.Rows[dgPic.RowCount - 1].Cells[3].Value = RGPImage.FromInternal(icon1).GetImage(_size);
-                    dgPic.Rows[dgPic.RowCount - 1].Cells[4].Value = RGPImage.FromInternal(icon2).GetImage(_size);
+                    dgPic.Rows[dgPic.RowCount - 1].Cells[3].Value = RGPImage.FromInternal(icon1, null).GetImage(_size);
+                    dgPic.Rows[dgPic.RowCount - 1].Cells[4].Value = RGPImage.FromInternal(icon2, null).GetImage(_size);
 
                     num++;
                 }
@@ -104,7 +104,7 @@ namespace belnofen.rgp30.RGPObject.UI
 
             var model = RGPWorkspace.GetContext().Project.Model;
 
-            if (model == ModelEnum.RGP3 || model == ModelEnum.RGP6_N)
+            if (model == ModelEnum.RGP30_N || model == ModelEnum.RGP6_N)
                 tabc.TabPages.RemoveAt(1);
         }
 
@@ -162,7 +162,7 @@ namespace belnofen.rgp30.RGPObject.UI
                     int area = 0;
                     // Thumbnails are loaded at 64x64 and stored under the key "K" plus the picture
                     // number.
-                    img = RGPImage.FromFile(fp, new Size(64, 64), out issvg, ref area, isThumbnail:true);
+                    img = RGPImage.FromFile(fp, new Size(64, 64), out issvg, ref area, isSum:true);
                     imgList.Images.Add(string.Format("K{0}", c.Number), img);
 
                 }
@@ -230,7 +230,7 @@ namespace belnofen.rgp30.RGPObject.UI
 
                     bool issvg;
 
-                    using (Image image = RGPImage.FromFile(fileName, _size, out issvg, ref area))
+                    using (Image image = RGPImage.FromFile(fileName, _size, out issvg, ref area, false))
                     {
                         if (image != null)
                         {
@@ -332,7 +332,7 @@ namespace belnofen.rgp30.RGPObject.UI
             // unchanged.
             if (dgPic[e.ColumnIndex, e.RowIndex].Value.GetType() == typeof(Bitmap))
             {
-                _rimg = RGPImage.FromInternal((string)dgPic[col, e.RowIndex].Value);
+                _rimg = RGPImage.FromInternal((string)dgPic[col, e.RowIndex].Value, _rimg?.RGPParts);
                 lblNumber.Value = -1;
             }
 
@@ -361,7 +361,7 @@ namespace belnofen.rgp30.RGPObject.UI
 
                     // The preview is loaded at the preview box's size from the table file's full
                     // path.
-                    this.picSelect.Image = RGPImage.FromFile(vv[0].Value.GetFullPath(), this.picSelect.Size, out issvg, ref area, isThumbnail:true);
+                    this.picSelect.Image = RGPImage.FromFile(vv[0].Value.GetFullPath(), this.picSelect.Size, out issvg, ref area, isSum:true);
 
                     lblNumber.Value = _rimg.Number;
 

@@ -109,7 +109,7 @@ namespace belnofen.rgp30.RGPObject.UI
 				// Which action kinds are offered depends on the screen that holds the switch.
 				RGPScreen rgpCtlTag = RGPWorkspace.GetScreenFromObjectID(rgpPar.UID);
 				this._actionList.Clear();
-				if (rgpCtlTag.ScreenType == ScreenTypeEnum.Base)
+				if (rgpCtlTag.ScreenType == ScreenTypeEnum.Screen)
 				{
 					// 操作対象が基本画面
 					this.lstSwitchActionType.Items.Clear();
@@ -254,7 +254,7 @@ namespace belnofen.rgp30.RGPObject.UI
 				// ビット操作
 				act = new BitAction(this._rgpParts);
 				act.SwitchActionType = SwitchActionType.BitAction;
-				((BitAction)act).TargetAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.BitRead;
+				((BitAction)act).TargetAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.I8;
 
 				// A new bit action copies its settings from the last existing bit action, so
 				// repeated adds start from the same setup.
@@ -275,7 +275,7 @@ namespace belnofen.rgp30.RGPObject.UI
 				// ワード操作
 				act = new WordAction(this._rgpParts);
 				act.SwitchActionType = SwitchActionType.WordAction;
-				((WordAction)act).TargetAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.WordBasicRead;
+				((WordAction)act).TargetAddress.AccessType = belnofen.rgp30.SlaveDriver.Common.AccessType.I16;
 
 				// A new word action copies its settings from the last existing word action, in the
 				// same way as for bit actions.

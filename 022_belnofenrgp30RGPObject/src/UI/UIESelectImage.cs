@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Xml.Serialization;
 using belnofen.rgp30.RGPObject;
-using belnofen.rgp30.RGPObject.Screens;
 using belnofen.rgp30.RGPUtil;
 using Svg;
 
