@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using belnofen.rgp30.RGPObject;
 using belnofen.rgp30.RGPUtil;
-using belnofen.rgp30.RGPOnvif;
 using belnofen.rgp30.RGPAddinParts.IPCam.Properties;
 
 namespace belnofen.rgp30.RGPAddinParts.IPCam
@@ -91,7 +90,7 @@ namespace belnofen.rgp30.RGPAddinParts.IPCam
         public bool AllowDrop => true;
 
         /// <see cref="IAddinParts.PartsCategory"/>
-        public PartsCategoryEnum PartsCategory { get; } = PartsCategoryEnum.IPCam;
+        public PartsCategoryEnum PartsCategory { get; } = PartsCategoryEnum.MultiMedia;
         #endregion
 
         #region override
@@ -514,8 +513,8 @@ namespace belnofen.rgp30.RGPAddinParts.IPCam
             DisplayData.BorderColor = Color.Transparent;
             DisplayData.BorderSize = 1;
             DisplayData.Text = Resources.TXT_NAME;
-            DisplayData.TextAlign = TextAlign.CENTER;
-            DisplayData.TextVAlign = TextVAlign.MIDDLE;
+            DisplayData.TextAlign = TextAlign.Center;
+            DisplayData.TextVAlign = TextVAlign.Middle;
             DisplayData.ForeColor = Color.White;
         }
 
@@ -531,7 +530,7 @@ namespace belnofen.rgp30.RGPAddinParts.IPCam
             if (_camProto == CamProtoEnum.NONE)
             {
                 ret.Result &= err;
-                ret.Reason = ReasonEnum.ERR_PARTS_FORMAT;
+                ret.Reason = ReasonEnum.InvalidPartsParam;
                 // Clearing IsWarning makes a NONE protocol an error rather than a warning.
                 ret.IsWarning = false;
                 resultCallback?.Invoke(ret.Reason, this.UID, new Exception(Resources.ERR_INVALID_CAMPROTO));

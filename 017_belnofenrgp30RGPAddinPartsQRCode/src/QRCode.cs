@@ -148,7 +148,7 @@ namespace belnofen.rgp30.RGPAddinParts.QRCode
     public string Prefix { get; } = "QC";
     public bool AllowDrag { get; } = true;
     public bool AllowDrop { get; } = true;
-    public PartsCategoryEnum PartsCategory { get; } = PartsCategoryEnum.EnvPart;
+    public PartsCategoryEnum PartsCategory { get; } = PartsCategoryEnum.DataDisplay;
 
     public RGPQRCode()
     {
@@ -225,8 +225,8 @@ namespace belnofen.rgp30.RGPAddinParts.QRCode
       DisplayData.BorderColor = Color.Transparent;
       DisplayData.BorderSize = 0;
       DisplayData.Text = Resources.TXT_NAME;
-      DisplayData.TextAlign = TextAlign.MIDDLE;
-      DisplayData.TextVAlign = TextVAlign.MIDDLE;
+      DisplayData.TextAlign = TextAlign.Center;
+      DisplayData.TextVAlign = TextVAlign.Middle;
       DisplayData.ForeColor = ForeColor;
     }
     public string GetCssString()

@@ -228,13 +228,13 @@ namespace belnofen.rgp30.RGPAddinParts
 
   public enum PartsCategoryEnum
   {
-    CAT_LS,
-    CAT_DISPLAY,
-    CAT_GAUGE,
-    CAT_SHAPE,
-    CAT_CONTAINER,
-    CAT_MM,
-    CAT_DEBUG,
+    LampSwitch,
+    DataDisplay,
+    Gauge,
+    Shape,
+    Container,
+    MultiMedia,
+    Debug,
   }
 
   public delegate string SavePictureDelegate(RGPImage rgpImage);

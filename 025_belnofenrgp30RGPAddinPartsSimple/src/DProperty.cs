@@ -522,7 +522,7 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
             {
                 double v = 0;
                 double min = (_rgpParts.Width < _rgpParts.Height ? _rgpParts.Width : _rgpParts.Height);
-                if (cmbGaugeType.SelectedIndex == 0)
+                if (cmbIndicatorType.SelectedIndex == 0)
                 {
                     v = min * 0.03;
                     if (v > 10) { v = 10; }

@@ -29,7 +29,7 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
 		private Padding _margin = new Padding(0);
 		private Color _baseColor = Color.FromArgb(Color.Transparent.ToArgb());
 		private RGPImage _baseImage = null;
-		private ScaleIntervalEnum _scaleInterval = ScaleIntervalEnum.Non;
+		private ScaleIntervalEnum _scaleInterval = ScaleIntervalEnum.None;
 		private Color _scaleLineColor = Color.FromArgb(Color.Black.ToArgb());
 		private Color _LHColor = Color.FromArgb(Color.Yellow.ToArgb());
 		private Color _LLHHColor = Color.FromArgb(Color.Red.ToArgb());
@@ -247,7 +247,7 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
 								}
 
 								//目盛線
-								if (scaleInterval != ScaleIntervalEnum.Non)
+								if (scaleInterval != ScaleIntervalEnum.None)
 								{
 									int si = (int)scaleInterval;
 
@@ -306,7 +306,7 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
 								}
 
 								//目盛線
-								if (scaleInterval != ScaleIntervalEnum.Non)
+								if (scaleInterval != ScaleIntervalEnum.None)
 								{
 									int si = (int)scaleInterval;
 
@@ -388,7 +388,7 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
 									}
 
 									//目盛線
-									if (scaleInterval != ScaleIntervalEnum.Non)
+									if (scaleInterval != ScaleIntervalEnum.None)
 									{
 										// Ticks run from the inner edge of the ring out to the
 										// rim.
@@ -723,7 +723,7 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
 		{
 			get
 			{
-				return PartsCategoryEnum.Monitor;
+				return PartsCategoryEnum.Gauge;
 			}
 		}
 
@@ -1318,7 +1318,7 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
 			}
 
 			List<double> scales = new List<double>();
-			if (ScaleInterval != ScaleIntervalEnum.Non)
+			if (ScaleInterval != ScaleIntervalEnum.None)
 			{
 				int si = (int)ScaleInterval;
 				for (int i = 0; i <= 100; i += si)
@@ -1972,8 +1972,8 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
 			DisplayData.BorderColor = Color.Transparent;
 			DisplayData.BorderSize = 1;
 			DisplayData.Text = "Simple Gauge";
-			DisplayData.TextAlign = TextAlign.MiddleCenter;
-			DisplayData.TextVAlign = TextVAlign.MiddleCenter;
+			DisplayData.TextAlign = TextAlign.Center;
+			DisplayData.TextVAlign = TextVAlign.Middle;
 			DisplayData.ForeColor = Color.Black;
 		}
 
@@ -2004,7 +2004,7 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
 			catch (Exception e)
 			{
 				ret.Result &= defResult;
-				ret.Reason = ReasonEnum.LimitError;
+				ret.Reason = ReasonEnum.InvalidPartsParam;
 				ret.IsWarning = false;
 				if (resultCallback != null)
 					resultCallback(ret.Reason, this.UID, new Exception(e.Message));

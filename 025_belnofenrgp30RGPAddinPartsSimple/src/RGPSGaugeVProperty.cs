@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Text;
-using System.Windows;
 using System.Windows.Forms;
 
 using belnofen.rgp30.RGPObject;

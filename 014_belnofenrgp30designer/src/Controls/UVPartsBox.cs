@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 using System.Windows.Forms;
 using belnofen.rgp30.designer.Properties;
 using belnofen.rgp30.designer.Views;
@@ -43,8 +44,7 @@ namespace belnofen.rgp30.designer.Controls
             if (!DesignMode)
             {
                 // Any exception from either step is swallowed so the control still constructs. A
-                // failure in InitTreeImage also skips every add-in, and a failing add-in skips all
-                // add-ins after it.
+                // failure in InitTreeImage also skips every add-in.
                 try
                 {
                     // ツリーの画像初期化
@@ -238,10 +238,9 @@ namespace belnofen.rgp30.designer.Controls
         /// </summary>
         private void InitTreeImageAddin()
         {
-            // Activator.CreateInstance needs a public parameterless constructor, and the cast
-            // throws if the type does not implement IAddinParts. Either exception ends the loop
-            // and lands in the constructor's catch.
-            foreach (Type type in RGPWorkspace._listType.Values)
+            // An add-in that cannot be created, or whose icon or name cannot be read, is left out;
+            // the others are still listed.
+            foreach (Type type in RGPWorkspace._listType.Values.Where(AddinLoads))
             {
                 // コントロールを作成
                 var parts = (IAddinParts)Activator.CreateInstance(type);
@@ -413,6 +412,22 @@ namespace belnofen.rgp30.designer.Controls
         }
 
         /// <summary>
+        /// True when the add-in type can be created and gives its icon and name.
+        /// </summary>
+        private static bool AddinLoads(Type type)
+        {
+            try
+            {
+                var parts = (IAddinParts)Activator.CreateInstance(type);
+                return parts.GetIcon() != null && parts.GetName() != null;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
         /// ツリーを描画する
         /// </summary>
         /// <param name="sender">ツリー</param>
@@ -508,7 +523,7 @@ namespace belnofen.rgp30.designer.Controls
                     // A part selection still pending after the drop is reset to its New() value,
                     // and the palette returns to Pointer.
                     if (UVScreenEditor.AdditionalParts.PartsType
-                        != UVScreenEditor.AdditionalPartsType.Empty)
+                        != UVScreenEditor.AdditionalPartsType.None)
                     {
                         // 選択解除
                         UVScreenEditor.AdditionalParts
@@ -540,7 +555,7 @@ namespace belnofen.rgp30.designer.Controls
                         this.DoDragDrop(ret, DragDropEffects.Copy);
 
                         if (UVScreenEditor.AdditionalParts.PartsType
-                            != UVScreenEditor.AdditionalPartsType.Empty)
+                            != UVScreenEditor.AdditionalPartsType.None)
                         {
                             // 選択解除
                             UVScreenEditor.AdditionalParts

@@ -132,6 +132,24 @@ namespace belnofen.rgp30.RGPAddinParts.QRCode.Properties {
             }
         }
         
+        internal static string TXT_INPMODE_ADDRESS {
+            get {
+                return ResourceManager.GetString("TXT_INPMODE_ADDRESS", resourceCulture);
+            }
+        }
+        
+        internal static string TXT_INPMODE_NUMBER {
+            get {
+                return ResourceManager.GetString("TXT_INPMODE_NUMBER", resourceCulture);
+            }
+        }
+        
+        internal static string TXT_INPMODE_TEXT {
+            get {
+                return ResourceManager.GetString("TXT_INPMODE_TEXT", resourceCulture);
+            }
+        }
+        
         internal static string TXT_NAME {
             get {
                 return ResourceManager.GetString("TXT_NAME", resourceCulture);
