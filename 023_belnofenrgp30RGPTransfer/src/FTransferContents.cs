@@ -351,13 +351,11 @@ namespace belnofen.rgp30.RGPTransfer {
 					rslt.Message = string.Format(Resources.ERR_MODELMISMUTCH, RGPWorkspace.GetModelName(ver.model), RGPWorkspace.GetModelName(_modelNo));
 					rslt.Code = -1;
 				}
-				// The error callbacks inside this method leave rslt.Code non-zero, which skips the
-				// later steps. The finally block then calls the callback once more with the same
-				// result.
+				// An error leaves rslt.Code non-zero, which skips the later steps; the finally block
+				// reports it.
 				if (rslt.Code == 0 && !RGPHash.DeleteHash(_pathTmp + "\\project.hash")) {
 					rslt.Message = Resources.ERR_TMPFILE;
 					rslt.Code = 257;
-					resultCallback(rslt);
 				}
 				if (rslt.Code == 0) {
 					FileInfo fi = new FileInfo(_pathLocal + "\\serverprj.xml");
@@ -368,7 +366,6 @@ namespace belnofen.rgp30.RGPTransfer {
 					} catch {
 						rslt.Message = Resources.ERR_TMPFILE;
 						rslt.Code = 257;
-						resultCallback(rslt);
 					}
 				}
 				if (rslt.Code == 0 && !RGPHash.CreateHash(_pathLocal, _pathTmp + "\\project.hash", false)) {
@@ -439,7 +436,6 @@ namespace belnofen.rgp30.RGPTransfer {
 				if (rslt.Code == 0 && !RGPHash.DeleteHash(_pathTmp + "\\project.hash")) {
 					rslt.Message = Resources.ERR_TMPFILE;
 					rslt.Code = 257;
-					resultCallback(rslt);
 				}
 				// The last argument is true here but false in TransAsync and ConfirmAsync, so the
 				// hash made for a table-only transfer is built differently.
@@ -536,13 +532,11 @@ namespace belnofen.rgp30.RGPTransfer {
 					} catch {
 						rslt.Message = Resources.ERR_TMPFILE;
 						rslt.Code = 257;
-						resultCallback(rslt);
 					}
 				}
 				if (rslt.Code == 0 && !RGPHash.DeleteHash(_pathTmp + "\\tmp.hash")) {
 					rslt.Message = Resources.ERR_TMPFILE;
 					rslt.Code = 257;
-					resultCallback(rslt);
 				}
 				if (rslt.Code == 0 && !RGPHash.CreateHash(_pathLocal, _pathTmp + "\\tmp.hash", false)) {
 					rslt.Message = Resources.ERR_ENCPRJ;

@@ -15,23 +15,13 @@ namespace RGP30.Tests
 {
     public class BaseLibraryTests
     {
-        // The settings path is fixed to a system folder; the test points the instance at a temp
-        // file and runs the constructor's load step on it.
-        static Config ConfigAt(string path)
-        {
-            var cfg = (Config)FormatterServices.GetUninitializedObject(typeof(Config));
-            cfg._pathRO = path;
-            typeof(Config).GetMethod("LoadCfg", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cfg, null);
-            return cfg;
-        }
-
         [Fact]
         public void Config_WritesDefaultsWhenMissing_AndReadsBackASavedValue()
         {
             using (var t = new TempDir())
             {
                 string path = Path.Combine(t.Path, "sub", "designer.cfg");
-                var cfg = ConfigAt(path);
+                var cfg = TestHost.ConfigAt(path);
                 Assert.True(File.Exists(path));
                 Assert.True(cfg.RO.RequireComp);
 
@@ -39,7 +29,7 @@ namespace RGP30.Tests
                 cfg.RO.RequireComp = false;
                 cfg.SaveCfg();
 
-                var again = ConfigAt(path);
+                var again = TestHost.ConfigAt(path);
                 Assert.Equal("/work/x", again.RO.PathWork);
                 Assert.False(again.RO.RequireComp);
             }

@@ -40,8 +40,11 @@ namespace RGP30.Tests
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(drv, name));
             }
             File.WriteAllText(Path.Combine(drv, "XmlDevice.xml"), XmlDevice);
-            Loaded = DriverInfo.LoadDriver(drv);
+            Loaded = Load();
         }
+
+        /// <summary>Loads this folder again (a workspace test may have loaded the designer's).</summary>
+        public bool Load() => DriverInfo.LoadDriver(Path.Combine(Dir.Path, "Driver"));
 
         public void Dispose() { Dir.Dispose(); }
     }
@@ -57,7 +60,7 @@ namespace RGP30.Tests
         const int GW = 2, D = 0x200a8, M = 0x20090, X = 0x2009c;
 
         readonly DriverFolder drivers;
-        public DriverTests(DriverFolder f) { drivers = f; }
+        public DriverTests(DriverFolder f) { drivers = f; f.Load(); }
 
         static Device Dev(int code, int addr, AccessType type, int bit = 0, int no = 0)
         {

@@ -15,7 +15,7 @@ namespace RGP30.Tests
         const int C0X = 65536, C1X = 65537, C4X = 65540, FAM3_X = 0x40001, HR = 0x60000;
 
         readonly DriverFolder drivers;
-        public ModbusTests(DriverFolder f) { drivers = f; }
+        public ModbusTests(DriverFolder f) { drivers = f; f.Load(); }
 
         static Device Dev(int code, int addr, AccessType type, int bit = 0, int no = 0)
         {

@@ -1,0 +1,84 @@
+using System.Drawing;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using belnofen.rgp30.RGPConfig;
+using belnofen.rgp30.RGPObject;
+using belnofen.rgp30.RGPObject.UI;
+using Xunit;
+
+namespace RGP30.Tests
+{
+    // The property dialog of 022 (DProperty hosting CtlPropLampSwitch/CtlPropGauge) and the
+    // resources its forms and the designer load. The workspace is one per process, so these
+    // tests share the collection of the other workspace tests.
+    [Collection("Drivers")]
+    public class ObjectUiTests
+    {
+        static RGPWorkspace NewProject()
+        {
+            return TestHost.NewProject();
+        }
+
+        // A new screen in folder GP1, as the designer adds one.
+        static RGPScreen NewScreen()
+        {
+            RGPScreens screens = NewProject().Project.Applications.Folders[0].Screens;
+            return (RGPScreen)screens.GetChildFromName(screens.AddScreen("S1", ScreenTypeEnum.Screen));
+        }
+
+        static DialogResult ClickOK(Form dlg)
+        {
+            dlg.Show();
+            ((Button)dlg.AcceptButton).PerformClick();
+            return dlg.DialogResult;
+        }
+
+        [Fact]
+        public void PropertyDialog_OnALampSwitch_EditsACopyAndCommitsOnOK()
+        {
+            RGPLampSwitch ls = RGPLampSwitch.DefaultParts(NewScreen(), "LS0001", new Point(10, 10), 0, "SL_LAMP");
+            var prop = (RGPLampSwitchProperty)ls.RGPProperty;
+            using (Form dlg = DProperty.CreateDialog(ls))
+            {
+                Assert.Single(dlg.Controls.Find("tabpLamp", true));
+                dlg.Controls.Find("txtName", true).Single().Text = "Lamp42";
+                string before = prop.Name;
+                Assert.NotEqual("Lamp42", before);
+
+                Assert.Equal(DialogResult.OK, ClickOK(dlg));
+                Assert.Equal("Lamp42", prop.Name);
+            }
+        }
+
+        [Fact]
+        public void PropertyDialog_OnAGauge_CommitsTheLimits()
+        {
+            RGPGauge g = RGPGauge.DefaultParts(NewScreen(), "GG0001", new Point(0, 0), 0, "", "GG_TANK");
+            using (var dlg = new DProperty(g))
+            {
+                var max = (NumberTextBox)dlg.Controls.Find("ntxtMax", true).Single();
+                max.Text = "150";
+                Assert.False(max.HasError);
+
+                Assert.Equal(DialogResult.OK, ClickOK(dlg));
+                Assert.Equal(150m, ((RGPGaugeProperty)g.RGPProperty).MaxD);
+            }
+        }
+
+        [Fact]
+        public void Resources_GiveTheDesignerImagesNoticesAndTheImageDialogIcons()
+        {
+            NewProject();
+            Assert.Equal(new Size(16, 16), RGPWorkspace.GetResImg("parts_rect").Size);
+            Assert.Contains("MIT", RGPWorkspace.GetLisenceText());
+            using (var dlg = new DSelectImage(null, new Size(60, 60)))
+            {
+                // One hidden row, then 54 rows of two icons: icon_A_1 … icon_R_6.
+                var grid = (DataGridView)dlg.Controls.Find("dgPic", true).Single();
+                Assert.Equal(55, grid.RowCount);
+                Assert.IsType<Bitmap>(grid.Rows[54].Cells[4].Value);
+            }
+        }
+    }
+}
