@@ -131,6 +131,8 @@ namespace belnofen.rgp30.designer
                 // The splash runs on its own thread and stays up until at least three seconds pass
                 // and inInit is cleared.
                 Thread t1 = new Thread(ShowSplash);
+                t1.IsBackground = true;
+                t1.SetApartmentState(ApartmentState.STA);
                 t1.Start();
 
                 using (RGPWorkspace aContext = RGPWorkspace.GetContext(cfg))
@@ -138,6 +140,7 @@ namespace belnofen.rgp30.designer
                     // new project
                     if (!aContext.NewProject())
                     {
+                        RGPWorkspace.inInit = false;
                         MessageBox.Show(Resources.ERR_NEW_PROJECT
                             , Resources.CAP_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
@@ -157,7 +160,7 @@ namespace belnofen.rgp30.designer
                         }
                         catch (Exception ex)
                         {
-                            DebugUtil.ExceptionHolder(ex);
+                            Util.DebugUtil.ExceptionHolder(ex);
                         }
 
                         // プロジェクトファイルが存在しない。
@@ -190,6 +193,9 @@ namespace belnofen.rgp30.designer
 
                     // workspace の初期化完了
                     RGPWorkspace.inInit = false;
+
+                    // window bounds are kept in the application config
+                    AppConfig.Initialize(Path.Combine(Application.LocalUserAppDataPath, "app.config"));
 
                     // message flter regist
                     Application.AddMessageFilter(new WinMessageFilter());

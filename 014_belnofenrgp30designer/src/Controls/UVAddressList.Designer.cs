@@ -69,11 +69,13 @@ namespace belnofen.rgp30.designer.Controls
             resources.ApplyResources(this.lvDetail, "lvDetail");
             this.lvDetail.FullRowSelect = true;
             this.lvDetail.Groups.AddRange(new System.Windows.Forms.ListViewGroup[] {
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("lvDetail.Groups"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("lvDetail.Groups1"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("lvDetail.Groups2"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("lvDetail.Groups3"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("lvDetail.Groups4")))});
+            // Made here, not read from the resources: Mono's deserialized ListViewGroup has no item
+            // list, and adding it throws.
+            new System.Windows.Forms.ListViewGroup("gScreen", "Screen"),
+            new System.Windows.Forms.ListViewGroup("gSymbol", "Symbol"),
+            new System.Windows.Forms.ListViewGroup("gFolder", "Folder"),
+            new System.Windows.Forms.ListViewGroup("gProject", "Project"),
+            new System.Windows.Forms.ListViewGroup("gParts", "Parts")});
             this.lvDetail.Name = "lvDetail";
             this.lvDetail.UseCompatibleStateImageBehavior = false;
             this.lvDetail.View = System.Windows.Forms.View.Details;

@@ -79,7 +79,7 @@ namespace belnofen.rgp30.designer.Controls
         {
             ignoreDevice = true;
 
-            SortedList<int, string> list = RGPObject.ListValueConvertor.kvList[RGPObject.RGPEnum.DRIVERCODE];
+            SortedList<int, string> list = RGPObject.ListValueConvertor.kvList[(int)RGPObject.ListValueConvertor.ListTypeEnum.DriverList];
             DataTable dtb = new DataTable();
             dtb.Columns.Add("Value", typeof(int));
             dtb.Columns.Add("Display", typeof(string));
@@ -794,15 +794,15 @@ namespace belnofen.rgp30.designer.Controls
                     break;
 
                 case "tbtnW8Srch":
-                    addr.AccessType = SlaveDriver.Common.AccessType.Word8;
+                    addr.AccessType = SlaveDriver.Common.AccessType.U8;
                     break;
 
                 case "tbtnW16Srch":
-                    addr.AccessType = SlaveDriver.Common.AccessType.Word16;
+                    addr.AccessType = SlaveDriver.Common.AccessType.U16;
                     break;
 
                 case "tbtnW32Srch":
-                    addr.AccessType = SlaveDriver.Common.AccessType.DblWord;
+                    addr.AccessType = SlaveDriver.Common.AccessType.U32;
                     break;
 
                 case "tbtnFloatSrch":

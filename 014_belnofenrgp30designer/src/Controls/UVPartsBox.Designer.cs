@@ -179,20 +179,7 @@ namespace belnofen.rgp30.designer.Controls
             // imageList
             this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList.ImageStream")));
             this.imageList.TransparentColor = System.Drawing.Color.Transparent;
-            this.imageList.Images.SetKeyName(0, "Empty");
-            this.imageList.Images.SetKeyName(1, "Pointer");
-            this.imageList.Images.SetKeyName(2, "Lamp");
-            this.imageList.Images.SetKeyName(3, "Switch");
-            this.imageList.Images.SetKeyName(4, "FrameSwitch");
-            this.imageList.Images.SetKeyName(5, "NumericDisplay");
-            this.imageList.Images.SetKeyName(6, "TextList");
-            this.imageList.Images.SetKeyName(7, "Tank");
-            this.imageList.Images.SetKeyName(8, "Rectangle");
-            this.imageList.Images.SetKeyName(9, "Circle");
-            this.imageList.Images.SetKeyName(10, "Line");
-            this.imageList.Images.SetKeyName(11, "Polygon");
-            this.imageList.Images.SetKeyName(12, "Picture");
-            this.imageList.Images.SetKeyName(13, "Label");
+            // The images and their names are set in the constructor; under Mono the stream holds none to name.
             // UVPartsBox
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;

@@ -1,17 +1,4 @@
 using C1.Win.C1Command;
-using Commons;
-using designer.Config;
-using DesignerData;
-using DesignerUtil;
-using DesignerUtil.PartsListUtil;
-using DesignerUtil.Util;
-using DevConfig;
-using designerPartsListObject;
-using RGPObject;
-using RGP20Config;
-using RGPUtil;
-using RGPUtil.RGPDataUtil;
-using RGPUtil.RGPUtil2.RGPDataUtil;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -47,17 +47,7 @@ namespace belnofen.rgp30.designer.Controls
             //
             this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList.ImageStream")));
             this.imageList.TransparentColor = System.Drawing.Color.Transparent;
-            this.imageList.Images.SetKeyName(0, "ASPNETWeb_16x.png");
-            this.imageList.Images.SetKeyName(1, "DependencyGraph_16x.png");
-            this.imageList.Images.SetKeyName(2, "DirectX3D_16x.png");
-            this.imageList.Images.SetKeyName(3, "Dictionary_16x.png");
-            this.imageList.Images.SetKeyName(4, "Folder_16x.png");
-            this.imageList.Images.SetKeyName(5, "ApplicationGroup_16x.png");
-            this.imageList.Images.SetKeyName(6, "Application_16x.png");
-            this.imageList.Images.SetKeyName(7, "DialogGroup_16x.png");
-            this.imageList.Images.SetKeyName(8, "Dialog_16x.png");
-            this.imageList.Images.SetKeyName(9, "RGP_30_icon_16.png");
-            this.imageList.Images.SetKeyName(10, "RGP_6_icon_16.png");
+            // The images and their names are set in the constructor; under Mono the stream holds none to name.
             //
             // contextMenuStripScreens
             //

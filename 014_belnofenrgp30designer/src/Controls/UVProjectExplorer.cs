@@ -125,19 +125,19 @@ namespace belnofen.rgp30.designer.Controls
                 imgIndex = 0;
                 projectName = "(Empty)";
             }
-            else if (this._project.Model == ModelEnum.UV) {
+            else if (this._project.Model == ModelEnum.RGP30_N || this._project.Model == ModelEnum.RGP30_G) {
                 imgIndex = 11;
                 projectName = this._project.ToString();
             }
-            else if (this._project.Model == ModelEnum.RGP30) {
+            else if (this._project.Model == ModelEnum.RGP6_N || this._project.Model == ModelEnum.RGP6_G) {
                 imgIndex = 12;
                 projectName = this._project.ToString();
             }
-            else if (this._project.Model == ModelEnum.UVX) {
+            else if (this._project.Model == ModelEnum.RGP30_N2) {
                 imgIndex = 11;
                 projectName = this._project.ToString();
             }
-            else if (this._project.Model == ModelEnum.RGPX) {
+            else if (this._project.Model == ModelEnum.RGP6_N2) {
                 imgIndex = 12;
                 projectName = this._project.ToString();
             }
@@ -273,10 +273,10 @@ namespace belnofen.rgp30.designer.Controls
             if (!RGPWorkspace.GetContext().IsAfterLoadProject) {
                 imgIndex = 0;
             }
-            else if (this._project.Model == ModelEnum.UV) {
+            else if (this._project.Model == ModelEnum.RGP30_N || this._project.Model == ModelEnum.RGP30_G || this._project.Model == ModelEnum.RGP30_N2) {
                 imgIndex = 11;
             }
-            else if (this._project.Model == ModelEnum.RGP30) {
+            else if (this._project.Model == ModelEnum.RGP6_N || this._project.Model == ModelEnum.RGP6_G || this._project.Model == ModelEnum.RGP6_N2) {
                 imgIndex = 12;
             }
             this.treeView.Nodes[0].ImageIndex = this.treeView.Nodes[0].SelectedImageIndex = imgIndex;
@@ -344,11 +344,11 @@ namespace belnofen.rgp30.designer.Controls
                 newNode.LevelFixed = true;
                 newNode.ContextMenuStrip = this.contextMenuStripScreen;
                 // A screen type other than these three keeps the default image index.
-                if (screen.ScreenType == ScreenTypeEnum.Window) {
+                if (screen.ScreenType == ScreenTypeEnum.Screen) {
                     newNode.ImageIndex = newNode.SelectedImageIndex = 6;
                 }
-                else if (screen.ScreenType == ScreenTypeEnum.Dialog) {
-                    newNode.ImageIndex = newNode.SelectedImageIndex = 9;
+                else if (screen.ScreenType == ScreenTypeEnum.Window) {
+                    newNode.ImageIndex = newNode.SelectedImageIndex = screen.IsDialog ? 8 : 9;
                 }
                 else if (screen.ScreenType == ScreenTypeEnum.Popup) {
                     newNode.ImageIndex = newNode.SelectedImageIndex = 10;
@@ -384,11 +384,11 @@ namespace belnofen.rgp30.designer.Controls
             screenNode.BackColor = Color.Transparent;
             screenNode.ForeColor = Color.Black;
 
-            if (screen.ScreenType == ScreenTypeEnum.Window) {
+            if (screen.ScreenType == ScreenTypeEnum.Screen) {
                 screenNode.ImageIndex = screenNode.SelectedImageIndex = 6;
             }
-            else if (screen.ScreenType == ScreenTypeEnum.Dialog) {
-                screenNode.ImageIndex = screenNode.SelectedImageIndex = 9;
+            else if (screen.ScreenType == ScreenTypeEnum.Window) {
+                screenNode.ImageIndex = screenNode.SelectedImageIndex = screen.IsDialog ? 8 : 9;
             }
             else if (screen.ScreenType == ScreenTypeEnum.Popup) {
                 screenNode.ImageIndex = screenNode.SelectedImageIndex = 10;
@@ -458,9 +458,9 @@ namespace belnofen.rgp30.designer.Controls
         /// </summary>
         private void CopyRgpObject(
             RGPBase rgpParent,
-            List<RGPData> rgpDatas
+            List<RGPObject.RGPData> rgpDatas
             ) {
-            foreach (RGPData d in rgpDatas) {
+            foreach (RGPObject.RGPData d in rgpDatas) {
                 RGPBase o = d.GetRGPObject();
                 rgpParent.Children.Add(o.UID, o);
                 CopyRgpObject(o, d.Children);
@@ -483,7 +483,7 @@ namespace belnofen.rgp30.designer.Controls
                     RGPScreen screen = this._project.GetChildFromName(node.UID, true) as RGPScreen;
                     if (screen == null) continue;
                     screen.SetRelation(null);
-                    RGPData data = screen.GetRGPData();
+                    RGPObject.RGPData data = screen.GetRGPData();
                     if (data == null) continue;
                     RGPWorkspace.CopyScreen(no++, data);
                 }
@@ -515,7 +515,7 @@ namespace belnofen.rgp30.designer.Controls
 
                 try {
                     foreach (string scrId in clipList.Keys) {
-                        RGPData data = RGPWorkspace.PasteScreen(scrId);
+                        RGPObject.RGPData data = RGPWorkspace.PasteScreen(scrId);
                         data.Flatten(d => d.Children);
                         RGPScreen screen = data.GetRGPObject() as RGPScreen;
                         if (screen != null) {
@@ -555,13 +555,13 @@ namespace belnofen.rgp30.designer.Controls
 
                 }
                 catch (OutOfMemoryException e) {
-                    DebugUtil.ExceptionHolder(e);
+                    Util.DebugUtil.ExceptionHolder(e);
                     this.ShowErrorBox(this, Resources.ERR_MEM_NOTENOUGH);
                     GC.Collect();
                     this.RollbackPasteScreen(screens, pastedScreenIds);
                 }
                 catch (Exception ex) {
-                    DebugUtil.ExceptionHolder(ex);
+                    Util.DebugUtil.ExceptionHolder(ex);
                     this.ShowErrorBox(this, Resources.ERR_ABORTED);
                     GC.Collect();
                     this.RollbackPasteScreen(screens, pastedScreenIds);
@@ -572,19 +572,19 @@ namespace belnofen.rgp30.designer.Controls
                 this.UpdateScreenNodes(screens);
             }
             catch (RGPException e) {
-                DebugUtil.ExceptionHolder(e);
+                Util.DebugUtil.ExceptionHolder(e);
                 this.ShowErrorBox(this, Resources.ERR_ABORTED);
                 GC.Collect();
                 this.RollbackPasteScreen(screens, pastedScreenIds);
             }
             catch (OutOfMemoryException e) {
-                DebugUtil.ExceptionHolder(e);
+                Util.DebugUtil.ExceptionHolder(e);
                 this.ShowErrorBox(this, Resources.ERR_MEM_NOTENOUGH);
                 GC.Collect();
                 this.RollbackPasteScreen(screens, pastedScreenIds);
             }
             catch (Exception ex) {
-                DebugUtil.ExceptionHolder(ex);
+                Util.DebugUtil.ExceptionHolder(ex);
                 this.ShowErrorBox(this, Resources.ERR_ABORTED);
                 GC.Collect();
                 this.RollbackPasteScreen(screens, pastedScreenIds);

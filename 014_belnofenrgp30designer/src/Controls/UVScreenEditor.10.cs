@@ -2,8 +2,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using CommonTool;
-using RGP.Control;
 using belnofen.rgp30.designer.Commands;
 using belnofen.rgp30.designer.RGPDObject;
 using belnofen.rgp30.RGPObject;

@@ -8,22 +8,12 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 
 
-using belnofen.rgp30.designer.Common;
 using belnofen.rgp30.designer.Util;
 using belnofen.rgp30.designer.RGPDObject;
 using belnofen.rgp30.designer.Controls;
-using belnofen.rgp30.designer.Parts;
-using belnofen.rgp30.designer.Parts.Common;
-using belnofen.rgp30.designer.Parts.FixParts;
-using belnofen.rgp30.designer.Parts.InfoParts;
-using belnofen.rgp30.designer.Parts.PictParts;
-using belnofen.rgp30.designer.Parts.ValueParts;
-using belnofen.rgp30.designer.Parts.CheckParts;
 using belnofen.rgp30.designer.Properties;
 using belnofen.rgp30.designer.Commands;
 using belnofen.rgp30.RGPObject;
-using belnofen.rgp30.designer.Editor;
-using belnofen.rgp30.designer.Ext;
 
 namespace belnofen.rgp30.designer.Controls
 {

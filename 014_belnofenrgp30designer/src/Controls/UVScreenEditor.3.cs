@@ -143,7 +143,7 @@ namespace belnofen.rgp30.designer.Controls
                     RGPDParts parts = group.FirstOrDefault((RGPDParts r) => r.TopSelected) ?? group.FirstOrDefault<RGPDParts>();
                     Rectangle bounds = parts.Bounds;
                     List<RGPDParts> parts2 = group.ToList<RGPDParts>();
-                    if (type == SpacingType.MakeHostizonalSpacingEqual)
+                    if (type == SpacingType.MakeHorizontalSpaceingEqual)
                     {
                         // Sorting by X decides which parts are first and last. The inner parts are
                         // then laid out left to right in this order.
@@ -310,6 +310,7 @@ namespace belnofen.rgp30.designer.Controls
             {
                 Log.Error(string.Format("Not found backup property. {0}, {1}", this._screen, this._screen.UID), new object[0]);
                 Log.Error("Cancel RedoUndo", new object[0]);
+                return;
             }
             // The backup holds the screen as it was before the property edit, and undo restores
             // it.

@@ -94,7 +94,7 @@ namespace belnofen.rgp30.designer.Controls
             this._screen.Do(new CommandA(new object[] { after }, new Action<Dictionary<RGPDBase, RGPBase>>(
                 (Dictionary<RGPDBase, RGPBase> infos) =>
                 {
-                    Log.Debug($"  start do: {DateTime.Now:hh:MM:ss.fff}");
+                    Log.Debug($"  start do: {DateTime.Now:hh:mm:ss.fff}");
 
                     // Only RGPDParts entries are refreshed, redrawn and renamed; other RGPDBase
                     // entries still get their properties copied.
@@ -148,12 +148,12 @@ namespace belnofen.rgp30.designer.Controls
                     this.NotifyAfterSelect();
                     this.AdjustScrollbars();
                     this.RefreshBuffer(false);
-                    Log.Debug($"  end do: {DateTime.Now:hh:MM:ss.fff}");
+                    Log.Debug($"  end do: {DateTime.Now:hh:mm:ss.fff}");
                 }
                 ), new object[] { before }, new Action<Dictionary<RGPDBase, RGPBase>>(
                 (Dictionary<RGPDBase, RGPBase> infos) =>
                 {
-                    Log.Debug($"  start do: {DateTime.Now:hh:MM:ss.fff}");
+                    Log.Debug($"  start do: {DateTime.Now:hh:mm:ss.fff}");
 
                     var children = infos.Where((i) => i.Key is RGPDParts).Select((i) => i.Key).Cast<RGPDParts>()
                         .ToList();
@@ -194,7 +194,7 @@ namespace belnofen.rgp30.designer.Controls
                     this.NotifyAfterSelect();
                     this.AdjustScrollbars();
                     this.RefreshBuffer(false);
-                    Log.Debug($"  end do: {DateTime.Now:hh:MM:ss.fff}");
+                    Log.Debug($"  end do: {DateTime.Now:hh:mm:ss.fff}");
                 }
                 )));
         }
@@ -529,21 +529,18 @@ namespace belnofen.rgp30.designer.Controls
                             this._screen.RGPScreen.GridSize, this._screen.RGPScreen.GridColor);
                     }
 
-                    // During a drag-copy, a selected new part, or one whose UID matches an
-                    // existing part, is drawn at its model bounds and path. Its live bounds and
-                    // path points are then restored, so the drag preview keeps its position.
+                    // During a drag-copy, a selected part is drawn at its model bounds and path.
+                    // Its live bounds and path points are then restored, so the drag preview
+                    // keeps its position.
                     if (this._status == MouseOperationStatus.DragCopy)
                     {
                         // TEdit͂Ƃcp[c
-                        var add = this._screen.Find<RGPDParts>(true, p => p.UID.StartsWith(NewPartsVM.UID));
-
-                        // Edit͂Ƃcp[c
-                        var existing = this._screen.Find<RGPDParts>(true, c => !c.UID.StartsWith(NewPartsVM.UID));
+                        var add = this._screen.Find<RGPDParts>(true, p => p.Visible);
 
                         // Add
                         foreach (var drawChild in add)
                         {
-                            if (drawChild.Selected || existing.Exists(c => c.UID == drawChild.UID))
+                            if (drawChild.Selected)
                             {
                                 var bc = new BoundsInfo { Bounds = drawChild.Bounds };
                                 bc.PathPoints = (drawChild as RGPDShapePath)?.PathPoints.ToList();

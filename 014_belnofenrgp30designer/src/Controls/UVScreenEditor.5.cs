@@ -69,8 +69,7 @@ namespace belnofen.rgp30.designer.Controls
                         }
                     if (_screen.RGPScreen.ShowGrid)
                         DrawGrid(g, new Rectangle(0, 0, _screen.RGPScreen.SizeOrigin.Width, _screen.RGPScreen.SizeOrigin.Height), _screen.RGPScreen.GridSize, _screen.RGPScreen.GridColor);
-                    // Color band parts are never drawn by this loop.
-                    foreach (belnofen.rgp30.designer.RGPDObject.RGPDParts child in _screen.Find<belnofen.rgp30.designer.RGPDObject.RGPDParts>(true, c => c.RGPParts as RGPColorBand == null))
+                    foreach (belnofen.rgp30.designer.RGPDObject.RGPDParts child in _screen.Find<belnofen.rgp30.designer.RGPDObject.RGPDParts>(true, null))
                     {
                         // This matches a listed part itself, or a part that contains a listed
                         // part. With draw false these are skipped while every other part is drawn,
@@ -170,14 +169,13 @@ namespace belnofen.rgp30.designer.Controls
                         }
                     if (_screen.RGPScreen.ShowGrid)
                         DrawGrid(g, new Rectangle(Point.Empty, _screen.RGPScreen.SizeOrigin), _screen.RGPScreen.GridSize, _screen.RGPScreen.GridColor);
-                    System.Collections.Generic.List<belnofen.rgp30.designer.RGPDObject.RGPDParts> srcChildren = _screen.Find<belnofen.rgp30.designer.RGPDObject.RGPDParts>(true, c => c.RGPParts as RGPColorBand == null);
-                    System.Collections.Generic.List<belnofen.rgp30.designer.RGPDObject.RGPDParts> parentChildren = _screen.Find<belnofen.rgp30.designer.RGPDObject.RGPDParts>(true, child => child.RGPParts is RGPColorBand);
+                    System.Collections.Generic.List<belnofen.rgp30.designer.RGPDObject.RGPDParts> srcChildren = _screen.Find<belnofen.rgp30.designer.RGPDObject.RGPDParts>(true, null);
                     foreach (belnofen.rgp30.designer.RGPDObject.RGPDParts child in srcChildren)
                     {
                         // 移動中のものであったら、描画部分でなければ、描画しない
                         if (_status == MouseOperationStatus.Move || _status == MouseOperationStatus.Resize || _status == MouseOperationStatus.MovePoint)
                         {
-                            if (child.Selected == false && parentChildren.Exists(p => p.Find(p1 => p1 == child) != null) == false)
+                            if (child.Selected == false)
                                 child.Draw(g);
                         }
                         else // 移動中でなかったら普通に描画する
@@ -428,10 +426,10 @@ namespace belnofen.rgp30.designer.Controls
             /// 別画面から新たに取り込んだスイッチに対して、
             /// 存在するフレームに移動設定を行う。
             System.Collections.Generic.List<belnofen.rgp30.designer.RGPDObject.RGPDFrame> frames = this._screen.Find<belnofen.rgp30.designer.RGPDObject.RGPDFrame>(true, d =>
-                (d.RGPParts as RGPFrame).FrameType == FrameTypeEnum.FrameType_Normal);
+                (d.RGPParts as RGPFrame).FrameType == FrameTypeEnum.Window);
 
             System.Collections.Generic.List<belnofen.rgp30.designer.RGPDObject.RGPDLampSwitch> lampSwitchs = _screen.Find<belnofen.rgp30.designer.RGPDObject.RGPDLampSwitch>(true, s =>
-                (s.RGPParts as RGPLampSwitch).LampSwitchType == LSTypeEnum.LSType_Frame_Trans);
+                (s.RGPParts as RGPLampSwitch).LampSwitchType == LSTypeEnum.ExtChgWindow);
 
             // Nothing changes unless the screen has both a normal frame and a frame-transition
             // switch.
@@ -443,10 +441,10 @@ namespace belnofen.rgp30.designer.Controls
                 {
                     foreach(SwitchAction action in (lampSwitch.RGPParts as RGPLampSwitch).SwitchAction)
                     {
-                        // Image-change actions are cast to FrameOpenAction and given the frame's
+                        // Frame-open actions are cast to FrameOpenAction and given the frame's
                         // UID. All such actions on every frame-transition switch are overwritten,
                         // including the existing ones.
-                        if(action.SwitchActionType == SwitchActionType.SwitchActionType_Image_Change)
+                        if(action.SwitchActionType == SwitchActionType.FrameOpenAction)
                         {
                             (action as FrameOpenAction).Frame = frame.UID;
                         }

@@ -92,7 +92,7 @@ namespace belnofen.rgp30.designer.Controls
                                 }
                                 else
                                 {
-                                    if (selectedChildren.GroupBy(c => c.Type).Count() == 1)
+                                    if (selectedChildren.GroupBy(c => c.PID).Count() == 1)
                                     {
                                         if (_resizeAlignment == ContentAlignment.MiddleCenter)
                                         {
@@ -109,7 +109,7 @@ namespace belnofen.rgp30.designer.Controls
                                             {
                                                 _partsUnderCursor.Select(true);
                                                 selectedChildren = _screen.Find<RGPDParts>(true, c => c.Selected);
-                                                if (selectedChildren.GroupBy(c => c.Type).Count() == 1)
+                                                if (selectedChildren.GroupBy(c => c.PID).Count() == 1)
                                                 {
                                                     if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                                                     {
@@ -182,7 +182,7 @@ namespace belnofen.rgp30.designer.Controls
                                 foreach (var part in parts.selectedChildren)
                                     part.RejectChanges();
                                 foreach (var parent in _screen.Find<RGPDPartsGroup>(false,
-                                    g => g.Any(c => parts.selectedChildren.Contains(c))))
+                                    g => g.Exists<RGPDParts>(true, c => parts.selectedChildren.Contains(c))))
                                     parent.RejectChanges();
                                 DrawBuffer(true, parts.selectedChildren);
                                 pictureBox.Cursor = Cursors.NoMove2D;

@@ -1,11 +1,7 @@
-using C1.Win.C1Command;
 using belnofen.rgp30.designer.Commands;
-using belnofen.rgp30.designer.Controls.FlexGrid;
 using belnofen.rgp30.designer.Properties;
-using belnofen.rgp30.designer.Resource;
 using belnofen.rgp30.designer.RGPDObject;
 using belnofen.rgp30.designer.Util;
-using RGPObject;
 using System;
 using System.Collections.Generic;
 using System.Drawing.Text;
@@ -16,8 +12,6 @@ namespace belnofen.rgp30.designer.Controls
 {
     public partial class UVScreenEditor : UserControl
     {
-        private RGPDScreen _screen;
-
         private void TreeView_DragDropParts(object sender, List<RGPDParts> srcChildren, RGPDBase dstParent, RGPDBase dstChild)
         {
             Log.Trace();

@@ -184,6 +184,7 @@ namespace belnofen.rgp30.designer.Controls
 
 				AdjustScrollbars();
 				RefreshBuffer(true);
+				RatioChanged?.Invoke(this, _displayRatio);
 			}
 		}
 

@@ -100,6 +100,13 @@ namespace belnofen.rgp30.designer.RGPDObject
             return Find<T>(Children, recursive).Where(c => match == null || match(c)).ToList<T>();
         }
         /// <summary>
+        /// The first nested part, in tree order, that matches; null when none does.
+        /// </summary>
+        public RGPDParts Find(Predicate<RGPDParts> match)
+        {
+            return Find<RGPDParts>(Children, true).FirstOrDefault(c => match(c));
+        }
+        /// <summary>
         /// Depth-first, parent before its descendants, so results keep tree order.
         /// </summary>
         private List<T> Find<T>(List<RGPDBase> parents, bool recursive) where T : RGPDBase

@@ -12,7 +12,7 @@ namespace belnofen.rgp30.designer.RGPDObject
             : base(rgpParts)
         {
             // A frame layout node cannot be dragged or given inserted children in the tree.
-            if (rgpParts.FrameType == FrameTypeEnum.FrameLayout)
+            if (rgpParts.FrameType == FrameTypeEnum.Inline)
             {
                 // フレームレイアウトはドラッグできない
                 TreeNode.Drag = false;

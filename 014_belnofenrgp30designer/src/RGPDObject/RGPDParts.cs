@@ -92,6 +92,14 @@ namespace belnofen.rgp30.designer.RGPDObject
             }
         }
 
+        public bool Visible
+        {
+            get
+            {
+                return this.RGPParts.Visible;
+            }
+        }
+
         public bool Selected
         {
             get
@@ -572,11 +580,11 @@ namespace belnofen.rgp30.designer.RGPDObject
                 StringFormat format = new StringFormat(StringFormat.GenericTypographic);
 
                 //ﾃｷｽﾄ内容の横位置
-                if (display.TextAlign == TextAlign.LEFT)
+                if (display.TextAlign == TextAlign.Left)
                 {
                     format.Alignment = StringAlignment.Near;
                 }
-                else if (display.TextAlign == TextAlign.RIGHT)
+                else if (display.TextAlign == TextAlign.Right)
                 {
                     format.Alignment = StringAlignment.Far;
                 }
@@ -586,11 +594,11 @@ namespace belnofen.rgp30.designer.RGPDObject
                 }
 
                 //ﾃｷｽﾄ内容の縦位置
-                if (display.TextVAlign == TextVAlign.TOP)
+                if (display.TextVAlign == TextVAlign.Top)
                 {
                     format.LineAlignment = StringAlignment.Near;
                 }
-                else if (display.TextVAlign == TextVAlign.BOTTOM)
+                else if (display.TextVAlign == TextVAlign.Bottom)
                 {
                     format.LineAlignment = StringAlignment.Far;
                 }

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using belnofen.rgp30.designer.Controls;
-using belnofen.rgp30.designer.Editor;
 using belnofen.rgp30.RGPObject;
 
 namespace belnofen.rgp30.designer.RGPDObject

@@ -120,7 +120,7 @@ namespace belnofen.rgp30.designer.RGPDObject
         /// <summary>
         /// Copies through XML, so only members XmlSerializer writes survive; null gives null.
         /// </summary>
-        public static T DeepCopy<T>(T obj) where T : class
+        public static T DeepCopy<T>(this T obj) where T : class
         {
             if (obj == null) return null;
             T copy = default(T);
@@ -138,7 +138,7 @@ namespace belnofen.rgp30.designer.RGPDObject
         /// Copies every writable public property not marked XmlIgnore; values are assigned as-is,
         /// so reference members end up shared.
         /// </summary>
-        public static void CopyProperties(object src, object dest)
+        public static void CopyProperties(this object src, object dest)
         {
             // PropertyCopy
             foreach (var prop in src.GetType().GetProperties()

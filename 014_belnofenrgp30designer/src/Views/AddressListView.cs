@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using CommonTool;
-using belnofen.rgp30.tools.Control;
 
 namespace belnofen.rgp30.designer.Views {
 	/// <summary>

@@ -46,6 +46,8 @@ namespace belnofen.rgp30.designer.Web
                 string subdir = folder.ToString();
                 string path = Path.Combine(baseDir, subdir);
                 var gpx = new WebGpX(path, baseDir);
+                // pictbl.css and the pages point to the tables inside the folder (../Table/).
+                CopyDirectory(Path.Combine(baseDir, "Table"), Path.Combine(path, "Table"));
 
                 SortedList<int, List<SlvaveDevPair>> interlocks = new SortedList<int, List<SlvaveDevPair>>();
                 interlocks.Clear();
@@ -53,7 +55,7 @@ namespace belnofen.rgp30.designer.Web
                 // w_scanlist.tbl出力
                 CScanList scanlist;
                 // Every model but RGP30 also passes the folder's HTTP protocol to the scan list.
-                if (RGPWorkspace.GetContext().Project.Model != ModelEnum.RGP30)
+                if (RGPWorkspace.GetContext().Project.Model != ModelEnum.RGP30_N)
                 {
                     scanlist = new CScanList(
                         folder.Index, folder.Screens.Children.Count, folder.RequireLevel, folder.IntervalDevice, folder.HTTPProto.ToString());
@@ -78,7 +80,7 @@ namespace belnofen.rgp30.designer.Web
                 }
 
                 //registration procedures must be folder-wide unity.
-                foreach (var dev in ws.Project.Devices.Children.Values)
+                foreach (RGPDevice dev in ws.Project.Devices.Children.Values)
                 {
                     // Driver codes 0 and 1 are not registered. Every folder registers all project
                     // devices so the slave-type setup is identical across folders.
@@ -93,7 +95,7 @@ namespace belnofen.rgp30.designer.Web
                 var pDic = new SortedList<int, SortedList<string, string>>();
                 var wordsDic = new SortedList<int, SortedList<int, string>>(); // <ページ, <Index, 変数名>>
 
-                foreach (var screen in folder.Screens.Children.Values)
+                foreach (RGPScreen screen in folder.Screens.Children.Values)
                 {
                     // pDic(式の処理を行う必要のある変数名の一覧/ScriptObjectData用),wordsDic(値を返す変数名の一覧)の作成
                     var pDicScreen = new SortedList<string, string>();//WebPage生成時の引数にしか利用していないのでメンバ変数化不可
@@ -120,7 +122,7 @@ namespace belnofen.rgp30.designer.Web
                                 // indexes.
                                 addr.Device.No = registedIndex++;
                                 addr.ReadIndex = addr.Device.No;
-                                if (!scanlist.RegisterDevice(pageNo, addr.ConnectDeviceNo, Mode.DevRead, addr.Device))
+                                if (!scanlist.RegisterDevice(pageNo, addr.ConnectDeviceNo, Mode.Input, addr.Device))
                                 {
                                     string infoString = $"Can not regist device: Page={pageNo}, No={addr.Device.No}, DeviceCode={addr.Device.DeviceCode:X}, DeviceAddress={addr.Device.DeviceAddress}, BitPosition={addr.BitPosition}, Class={folder.GetType().Name}";
                                     errors.Add(infoString);
@@ -143,7 +145,7 @@ namespace belnofen.rgp30.designer.Web
                         {
                             address.Device.No = registedIndex++;
                             address.ReadIndex = address.Device.No;
-                            if (!scanlist.RegisterDevice(pageNo, address.ConnectDeviceNo, Mode.DevRead, address.Device))
+                            if (!scanlist.RegisterDevice(pageNo, address.ConnectDeviceNo, Mode.Input, address.Device))
                             {
                                 string infoString = string.Format("Can not regist device: Page={0}, No={1}, DeviceCode={2:X}, DeviceAddress={3}, BitPosition={4}, Class={5}", pageNo, address.Device.No, address.Device.DeviceCode, address.Device.DeviceAddress, address.BitPosition, folder.GetType().Name);
                                 errors.Add(infoString);
@@ -155,7 +157,7 @@ namespace belnofen.rgp30.designer.Web
                     {
                         address.Device.No = registedWriteIndex++;
                         address.WriteIndex = address.Device.No;
-                        if (!scanlist.RegisterDevice(pageNo, address.ConnectDeviceNo, Mode.COMWrite, address.Device))
+                        if (!scanlist.RegisterDevice(pageNo, address.ConnectDeviceNo, Mode.Output, address.Device))
                         {
                             string infoString = string.Format("Can not regist device: Page={0}, No={1}, DeviceCode={2:X}, DeviceAddress={3}, BitPosition={4}, Class={5}", pageNo, address.Device.No, address.Device.DeviceCode, address.Device.DeviceAddress, address.BitPosition, folder.GetType().Name);
                             errors.Add(infoString);
@@ -181,7 +183,7 @@ namespace belnofen.rgp30.designer.Web
                             {
                                 addr.Device.No = registedIndex++;
                                 addr.ReadIndex = addr.Device.No;
-                                if (!scanlist.RegisterDevice(pageNo, addr.ConnectDeviceNo, Mode.DevRead, addr.Device))
+                                if (!scanlist.RegisterDevice(pageNo, addr.ConnectDeviceNo, Mode.Input, addr.Device))
                                 {
                                     string infoString = string.Format("Can not regist device: Page={0}, No={1}, DeviceCode={2:X}, DeviceAddress={3}, BitPosition={4}, Class={5}", pageNo, addr.Device.No, addr.Device.DeviceCode, addr.Device.DeviceAddress, addr.BitPosition, screen.GetType().Name);
                                     errors.Add(infoString);
@@ -196,7 +198,7 @@ namespace belnofen.rgp30.designer.Web
                             address.Device.No = registedIndex++;
                             address.ReadIndex = address.Device.No;
 
-                            if (!scanlist.RegisterDevice(pageNo, address.ConnectDeviceNo, Mode.DevRead, address.Device))
+                            if (!scanlist.RegisterDevice(pageNo, address.ConnectDeviceNo, Mode.Input, address.Device))
                             {
                                 string infoString = string.Format("Can not regist device: Page={0}, No={1}, DeviceCode={2:X}, DeviceAddress={3}, BitPosition={4}, Class={5}", pageNo, address.Device.No, address.Device.DeviceCode, address.Device.DeviceAddress, address.BitPosition, screen.GetType().Name);
                                 errors.Add(infoString);
@@ -208,13 +210,13 @@ namespace belnofen.rgp30.designer.Web
                     {
                         // Screen-level writes never carry an interlock, so stale interlock
                         // settings on the shared device object are reset here.
-                        address.Device.Interlockmode = InterlockMode.No;
+                        address.Device.Interlockmode = InterlockMode.NONE;
                         address.Device.Interlockdevno = -1;
 
                         address.Device.No = registedWriteIndex++;
                         address.WriteIndex = address.Device.No;
 
-                        if (!scanlist.RegisterDevice(pageNo, address.ConnectDeviceNo, Mode.COMWrite, address.Device))
+                        if (!scanlist.RegisterDevice(pageNo, address.ConnectDeviceNo, Mode.Output, address.Device))
                         {
                             string infoString = string.Format("Can not regist device: Page={0}, No={1}, DeviceCode={2:X}, DeviceAddress={3}, BitPosition={4}, Class={5}", pageNo, address.Device.No, address.Device.DeviceCode, address.Device.DeviceAddress, address.BitPosition, screen.GetType().Name);
                             errors.Add(infoString);
@@ -243,7 +245,7 @@ namespace belnofen.rgp30.designer.Web
                                 {
                                     addr.Device.No = registedIndex++;
                                     addr.ReadIndex = addr.Device.No;
-                                    if (!scanlist.RegisterDevice(pageNo, addr.ConnectDeviceNo, Mode.DevRead, addr.Device))
+                                    if (!scanlist.RegisterDevice(pageNo, addr.ConnectDeviceNo, Mode.Input, addr.Device))
                                     {
                                         string infoString = string.Format("Can not regist device: Page={0}, No={1}, DeviceCode={2:X}, DeviceAddress={3}, BitPosition={4}, Class={5}", pageNo, addr.Device.No, addr.Device.DeviceCode, addr.Device.DeviceAddress, addr.BitPosition, parts.GetType().Name);
                                         errors.Add(infoString);
@@ -258,7 +260,7 @@ namespace belnofen.rgp30.designer.Web
                                 address.Device.No = registedIndex++;
                                 address.ReadIndex = address.Device.No;
 
-                                if (!scanlist.RegisterDevice(pageNo, address.ConnectDeviceNo, Mode.DevRead, address.Device))
+                                if (!scanlist.RegisterDevice(pageNo, address.ConnectDeviceNo, Mode.Input, address.Device))
                                 {
                                     string infoString = string.Format("Can not regist device: Page={0}, No={1}, DeviceCode={2:X}, DeviceAddress={3}, BitPosition={4}, Class={5}", pageNo, address.Device.No, address.Device.DeviceCode, address.Device.DeviceAddress, address.BitPosition, parts.GetType().Name);
                                     errors.Add(infoString);
@@ -275,7 +277,7 @@ namespace belnofen.rgp30.designer.Web
                             // to be registered before the write loop below.
                             iAddr.Device.No = registedIndex++;
                             iAddr.InterlockIndex = iAddr.Device.No;
-                            if (!scanlist.RegisterDevice(pageNo, iAddr.ConnectDeviceNo, Mode.DevRead, iAddr.Device))
+                            if (!scanlist.RegisterDevice(pageNo, iAddr.ConnectDeviceNo, Mode.Input, iAddr.Device))
                             {
                                 string infoString = string.Format("Can not regist device: Page={0}, No={1}, DeviceCode={2:X}, DeviceAddress={3}, BitPosition={4}, Class={5}", pageNo, iAddr.Device.No, iAddr.Device.DeviceCode, iAddr.Device.DeviceAddress, iAddr.BitPosition, parts.GetType().Name);
                                 errors.Add(infoString);
@@ -291,25 +293,25 @@ namespace belnofen.rgp30.designer.Web
                             // clear whatever an earlier build left on the shared device object.
                             if (iAddr != null)
                             {
-                                if (iAddr.InterlockCondition == InterlockCondition.ON)
+                                if (iAddr.InterlockCondition == InterlockCondition.Hi)
                                 {
-                                    address.Device.Interlockmode = InterlockMode.PositiveInterlock;
+                                    address.Device.Interlockmode = InterlockMode.ON;
                                 }
                                 else
                                 {
-                                    address.Device.Interlockmode = InterlockMode.NegativeInterlock;
+                                    address.Device.Interlockmode = InterlockMode.OFF;
                                 }
                                 address.Device.Interlockdevno = iAddr.InterlockIndex;
                             }
                             else
                             {
-                                address.Device.Interlockmode = InterlockMode.No;
+                                address.Device.Interlockmode = InterlockMode.NONE;
                                 address.Device.Interlockdevno = -1;
                             }
 
                             address.Device.No = registedWriteIndex++;
                             address.WriteIndex = address.Device.No;
-                            if (!scanlist.RegisterDevice(pageNo, address.ConnectDeviceNo, Mode.COMWrite, address.Device))
+                            if (!scanlist.RegisterDevice(pageNo, address.ConnectDeviceNo, Mode.Output, address.Device))
                             {
                                 string infoString = string.Format("Can not regist device: Page={0}, No={1}, DeviceCode={2:X}, DeviceAddress={3}, BitPosition={4}, Class={5}", pageNo, address.Device.No, address.Device.DeviceCode, address.Device.DeviceAddress, address.BitPosition, parts.GetType().Name);
                                 errors.Add(infoString);
@@ -327,7 +329,10 @@ namespace belnofen.rgp30.designer.Web
                     pDic.Add(pageNo, pDicScreen);
                     pageNo++;
                 }
-                scanlist.Create(path);
+                if (!scanlist.Create(path))
+                {
+                    errors.Add(string.Format("Can not create scan list: {0}", path));
+                }
 
                 // 画像テーブルTBLファイル作成
                 try
@@ -351,7 +356,7 @@ namespace belnofen.rgp30.designer.Web
                 // スクリーンテーブル作成用情報取得
                 SortedList<int, string> pageTable = new SortedList<int, string>();
                 int page = 1;
-                foreach (var screen in folder.Screens.Children.Values)
+                foreach (RGPScreen screen in folder.Screens.Children.Values)
                 {
                     // interlocks is keyed by pageNo + 1 while this loop counts pages from 1, so
                     // both walks of folder.Screens.Children.Values must visit screens in the same
@@ -360,7 +365,7 @@ namespace belnofen.rgp30.designer.Web
                     var page2 = new WebPage(gpx, folder, screen, page, pDic, wordsDic, new object[] { interlockInfo });
                     page2.Output();
 
-                    if (screen.ScreenType == ScreenTypeEnum.Main)
+                    if (screen.ScreenType == ScreenTypeEnum.Screen)
                     {
                         pageTable.Add(page, $"page{page}_{screen.UID}.html");
                     }
@@ -377,11 +382,11 @@ namespace belnofen.rgp30.designer.Web
 
                 // フォルダー情報出力
                 FileInfo fileInfo = new FileInfo(Path.Combine(gpx.ScriptsDir.FullName, "folder.js"));
-                // OpenWrite does not truncate, so if an older folder.js is longer, its tail
-                // remains after the new text.
+                // OpenWrite does not truncate; WebGpX has made the folder anew, so no older
+                // folder.js is there.
                 using (StreamWriter sw = new StreamWriter(fileInfo.OpenWrite()))
                 {
-                    var textTables = folder.Flatten((e) => e.Children.Values)
+                    var textTables = ((RGPBase)folder).Flatten((e) => e.Children.Values)
                                     .Where((o) => o is RGPTextList)
                                     .Cast<RGPTextList>()
                                     .ToArray()
@@ -439,7 +444,7 @@ var pictureTable = {{
                 }
 
                 string souceIconFn;
-                if (ws.Project.Model == ModelEnum.RGP20HS || ws.Project.Model == ModelEnum.RGP21HS)
+                if (ws.Project.Model == ModelEnum.RGP6_N || ws.Project.Model == ModelEnum.RGP6_G || ws.Project.Model == ModelEnum.RGP6_N2)
                 {
                     souceIconFn = @"Fav6.ico";
                 }
@@ -452,7 +457,7 @@ var pictureTable = {{
                 var rosrcIcon = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + @"\" + souceIconFn);
 
                 // Copying is skipped when the icon is missing next to the executable. CopyTo
-                // throws if a favicon already exists in the output folder.
+                // does not overwrite; WebGpX has made the folder anew.
                 if (rosrcIcon.Exists) rosrcIcon.CopyTo(target_ico_path);
 
                 using (var hw = new StreamWriter(Path.Combine(gpx.GpXDir.FullName, "html/notsupport.html")))
@@ -465,7 +470,7 @@ $@"<!DOCTYPE html>
         <meta http-equiv=""X-UA-Compatible"" content=""IE=edge"">
         <meta  name=""viewport"" content=""width=640"" >
         <title>RGP series browser error</title>
-        <script type=""text/javascript"" src=""../scripts/reslang.js""></script>
+        <script type=""text/javascript"" src=""{gpx.OutputJsFile("reslang", null)}""></script>
     </head>
     <body>
         <header style=""background-color: rgb(0, 146, 73); color: white;"">
@@ -612,7 +617,7 @@ $@"<!DOCTYPE html>
             var scanlist = new CScanList(0, entryCnt, 7, ws.Project.IntervalDevice);
 
             // ドライバーチェック
-            foreach (var dev in ws.Project.Devices.Children.Values)
+            foreach (RGPDevice dev in ws.Project.Devices.Children.Values)
             {
                 if (dev.Driver.DriverCode > 1 && !scanlist.SetSlaveType(dev.DriverNo, dev.Driver.DriverCode))
                 {
@@ -630,13 +635,16 @@ $@"<!DOCTYPE html>
             {
                 address.Device.No = registedIndex++;
                 address.ReadIndex = address.Device.No;
-                if (!scanlist.RegisterDevice(0, address.ConnectDeviceNo, Mode.DevRead, address.Device))
+                if (!scanlist.RegisterDevice(0, address.ConnectDeviceNo, Mode.Input, address.Device))
                 {
                     string infoString = string.Format("Can not regist device: {0}, No={1}, DeviceCode={2:X}, DeviceAddress={3}, BitPosition={4}, Class={5}", "Project", address.Device.No, address.Device.DeviceCode, address.Device.DeviceAddress, address.BitPosition, ws.Project.GetType().Name);
                     errors.Add(infoString);
                 }
             }
-            scanlist.Create(path);
+            if (!scanlist.Create(path))
+            {
+                errors.Add(string.Format("Can not create scan list: {0}", path));
+            }
         }
 
         /// <summary>
@@ -690,7 +698,7 @@ $@"<!DOCTYPE html>
             SortedList<int, string> pageTable = new SortedList<int, string>();
             int page = 1;
             string url = "";
-            foreach (var s in folder.Screens.Children.Values)
+            foreach (RGPScreen s in folder.Screens.Children.Values)
             {
                 // Preview pages get empty expression and variable tables and no interlock
                 // information, so preview pages carry no expression or interlock data.
@@ -712,7 +720,7 @@ $@"<!DOCTYPE html>
             FileInfo fileInfo = new FileInfo(Path.Combine(gpx.ScriptsDir.FullName, "folder.js"));
             using (StreamWriter sw = new StreamWriter(fileInfo.OpenWrite()))
             {
-                var textTables = folder.Flatten((e) => e.Children.Values)
+                var textTables = ((RGPBase)folder).Flatten((e) => e.Children.Values)
                                     .Where((o) => o is RGPTextList)
                                     .Cast<RGPTextList>()
                                     .ToArray()
@@ -769,6 +777,19 @@ var pictureTable = {{
             // Returns the selected screen's page path relative to baseDir, e.g.
             // "Folder1/html/page2_abc.html"; it stays empty if the screen is not in its folder.
             return url;
+        }
+
+        private static void CopyDirectory(string src, string dst)
+        {
+            Directory.CreateDirectory(dst);
+            foreach (var file in Directory.GetFiles(src))
+            {
+                File.Copy(file, Path.Combine(dst, Path.GetFileName(file)), true);
+            }
+            foreach (var dir in Directory.GetDirectories(src))
+            {
+                CopyDirectory(dir, Path.Combine(dst, Path.GetFileName(dir)));
+            }
         }
 
         private static void OutputScreenTable(WebGpX gpx, SortedList<int, string> pageTable)

@@ -165,6 +165,7 @@ namespace belnofen.rgp30.designer.Web
                     if (child is IAddinParts)
                     {
                         (child as IAddinParts).SetSavePictureCallback(new SavePictureDelegate(PictureSave));
+                        (child as IAddinParts).PutExtFiles(_gpx.GpXDir.FullName);
                         so.Write((child as IAddinParts).GetHtmlString());
                     }
                     else if (child is RGPGauge)
@@ -226,7 +227,7 @@ namespace belnofen.rgp30.designer.Web
                         // part's id is not written twice.
                         if (child is RGPNumericDisplay)
                         {
-                            if (RGPWorkspace.GetContext().Project.Model == ModelEnum.RGP5000 || RGPWorkspace.GetContext().Project.Model == ModelEnum.RGP5000_II)
+                            if (RGPWorkspace.GetContext().Project.Model == ModelEnum.RGP6_N || RGPWorkspace.GetContext().Project.Model == ModelEnum.RGP6_N2)
                             {
                                 so.Write(
                                 $@"
@@ -693,7 +694,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-disp-state=""{i}""] > .AF_RGP {{
     width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(disp.TextAlign)}; /* hirizonal align */
-    {GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    {GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(disp.Font)};
     color: {GetRgbaString(disp.ForeColor)};
 }}
@@ -712,7 +713,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-disp-state=""{i}""]::after {{
     width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(disp.TextAlign)}; /* hirizonal align */
-    {GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    {GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(disp.Font)};
     color: {GetRgbaString(disp.ForeColor)};
     content: ""{disp.Text}"";
@@ -789,7 +790,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-disp-state=""norm""] > .AF_RGP {{
     width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.DispNorm.TextAlign)}; /* hirizonal align */
-    {GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    {GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.DispNorm.Font)};
     color: {GetRgbaString(child.DispNorm.ForeColor)};
 }}");
@@ -807,7 +808,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-disp-state=""norm""]::after {{
     width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.DispNorm.TextAlign)}; /* hirizonal align */
-    {GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    {GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.DispNorm.Font)};
     color: {GetRgbaString(child.DispNorm.ForeColor)};
     content: ""{child.DispNorm.Text}"";
@@ -880,7 +881,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-disp-state=""toutched""] > .AF_RGP{{
     width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.DispToutched.TextAlign)}; /* hirizonal align */
-    {GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    {GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.DispToutched.Font)};
     color: {GetRgbaString(child.DispToutched.ForeColor)};
 }}");
@@ -899,7 +900,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-disp-state=""toutched""]::after{{
     width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.DispToutched.TextAlign)}; /* hirizonal align */
-    {GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    {GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.DispToutched.Font)};
     color: {GetRgbaString(child.DispToutched.ForeColor)};
     content: ""{child.DispToutched.Text}"";
@@ -938,7 +939,7 @@ $@"
 .{child.GetType().Name}#id{child.UID} > .AF_RGP {{
     width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.Disp.DataAlign)}; /* hirizonal align */
-    {GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    {GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.Disp.Font)};
     color: {GetRgbaString(child.Disp.ForeColor)};
     content: attr(data-text)"""";
@@ -950,7 +951,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-state=""HH""] > .AF_RGP {{
     //width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.DispHH.DataAlign)}; /* hirizonal align */
-    //{GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    //{GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.DispHH.Font)};
     color: {GetRgbaString(child.DispHH.ForeColor)};
     //content: attr(data-text)"""";
@@ -962,7 +963,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-state=""H""] > .AF_RGP {{
     //width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.DispH.DataAlign)}; /* hirizonal align */
-    //{GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    //{GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.DispH.Font)};
     color: {GetRgbaString(child.DispH.ForeColor)};
     //content: attr(data-text)"""";
@@ -974,7 +975,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-state=""L""] > .AF_RGP {{
     //width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.DispL.DataAlign)}; /* hirizonal align */
-    //{GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    //{GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.DispL.Font)};
     color: {GetRgbaString(child.DispL.ForeColor)};
     //content: attr(data-text)"""";
@@ -986,7 +987,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-state=""LL""] > .AF_RGP {{
     //width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.DispLL.DataAlign)}; /* hirizonal align */
-    //{GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    //{GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.DispLL.Font)};
     color: {GetRgbaString(child.DispLL.ForeColor)};
     //content: attr(data-text)"""";
@@ -1007,7 +1008,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}::after {{
     width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.Disp.DataAlign)}; /* hirizonal align */
-    {GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    {GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.Disp.Font)};
     color: {GetRgbaString(child.Disp.ForeColor)};
     content: attr(data-text)"""";
@@ -1020,7 +1021,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-state=""HH""]::after {{
     //width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.DispHH.DataAlign)}; /* hirizonal align */
-    //{GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    //{GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.DispHH.Font)};
     color: {GetRgbaString(child.DispHH.ForeColor)};
     //content: attr(data-text)"""";
@@ -1033,7 +1034,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-state=""H""]::after {{
     //width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.DispH.DataAlign)}; /* hirizonal align */
-    //{GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    //{GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.DispH.Font)};
     color: {GetRgbaString(child.DispH.ForeColor)};
     //content: attr(data-text)"""";
@@ -1046,7 +1047,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-state=""L""]::after {{
     //width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.DispL.DataAlign)}; /* hirizonal align */
-    //{GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    //{GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.DispL.Font)};
     color: {GetRgbaString(child.DispL.ForeColor)};
     //content: attr(data-text)"""";
@@ -1059,7 +1060,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-state=""LL""]::after {{
     //width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.DispLL.DataAlign)}; /* hirizonal align */
-    //{GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    //{GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.DispLL.Font)};
     color: {GetRgbaString(child.DispLL.ForeColor)};
     //content: attr(data-text)"""";
@@ -1072,7 +1073,7 @@ $@"
 
 
             // キーボード入力対応(POS)
-            if (RGPWorkspace.GetContext().Project.Model == ModelEnum.RGP5000 || RGPWorkspace.GetContext().Project.Model == ModelEnum.RGP5000_II)
+            if (RGPWorkspace.GetContext().Project.Model == ModelEnum.RGP6_N || RGPWorkspace.GetContext().Project.Model == ModelEnum.RGP6_N2)
             {
                 // The hidden input overlay sits exactly over the display, and pointer events stay
                 // off until the script shows it.
@@ -1129,7 +1130,7 @@ $@"
 .{child.GetType().Name}#id{child.UID} > .AF_RGP {{
     width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.Disp.TextAlign)}; /* hirizonal align */
-    {GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    {GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.Disp.Font)};
     color: {GetRgbaString(child.Disp.ForeColor)};
     content: attr(data-text)"""";
@@ -1147,7 +1148,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}::after {{
     width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(child.Disp.TextAlign)}; /* hirizonal align */
-    {GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    {GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(child.Disp.Font)};
     color: {GetRgbaString(child.Disp.ForeColor)};
     content: attr(data-text)"""";
@@ -1176,7 +1177,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-disp-state=""{i}""] > .AF_RGP {{
     width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(disp.TextAlign)}; /* hirizonal align */
-    {GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    {GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(disp.Font)};
     color: {GetRgbaString(disp.ForeColor)};
     content: ""{disp.Text}"";
@@ -1194,7 +1195,7 @@ $@"
 .{child.GetType().Name}#id{child.UID}[data-disp-state=""{i}""]::after {{
     width: {child.Bounds.Width}px;
     text-align: {GetTextAlignString(disp.TextAlign)}; /* hirizonal align */
-    {GetTextVAlignString(TextVAlign.VAlignMiddle)}; /* vertical align */
+    {GetTextVAlignString(TextVAlign.Middle)}; /* vertical align */
     {GetFontStyleString(disp.Font)};
     color: {GetRgbaString(disp.ForeColor)};
     content: ""{disp.Text}"";
@@ -1364,7 +1365,7 @@ $@"
             {
                 // Dialog sub-screens are left out, so only ordinary sub-screens contribute their
                 // NextScale.
-                if (scrn.ScreenType == ScreenTypeEnum.SUBSCREEN &&
+                if (scrn.ScreenType == ScreenTypeEnum.Window &&
                     scrn.IsDialog == false)
                 {
                     scales.Add(scrn.NextScale);
@@ -1446,7 +1447,7 @@ $@"
                 if (child is RGPFrame)
                 {
                     RGPFrame frame = child as RGPFrame;
-                    if (frame.FrameType == FrameTypeEnum.POPUP)
+                    if (frame.FrameType == FrameTypeEnum.Dialog)
                     {
                         // 最初のひとつだけ
                         popup_src = "'" + frame.UID + "'";
@@ -1590,7 +1591,7 @@ var page = new RGPScreen(
         // Screen
         no: {_pageno},
         // Total PageCount
-        totalp: {_folder.Children.Values[0].Children.Values.Count(n => (n as RGPScreen).ScreenType == ScreenTypeEnum.SCREEN)},
+        totalp: {_folder.Children.Values[0].Children.Values.Count(n => (n as RGPScreen).ScreenType == ScreenTypeEnum.Screen)},
         bgImgNo: {_screen.BackgroundImage.Number},
 
         // Dialog
@@ -1745,20 +1746,20 @@ $@"
                         {
                             switch (sa.SwitchActionType)
                             {
-                                case SwitchActionType.Bit:
+                                case SwitchActionType.BitAction:
                                     BitAction bi = sa as BitAction;
                                     return $@"
             {{
-                switchActionType: '{SwitchActionType.Bit}',
+                switchActionType: '{SwitchActionType.BitAction}',
                 bitActionType: '{bi.BitActionType}',
                 readIndex: {ReadIndexString(bi.TargetAddress)},
                 writeIndex: {bi.TargetAddress?.WriteIndex ?? -1}
             }}";
-                                case SwitchActionType.Word:
+                                case SwitchActionType.WordAction:
                                     WordAction wo = sa as WordAction;
                                     return $@"
             {{
-                switchActionType: '{SwitchActionType.Word}',
+                switchActionType: '{SwitchActionType.WordAction}',
                 wordActionType: '{wo.WordActionType}',
                 srcReadIndex: {ReadIndexString(wo.SourceAddress)},
                 srcDataType: '{wo.TargetAddress.AccessType}',
@@ -1767,22 +1768,22 @@ $@"
                 writeIndex: {wo.TargetAddress.WriteIndex},
                 writeValue: {wo.WriteValue}
             }}";
-                                case SwitchActionType.ScreenChange:
+                                case SwitchActionType.ScreenChangeAction:
                                     ScreenChangeAction ch = sa as ScreenChangeAction;
                                     return $@"
             {{
-                switchActionType: '{SwitchActionType.ScreenChange}',
+                switchActionType: '{SwitchActionType.ScreenChangeAction}',
                 screenChangeActionType: '{ch.ScreenChangeActionType}',
                 screen: '{RGPWorkspace.ConfirmScreen(ch.Screen, screen.Parent as RGPScreens)}',
                 screenNo: {ch.ScreenNo},
                 url: '{ch.URL}',
                 screenTarget: '{ch.ScreenTarget}'
             }}";
-                                case SwitchActionType.FrameOpen:
+                                case SwitchActionType.FrameOpenAction:
                                     FrameOpenAction fo = sa as FrameOpenAction;
                                     return $@"
             {{
-                switchActionType: '{SwitchActionType.FrameOpen}',
+                switchActionType: '{SwitchActionType.FrameOpenAction}',
                 frame: '{RGPWorkspace.ConfirmFrame(fo.Frame, screen)}',
                 screenChangeActionType: '{fo.ScreenChangeActionType}',
                 screen: '{RGPWorkspace.ConfirmScreen(fo.Screen, screen.Parent as RGPScreens)}',
@@ -1790,18 +1791,18 @@ $@"
                 url: '{fo.URL}',
                 scale: {fo.Scale}
             }}";
-                                case SwitchActionType.FrameClose:
+                                case SwitchActionType.FrameCloseAction:
                                     FrameCloseAction fc = sa as FrameCloseAction;
                                     return $@"
             {{
-                switchActionType: '{SwitchActionType.FrameClose}',
+                switchActionType: '{SwitchActionType.FrameCloseAction}',
                 frame: '{RGPWorkspace.ConfirmFrame(fc.Frame, screen)}'
             }}";
-                                case SwitchActionType.WebApi:
+                                case SwitchActionType.WebApiAction:
                                     WebApiAction web = sa as WebApiAction;
                                     var fmt = $@"
             {{
-                switchActionType: '{SwitchActionType.WebApi.ToString()}',
+                switchActionType: '{SwitchActionType.WebApiAction.ToString()}',
                 httpMethodType: '{web.HttpMethodType}',
                 parameterString: '{web.ParameterString}',
                 uri: '{web.Uri}'
@@ -1955,11 +1956,11 @@ page.children.push(new RGPShapePicture(
         {
             switch (textAlign)
             {
-                case TextAlign.RIGHT:
+                case TextAlign.Right:
                     return "right";
-                case TextAlign.LEFT:
+                case TextAlign.Left:
                     return "left";
-                case TextAlign.CENTER:
+                case TextAlign.Center:
                     return "center";
                 default:
                     return "left";
@@ -1970,11 +1971,11 @@ page.children.push(new RGPShapePicture(
         {
             switch (textAlign)
             {
-                case TextVAlign.VAlignTop:
+                case TextVAlign.Top:
                     return "top: 0";
-                case TextVAlign.VAlignBottom:
+                case TextVAlign.Bottom:
                     return "bottom: 0";
-                case TextVAlign.VAlignMiddle:
+                case TextVAlign.Middle:
                     // Middle alignment moves the text box to half height and shifts it up by half
                     // its own height, centring it whatever the line count.
                     return "top: 50%; -webkit-transform: translate(0, -50%); transform: translate(0, -50%)";
@@ -2052,7 +2053,7 @@ page.children.push(new RGPShapePicture(
             if (rgpParts.EnableInput)
             {
                 // Bin/BCD入力可
-                if (rgpParts.DataType == PacketUtil.PacketDataType.BIN32BIT &&
+                if (rgpParts.DataType == RGPNumericDisplay.DataTypeEnum.I32 &&
                     rgpParts.DecimalPlace > 0)
                 {
                     // The step shows the smallest decimal step, for example DecimalPlace 3 gives
@@ -2061,12 +2062,12 @@ page.children.push(new RGPShapePicture(
                 }
                 // スケーリング変換対象の入力可
                 else if (rgpParts.EnableScaling &&
-                    rgpParts.ScalingType != ScalingTypeEnum.SCALING_SF && rgpParts.DecimalPlace > 0)
+                    rgpParts.ScalingType != ScalingTypeEnum.Fixed_Point && rgpParts.DecimalPlace > 0)
                 {
                     ret = "step=\"0." + new string('0', rgpParts.DecimalPlace - 1) + "1\"";
                 }
                 // 固定小数点演算入力可
-                else if (rgpParts.EnableScaling && rgpParts.ScalingType == ScalingTypeEnum.SCALING_SF &
+                else if (rgpParts.EnableScaling && rgpParts.ScalingType == ScalingTypeEnum.Fixed_Point &
                     rgpParts.FixedPoint > 0)
                 {
                     ret = "step=\"0." + new string('0', rgpParts.FixedPoint - 1) + "1\"";
@@ -2108,7 +2109,7 @@ page.children.push(new RGPShapePicture(
             // Triggers are emitted only for SCREEN-type pages. Sub-screens always get an empty
             // trigger array, so their triggers do not fire twice when they are shown inside a
             // frame.
-            if (_screen.ScreenType == ScreenTypeEnum.SCREEN)
+            if (_screen.ScreenType == ScreenTypeEnum.Screen)
             {
                 string str = string.Join(", ", trgs.Select(v => TrgString(v as RGPTrigger)));
                 sb.Append(str);

@@ -2,11 +2,7 @@ using C1.Win.C1Command;
 using System;
 
 using System.Windows.Forms;
-using belnofen.rgp30.config;
 using belnofen.rgp30.designer.Controls;
-using belnofen.rgp30.transfer;
-using belnofen.rgp30.util;
-using belnofen.rgp30.data;
 
 namespace belnofen.rgp30.designer.Windows
 {

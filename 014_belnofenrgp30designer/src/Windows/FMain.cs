@@ -1,5 +1,3 @@
-using RGPSTEP = belnofen.rgp30.RGPScan.STEP;
-using RGPSTEPEDITOR = belnofen.rgp30.designer.Windows.FStepEditor;
 using RGPUTIL = belnofen.rgp30.RGPUtil;
 using RGPDATA = belnofen.rgp30.RGPData;
 using RGPOBJ = belnofen.rgp30.RGPObject;
@@ -11,9 +9,6 @@ using System.Linq;
 using belnofen.rgp30.designer.Util;
 using belnofen.rgp30.designer.Web;
 using belnofen.rgp30.designer.Properties;
-using belnofen.rgp30.designer.Installer;
-using belnofen.rgp30.designer.Component;
-using C1.Win.C1DockingTab;
 using System.Windows.Forms.VisualStyles;
 using System.Runtime.ConstrainedExecution;
 using belnofen.rgp30.designer.RGPDObject;
@@ -407,6 +402,7 @@ namespace belnofen.rgp30.designer.Windows
             Log.Trace();
             try
             {
+                EnableControls(false);
                 // The output panel is cleared first, so it holds only the messages from this
                 // check.
                 uvOutput.Clear();
@@ -510,7 +506,7 @@ namespace belnofen.rgp30.designer.Windows
 
                     // The dialog is disposed when this block exits, whether it closed with OK or
                     // not.
-                    using (var transfer = new RGPTransfer.FTransferContents(_ws.GetContentsPath(), _ws.GetTmpPath(), RGPTransfer.FTransferContents.DialogTypeEnum.Normal, (int)_ws.Project.Model))
+                    using (var transfer = new RGPTransfer.FTransferContents(_ws.GetContentsPath(), _ws.GetTmpPath(), RGPTransfer.FTransferContents.DialogTypeEnum.Transfer, (int)_ws.Project.Model))
                     {
                         if (transfer.ShowDialog(this) == DialogResult.OK)
                         {

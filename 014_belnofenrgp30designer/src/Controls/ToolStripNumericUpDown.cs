@@ -1,0 +1,45 @@
+using System;
+using System.Windows.Forms;
+
+namespace belnofen.rgp30.designer.Controls
+{
+    /// <summary>
+    /// A NumericUpDown hosted in a tool strip.
+    /// </summary>
+    public class ToolStripNumericUpDown : ToolStripControlHost
+    {
+        public ToolStripNumericUpDown()
+            : base(new NumericUpDown())
+        {
+            NumericUpDown.ValueChanged += (s, e) => ValueChanged?.Invoke(this, e);
+        }
+
+        public NumericUpDown NumericUpDown => (NumericUpDown)Control;
+
+        public event EventHandler ValueChanged;
+
+        public decimal Increment
+        {
+            get => NumericUpDown.Increment;
+            set => NumericUpDown.Increment = value;
+        }
+
+        public decimal Minimum
+        {
+            get => NumericUpDown.Minimum;
+            set => NumericUpDown.Minimum = value;
+        }
+
+        public decimal Maximum
+        {
+            get => NumericUpDown.Maximum;
+            set => NumericUpDown.Maximum = value;
+        }
+
+        public decimal Value
+        {
+            get => NumericUpDown.Value;
+            set => NumericUpDown.Value = value;
+        }
+    }
+}

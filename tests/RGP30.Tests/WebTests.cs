@@ -1,0 +1,115 @@
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using belnofen.rgp30.RGPConfig;
+using belnofen.rgp30.RGPObject;
+using belnofen.rgp30.designer.Web;
+using Xunit;
+
+namespace RGP30.Tests
+{
+    /// <summary>
+    /// Tool > Build and Tool > Preview of the designer (FMain): WebContents writes the web contents
+    /// of the project in the workspace, as the panel unit serves them.
+    /// </summary>
+    [Collection("Drivers")]
+    public class WebTests
+    {
+        const int MELiQF = 0x20001;
+
+        public WebTests(DriverFolder drivers) { }
+
+        static WebTests()
+        {
+            // The loader takes BaseDirectory + "Master"; the test host's BaseDirectory has no
+            // trailing separator, so the master database is put where that path points.
+            string b = System.AppDomain.CurrentDomain.BaseDirectory, m = b + "Master";
+            if (!Directory.Exists(m))
+            {
+                Directory.CreateDirectory(Path.Combine(m, "Project"));
+                File.Copy(Path.Combine(b, "Master", "Project", "rgp30.mdb"), Path.Combine(m, "Project", "rgp30.mdb"));
+            }
+        }
+
+        /// <summary>A new project whose station 1 is an MELiQF PLC, with two screens in GP1.</summary>
+        static RGPWorkspace NewProject(out RGPScreen s1, out RGPScreen s2)
+        {
+            var ws = RGPWorkspace.GetContext(new Config());
+            Assert.True(ws.NewProject());
+            ((RGPDevice)ws.Project.Devices.Children.Values[1]).Driver.DriverCode = MELiQF;
+            var screens = ws.Project.Applications.Folders[0].Screens;
+            s1 = RGPWorkspace.GetScreenFromID(screens.AddScreen("Main1", ScreenTypeEnum.Screen));
+            s2 = RGPWorkspace.GetScreenFromID(screens.AddScreen("Main2", ScreenTypeEnum.Screen));
+            var lamp = RGPLampSwitch.DefaultParts(s1, "LS0001", new Point(10, 10), 0, "SL_LAMP");
+            lamp.MonitorAddressBit = new[] { RGPWorkspace.GetDefaultAddress(true, 0, lamp) };
+            s1.Add(lamp);
+            s1.Add(RGPNumericDisplay.DefaultParts(s1, "DD0001", new Point(10, 80), 0, new object[] { 0 }));
+            s1.Add(RGPTextList.DefaultParts(s1, "DD0002", new Point(10, 130), 0, new object[] { 0 }));
+            s1.Add(RGPGauge.DefaultParts(s1, "GG0001", new Point(200, 10), 0, new object[] { 0, "GG_METER" }));
+            s1.Add(RGPShapeRect.DefaultParts(s1, "SP0001", new Point(10, 200), 0));
+            s1.Add(RGPShapeCircle.DefaultParts(s1, "SP0002", new Point(80, 200), 0));
+            s1.Add(RGPShapeText.DefaultParts(s1, "SP0006", new Rectangle(150, 200, 80, 30)));
+            s1.Add(RGPFrame.DefaultParts(s1, "IF0007", new Rectangle(10, 300, 120, 120), 0, new object[] { "IF_FRAME" }));
+            s2.Add(RGPNumericDisplay.DefaultParts(s2, "DD0001", new Point(10, 10), 0, new object[] { 0 }));
+            return ws;
+        }
+
+        [Fact]
+        public void Build_WritesPagesScanListAndSlaveXml()
+        {
+            var ws = NewProject(out var s1, out var s2);
+            string contents = ws.GetContentsPath();
+
+            var errors = WebContents.Build(contents, ws);
+            RGPWorkspace.OutputSupportXML(contents, 80);
+
+            Assert.True(errors.Length == 0, string.Join(" | ", errors));
+            string gp1 = Path.Combine(contents, "GP1");
+            string page1 = File.ReadAllText(Path.Combine(gp1, "html", $"page1_{s1.UID}.html"));
+            Assert.Contains("var _PREVIEW=0;", page1);
+            Assert.Contains("data.js?page=1", page1);
+            Assert.True(File.Exists(Path.Combine(gp1, "scripts", $"page2_{s2.UID}.js")));
+            foreach (var js in new[] { "main", "RGPScreen", "RGPLampSwitch", "RGPNumericDisplay", "RGPTextList", "RGPGauge", "RGPFrame", "jquery_3_3_1_min" })
+            {
+                Assert.True(new FileInfo(Path.Combine(gp1, "scripts", js + ".js")).Length > 0, js);
+            }
+            Assert.Contains($"1: '{s2.UID}'", File.ReadAllText(Path.Combine(gp1, "scripts", "folder.js")));
+            Assert.Equal(new[] { $"page1_{s1.UID}.html", $"page2_{s2.UID}.html" }, File.ReadAllLines(Path.Combine(gp1, "screen.tbl")));
+            // the scan list of GP1 polls station 1, and the pictures are where pictbl.css points
+            Assert.True(File.Exists(Path.Combine(gp1, "S1.xml")));
+            Assert.True(Directory.Exists(Path.Combine(gp1, "Table", "images")));
+            Assert.True(File.Exists(Path.Combine(contents, "Slave.xml")));
+        }
+
+        [Fact]
+        public void Build_Twice_RewritesTheFolder()
+        {
+            var ws = NewProject(out var s1, out var s2);
+            string contents = ws.GetContentsPath();
+            string stale = Path.Combine(contents, "GP1", "html", "stale.html");
+
+            WebContents.Build(contents, ws);
+            File.WriteAllText(stale, "");
+            var errors = WebContents.Build(contents, ws);
+
+            Assert.True(errors.Length == 0, string.Join(" | ", errors));
+            Assert.False(File.Exists(stale));
+        }
+
+        [Fact]
+        public void PreviewBuild_WritesTheActiveScreenWithoutTheUnitsData()
+        {
+            var ws = NewProject(out var s1, out var s2);
+            string contents = ws.GetContentsPath();
+
+            string url = WebContents.PreviewBuild(contents, ws, s2);
+
+            Assert.Equal($"GP1/html/page2_{s2.UID}.html", url);
+            string page = File.ReadAllText(Path.Combine(contents, url));
+            Assert.Contains("var _PREVIEW=1;", page);
+            Assert.DoesNotContain("data.js", page);
+            Assert.DoesNotContain("main.js", page);
+            Assert.True(Directory.Exists(Path.Combine(contents, "GP1", "Table", "barcodes")));
+        }
+    }
+}
