@@ -107,7 +107,7 @@ namespace belnofen.rgp30.RGPObject
             // BitNumber 1 means exactly one monitor address, so the loop bound matches.
             for(int i = 0; i < 1; i++)
             {
-                parts.MonitorAddressBit[i] = RGPWorkspace.GetDefaultAddress(true, 0, (RGPParts)parts);
+                parts._monitorAddressBit[i] = RGPWorkspace.GetDefaultAddress(true, 0, (RGPParts)parts);
             }
 
             parts.MonitorAddressWord = RGPWorkspace.GetDefaultAddress(false, 0, (RGPParts)parts);

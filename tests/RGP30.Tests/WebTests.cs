@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using belnofen.rgp30.RGPConfig;
 using belnofen.rgp30.RGPObject;
 using belnofen.rgp30.designer.Web;
 using Xunit;
@@ -19,29 +18,15 @@ namespace RGP30.Tests
 
         public WebTests(DriverFolder drivers) { }
 
-        static WebTests()
-        {
-            // The loader takes BaseDirectory + "Master"; the test host's BaseDirectory has no
-            // trailing separator, so the master database is put where that path points.
-            string b = System.AppDomain.CurrentDomain.BaseDirectory, m = b + "Master";
-            if (!Directory.Exists(m))
-            {
-                Directory.CreateDirectory(Path.Combine(m, "Project"));
-                File.Copy(Path.Combine(b, "Master", "Project", "rgp30.mdb"), Path.Combine(m, "Project", "rgp30.mdb"));
-            }
-        }
-
         /// <summary>A new project whose station 1 is an MELiQF PLC, with two screens in GP1.</summary>
         static RGPWorkspace NewProject(out RGPScreen s1, out RGPScreen s2)
         {
-            var ws = RGPWorkspace.GetContext(new Config());
-            Assert.True(ws.NewProject());
+            var ws = TestHost.NewProject();
             ((RGPDevice)ws.Project.Devices.Children.Values[1]).Driver.DriverCode = MELiQF;
             var screens = ws.Project.Applications.Folders[0].Screens;
             s1 = RGPWorkspace.GetScreenFromID(screens.AddScreen("Main1", ScreenTypeEnum.Screen));
             s2 = RGPWorkspace.GetScreenFromID(screens.AddScreen("Main2", ScreenTypeEnum.Screen));
             var lamp = RGPLampSwitch.DefaultParts(s1, "LS0001", new Point(10, 10), 0, "SL_LAMP");
-            lamp.MonitorAddressBit = new[] { RGPWorkspace.GetDefaultAddress(true, 0, lamp) };
             s1.Add(lamp);
             s1.Add(RGPNumericDisplay.DefaultParts(s1, "DD0001", new Point(10, 80), 0, new object[] { 0 }));
             s1.Add(RGPTextList.DefaultParts(s1, "DD0002", new Point(10, 130), 0, new object[] { 0 }));
