@@ -1259,7 +1259,8 @@ namespace belnofen.rgp30.RGPObject
                             g.DrawImage(img, 0, 0, width, height);
                         }
                         saveFile = "img" + RGPImage.GetImageHash(bmpResize) + fileInfoSrc.Extension;
-                        pathTmp = dirInfo.FullName + "\\" + saveFile;
+                        // Bitmap.Save hands the name to GDI+ unmapped, so it takes the system separator.
+                        pathTmp = Path.Combine(dirInfo.FullName, saveFile);
                         bmpResize.Save(pathTmp);
                     }
                 }
@@ -2752,9 +2753,9 @@ namespace belnofen.rgp30.RGPObject
                         img.Grp = Database.DBInt(row["Grp"], -1);
                         img.Number = Database.DBInt(row["Number"], -1);
                         img.Name = Database.DBString(row["Path"], "");
-                        // ImageSize sums the files found under WorkPath\Contents\Table\Images. A
+                        // ImageSize sums the files found under WorkPath\contents\Table\images. A
                         // missing file adds nothing but still counts in ImageCount.
-                        FileInfo finfo = new FileInfo(Path.Combine(Path.Combine(_loader.WorkPath, "Contents\\Table\\Images"), img.Name));
+                        FileInfo finfo = new FileInfo(Path.Combine(Path.Combine(_loader.WorkPath, "contents\\Table\\images"), img.Name));
                         if (finfo.Exists)
                         {
                             total += finfo.Length;

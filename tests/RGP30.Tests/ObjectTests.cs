@@ -4,7 +4,10 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using belnofen.rgp30.RGPConfig;
+using System.Xml;
+using belnofen.rgp30.RGPArchive;
 using belnofen.rgp30.RGPObject;
+using belnofen.rgp30.designer.Web;
 using Xunit;
 
 namespace RGP30.Tests
@@ -92,6 +95,109 @@ namespace RGP30.Tests
             Assert.NotEqual(scr.UID, copy.UID);
             Assert.Single(data.Children);
             Assert.Equal(r.Name, ((RGPParts)data.Children[0].GetRGPObject()).Name);
+        }
+
+        [Fact]
+        public void OpenProject_ZeroForABrokenFile_TwoForAnArchiveWithoutDatabase()
+        {
+            using (var t = new TempDir())
+            {
+                RGPWorkspace ws = Ws();
+                File.WriteAllBytes(t.File("broken.rgp"), new byte[] { 1, 2, 3, 4, 5 });
+                Assert.Equal(0, ws.OpenProject(t.File("broken.rgp")));
+                Directory.CreateDirectory(t.File("src"));
+                File.WriteAllText(Path.Combine(t.File("src"), "readme.txt"), "x");
+                using (var a = new Archiver()) Assert.True(a.Compress(new DirectoryInfo(t.File("src")), t.File("nodb.rgp"), true));
+                Assert.Equal(2, ws.OpenProject(t.File("nodb.rgp")));
+            }
+        }
+
+        [Fact]
+        public void OutputSupportXML_WritesTheUsedSlaveWithItsDriversFields()
+        {
+            using (var t = new TempDir())
+            {
+                RGPWorkspace ws = Ws();
+                RGPDevice dev = ws.Project.Devices.Children.Values.Cast<RGPDevice>().First(d => d.DriverNo == 3);
+                dev.Driver.DriverCode = 0x20001;   // MELSEC iQ-F
+                dev.Driver.IPAddress = "192.0.2.10";
+                dev.Driver.Port = 5010;
+                RGPWorkspace.OutputSupportXML(t.Path, 30559);
+                var doc = new XmlDocument();
+                doc.Load(t.File("Slave.xml"));
+                XmlElement slave = (XmlElement)Assert.Single(doc.SelectNodes("/SLAVE_INFO/SLAVE").Cast<XmlNode>());
+                Assert.Equal("NO=3 PROTOCOL=SLMP IPADDR=192.0.2.10 PORT=5010 TIMEOUT=1 NETWORK_ID=0 STATION_ID=255 CPU_ID=1023",
+                    string.Join(" ", slave.ChildNodes.Cast<XmlElement>().Select(e => e.Name + "=" + e.InnerText)));
+                Assert.True(File.Exists(t.File("RGP30SYS.xml")));
+            }
+        }
+
+        [Fact]
+        public void BackupImage_StoresAResizedPicture_AndAnSvgDrawsThroughRGPImage()
+        {
+            using (var t = new TempDir())
+            {
+                Ws();
+                Size size = new Size(20, 10);
+                string png = t.File("a.png");
+                using (var bmp = new Bitmap(40, 20)) bmp.Save(png);
+                bool isRaster;
+                int area = 0;
+                string stored;
+                using (Image img = RGPImage.FromFile(png, size, out isRaster, ref area, false))
+                    stored = RGPWorkspace.BackupImage(png, img, isRaster, size);
+                Assert.Matches("^File:img[0-9A-Fa-f]+\\.png$", stored);
+                using (var r = new RGPImage((RGPParts)null) { Path = stored })
+                    Assert.Equal(size, r.GetImage(size).Size);
+                string svg = t.File("b.svg");
+                File.WriteAllText(svg, "<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"30\" height=\"15\"><rect width=\"30\" height=\"15\" fill=\"#ff0000\"/></svg>");
+                using (Image img = RGPImage.FromFile(svg, size, out isRaster, ref area, false))
+                    stored = RGPWorkspace.BackupImage(svg, img, isRaster, size);
+                Assert.False(isRaster);
+                Assert.EndsWith(".svg", stored);
+                using (var r = new RGPImage((RGPParts)null) { Path = stored })
+                {
+                    var drawn = (Bitmap)r.GetImage(size);
+                    Assert.Equal(new Size(30, 15), drawn.Size);
+                    Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), drawn.GetPixel(15, 7).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
+        public void GetTableInfo_SumsThePicturesTheBuildCopied()
+        {
+            RGPWorkspace ws = Ws();
+            string lib = Path.Combine(ws.Loader.WorkPath, "imgList");
+            Directory.CreateDirectory(lib);
+            using (var bmp = new Bitmap(8, 8)) bmp.Save(Path.Combine(lib, "img1.png"));
+            ws.Database.Execute("insert into PictureTable (Grp, [Number], Path, Comment) values (?,?,?,?)", 0, 1, "img1.png", "");
+            WebContents.Build(ws.GetContentsPath(), ws);
+            Assert.Equal(new FileInfo(Path.Combine(lib, "img1.png")).Length, ws.GetTableInfo().ImageSize);
+        }
+
+        [Fact]
+        public void SaveAs_KeepsOnlyTheImagesAScreenUses()
+        {
+            using (var t = new TempDir())
+            {
+                RGPWorkspace ws = Ws();
+                RGPScreens scrs = ws.Project.Applications.Folders[0].Screens;
+                RGPScreen scr = (RGPScreen)scrs.GetChildFromName(scrs.AddScreen("S1"));
+                var stored = new List<string>();
+                foreach (var w in new[] { 4, 6 })
+                {
+                    string png = t.File(w + ".png");
+                    using (var bmp = new Bitmap(w, w)) bmp.Save(png);
+                    using (Image img = Image.FromFile(png)) stored.Add(RGPWorkspace.BackupImage(png, img, true, new Size(w, w)));
+                }
+                scr.BackgroundImage = new RGPImage((RGPParts)null) { Path = stored[0] };
+                string msg;
+                Assert.True(ws.SaveAsProject(t.File("p.rgp"), out msg), msg);
+                Assert.Equal(1, ws.OpenProject(t.File("p.rgp")));
+                Assert.True(File.Exists(RGPWorkspace.RestoreImage(stored[0])));
+                Assert.False(File.Exists(RGPWorkspace.RestoreImage(stored[1])));
+            }
         }
     }
 }

@@ -48,13 +48,15 @@ namespace RGP30.Tests
         {
             string msg = null;
             int ticks = 0;
+            var before = new System.Collections.Generic.List<Form>();
+            foreach (Form o in Application.OpenForms) before.Add(o);
             Timer tm = new Timer { Interval = 100 };
             tm.Tick += (s, e) =>
             {
                 ticks++;
                 foreach (Form o in Application.OpenForms)
                 {
-                    if (o != f)
+                    if (o != f && !before.Contains(o))
                     {
                         FieldInfo fi = o.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                         msg = fi != null ? (string)fi.GetValue(o) : o.Text;

@@ -138,7 +138,9 @@ namespace belnofen.rgp30.designer.Controls
             get
             {
                 //Controlのクラスのプロパティ(非パブリック)なので、リフレクションで取得する
-                return (bool)(typeof(Control).GetProperty("IsLayoutSuspended", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)).GetValue(TreeView, null);
+                // Mono's Control has no such property; there the layout counts as not suspended.
+                var property = typeof(Control).GetProperty("IsLayoutSuspended", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                return property != null && (bool)property.GetValue(TreeView, null);
             }
         }
         public bool TopSelected

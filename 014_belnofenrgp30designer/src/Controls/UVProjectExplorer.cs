@@ -474,6 +474,7 @@ namespace belnofen.rgp30.designer.Controls
                 if (!RGPWorkspace.BeginCopyScreen()) {
                     RGPWorkspace.IsLoading = false;
                     DProperty.ShowErrorBox(this, Resources.ERR_COPY_SCR);
+                    return;
                 }
 
                 // Clipboard slots are numbered 0, 1, 2… over copied screens only. Skipped nodes do
@@ -657,7 +658,9 @@ namespace belnofen.rgp30.designer.Controls
             }
             // UpdateDeviceNodes detaches the old device nodes, so the node at the same index under
             // project → devices is selected instead.
-            this.treeView.SelectedNode = (ProjectExplorerTreeNode)this.treeView.Nodes[0].Nodes[0].Nodes[node.Index];
+            if (o is RGPDevice) {
+                this.treeView.SelectedNode = (ProjectExplorerTreeNode)this.treeView.Nodes[0].Nodes[0].Nodes[node.Index];
+            }
         }
 
         private void addScreenToolStripMenuItem_Click(object sender, EventArgs e) {
@@ -793,7 +796,9 @@ namespace belnofen.rgp30.designer.Controls
 
                         RGPBase child = this._ws.GetRGPObjectFromUID(nd.UID);
 
-                        if (dstScreens.UID != dstNode.Name) {
+                        // A screen moved to another folder drops its relations there and takes them anew.
+                        bool toOtherFolder = child.Parent != dstScreens;
+                        if (toOtherFolder) {
                             (child as RGPScreen).SetRelation(null);
                         }
 
@@ -812,7 +817,7 @@ namespace belnofen.rgp30.designer.Controls
                             updates.Add(child.Parent as RGPScreens);
                         }
 
-                        if (dstScreens.UID != dstNode.Name) {
+                        if (toOtherFolder) {
                             (child as RGPScreen).ApplyRelation(null);
                         }
                     }

@@ -65,7 +65,7 @@ namespace belnofen.rgp30.designer.Controls
                         _partsUnderCursor = GetHitParts(_mouseDownLocation);
                         if (_partsUnderCursor == null)
                         {
-                            Select();
+                            Select(new RGPDParts[0]);
                             NotifyAfterSelect();
                         }
                         else if (!_partsUnderCursor.Selected)
@@ -212,6 +212,15 @@ namespace belnofen.rgp30.designer.Controls
                 Log.Error(ex);
                 MessageBox.Show(ex.GetBaseException().Message, Properties.Resources.CAP_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
+        }
+
+        /// <summary>
+        /// The first picture is drawn once the editor sits on a form (RefreshBuffer skips it before).
+        /// </summary>
+        private void UVScreenEditor_Load(object sender, EventArgs e)
+        {
+            AdjustScrollbars();
+            RefreshBuffer(true);
         }
 
         private void UVScreenEditor_Resize(object sender, EventArgs e)

@@ -360,6 +360,7 @@ namespace belnofen.rgp30.designer.Controls
 			this.DoubleBuffered = true;
 			this.Name = "UVScreenEditor";
 			this.Size = new System.Drawing.Size(640, 480);
+			this.Load += new System.EventHandler(this.UVScreenEditor_Load);
 			this.Resize += new System.EventHandler(this.UVScreenEditor_Resize);
 			this.panel4HScrollBar.ResumeLayout(false);
 			this.contextMenuStripEdit.ResumeLayout(false);

@@ -469,7 +469,8 @@ namespace belnofen.rgp30.designer.Controls
 				float ratio = this._ratio;
 				Rectangle screenClipBounds = this._screenClipBounds;
 				Task.Run(() => { this.DrawBuffer(ratio, screenClipBounds); })
-				.ContinueWith(task =>
+				// The rest runs on the UI thread; Mono's synchronization-context scheduler never ran it.
+				.ContinueWith(task => this.BeginInvoke(new Action(() =>
 				{
 					this._isBuffering = false;// バッファー中フラグを下げる
 					this.AdjustScrollbars();
@@ -489,7 +490,7 @@ namespace belnofen.rgp30.designer.Controls
 							this.RefreshBuffer(false);
 						}
 					}
-				}, TaskScheduler.FromCurrentSynchronizationContext());
+				})));
 			}
 			// 画像バッファーを描き直さない場合
 			else
