@@ -202,6 +202,9 @@ namespace belnofen.rgp30.designer
 
                     // validate prameter list
                     RGPWorkspace.Initialize();
+                    // The splash is gone before the main window is made: Mono's X11 driver hangs
+                    // when two UI threads take events at once.
+                    t1.Join();
                     // run app
                     Application.Run(new FMain(aContext, cfg));
                     // Settings are saved only after the main window closes normally.

@@ -148,7 +148,7 @@ namespace belnofen.rgp30.RGPObject
 					BitAction actionParts = new BitAction(parts);
 					actionParts.BitActionType = BitActionEnum.Alternate;
 					actionParts.TargetAddress = RGPWorkspace.GetDefaultAddress(true, 1, (RGPParts)parts);
-					actionParts.TargetAddress.AccessType = AccessType.Any;
+					actionParts.TargetAddress.AccessType = AccessType.Bit;
 					parts.SwitchAction.Add(actionParts);
 				}
 
@@ -299,10 +299,10 @@ namespace belnofen.rgp30.RGPObject
             _dispToutched = new Disp(this);
 
             _interlockAddress = RGPWorkspace.GetDefaultAddress(true, 0, this);
-			_interlockAddress.AccessType = AccessType.Any;
+			_interlockAddress.AccessType = AccessType.Bit;
 			_switchAction = new SupList<SwitchAction>(this);
 
-			_interlockAddress.AccessType = AccessType.Any;
+			_interlockAddress.AccessType = AccessType.Bit;
 
 			_prop = new RGPLampSwitchProperty(this);
         }
@@ -320,7 +320,7 @@ namespace belnofen.rgp30.RGPObject
             _dispToutched = new Disp(this);
 
             _interlockAddress = RGPWorkspace.GetDefaultAddress(true, 0, this);
-			_interlockAddress.AccessType = AccessType.Any;
+			_interlockAddress.AccessType = AccessType.Bit;
 
 			// The type is set on the field first, so the EnableSwitch setter below sees it when it
 			// decides whether to add a default action.
@@ -397,7 +397,7 @@ namespace belnofen.rgp30.RGPObject
                             BitAction actionParts = new BitAction(this);
                             actionParts.BitActionType = BitActionEnum.Alternate;
                             actionParts.TargetAddress = RGPWorkspace.GetDefaultAddress(true, 1, this);
-							actionParts.TargetAddress.AccessType = AccessType.Any;
+							actionParts.TargetAddress.AccessType = AccessType.Bit;
 							_switchAction.Add(actionParts);
                         }
                     }

@@ -124,6 +124,9 @@ namespace C1.Win.C1Command
 
         internal event TabPageEventHandler PageClosed;
 
+        /// <summary>The pages in their first order, taken when one is first hidden.</summary>
+        internal System.Collections.Generic.List<TabPage> PageOrder;
+
         public BorderStyle BorderStyle { get; set; }
         public bool CanAutoHide { get; set; }
         public bool CanCloseTabs { get; set; }
@@ -152,6 +155,11 @@ namespace C1.Win.C1Command
             if (!(Parent is C1CommandDock) || Dock != DockStyle.Fill)
             {
                 _splitter = DockSplitter.Add(this);
+            }
+            else
+            {
+                // A filling tab is laid out last, in the room the side-docked ones leave.
+                BringToFront();
             }
         }
 
@@ -228,7 +236,6 @@ namespace C1.Win.C1Command
     public class C1DockingTabPage : TabPage
     {
         private C1DockingTab _owner;
-        private int _index;
 
         public bool CaptionVisible { get; set; }
         public CloseTabBehavior CloseTabBehavior { get; set; }
@@ -245,7 +252,8 @@ namespace C1.Win.C1Command
                 {
                     _owner = Parent as C1DockingTab;
                     if (_owner == null) return;
-                    _index = _owner.TabPages.IndexOf(this);
+                    if (_owner.PageOrder == null) _owner.PageOrder = _owner.TabPages.Cast<TabPage>().ToList();
+                    if (!_owner.PageOrder.Contains(this)) _owner.PageOrder.Add(this);
                     _owner.TabPages.Remove(this);
                     _owner.UpdateVisible();
                 }
@@ -253,7 +261,9 @@ namespace C1.Win.C1Command
                 {
                     C1DockingTab owner = _owner;
                     _owner = null;
-                    owner.TabPages.Insert(Math.Min(_index, owner.TabCount), this);
+                    // Back in front of the shown pages that followed it at first.
+                    int order = owner.PageOrder.IndexOf(this);
+                    owner.TabPages.Insert(owner.TabPages.Cast<TabPage>().Count(p => owner.PageOrder.IndexOf(p) is int i && i >= 0 && i < order), this);
                     owner.UpdateVisible();
                 }
                 TabVisibleChanged?.Invoke(this, EventArgs.Empty);

@@ -11,23 +11,37 @@ using Xunit;
 namespace RGP30.Tests
 {
     /// <summary>The screen editor on a form, driven through its own mouse handlers and commands.</summary>
-    public class EditorTests
+    public class EditorTests : IDisposable
     {
-        static UVScreenEditor NewEditor()
+        Form _form;
+
+        public void Dispose()
+        {
+            _form?.Dispose();
+        }
+
+        UVScreenEditor NewEditor()
         {
             RGPScreens screens = TestHost.NewProject().Project.Applications.Folders[0].Screens;
             var screen = (RGPScreen)screens.GetChildFromName(screens.AddScreen("E1", ScreenTypeEnum.Screen));
-            var form = new Form { Size = new Size(800, 600) };
+            _form = new Form { Size = new Size(800, 600) };
             var editor = new UVScreenEditor(screen) { Dock = DockStyle.Fill };
-            form.Controls.Add(editor);
-            form.Show();
+            _form.Controls.Add(editor);
+            _form.Show();
             return editor;
         }
 
-        static void Mouse(UVScreenEditor editor, string handler, int x, int y)
+        static void Mouse(UVScreenEditor editor, string handler, int x, int y, MouseButtons button = MouseButtons.Left)
         {
             typeof(UVScreenEditor).GetMethod("pictureBox_" + handler, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(editor, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+                .Invoke(editor, new object[] { null, new MouseEventArgs(button, 1, x, y, 0) });
+        }
+
+        /// <summary>A context menu item of the editor, clicked.</summary>
+        static void Menu(UVScreenEditor editor, string handler)
+        {
+            typeof(UVScreenEditor).GetMethod(handler + "ToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(editor, new object[] { null, EventArgs.Empty });
         }
 
         /// <summary>The parts box's choice, then a press and release on the canvas.</summary>
@@ -128,6 +142,74 @@ namespace RGP30.Tests
             Assert.Equal(new[] { circle, rect }, Parts(editor));
             editor.Undo();
             Assert.Equal(new[] { rect, circle }, Parts(editor));
+        }
+
+        [Fact]
+        public void RubberBand_SelectsThePartsInside_DeleteRemovesThem_AndUndoGivesThemBack()
+        {
+            UVScreenEditor editor = NewEditor();
+            RGPDParts a = Place(editor, UVScreenEditor.AdditionalPartsType.Rectangle, 20, 100);
+            RGPDParts b = Place(editor, UVScreenEditor.AdditionalPartsType.Rectangle, 100, 100);
+            RGPDParts c = Place(editor, UVScreenEditor.AdditionalPartsType.Rectangle, 300, 100);
+
+            // From the background around the first two.
+            Mouse(editor, "MouseDown", 10, 250);
+            Mouse(editor, "MouseMove", 100, 150);
+            Mouse(editor, "MouseMove", 200, 90);
+            Mouse(editor, "MouseUp", 200, 90);
+            Assert.Equal(new[] { a, b }, Parts(editor).Where(p => p.Selected));
+
+            editor.Delete();
+            Assert.Equal(new[] { c }, Parts(editor));
+            editor.Undo();
+            Assert.Equal(new[] { a, b, c }, Parts(editor));
+        }
+
+        [Fact]
+        public void CopyPaste_AddsAShiftedCopyWithANewUID_CutTakesThePartAway()
+        {
+            UVScreenEditor editor = NewEditor();
+            RGPDParts rect = Place(editor, UVScreenEditor.AdditionalPartsType.Rectangle, 100, 100);
+
+            editor.Copy();
+            editor.Paste();
+            editor.Paste();
+            RGPDParts[] parts = Parts(editor);
+            Assert.Equal(3, parts.Length);
+            Assert.Equal(3, parts.Select(p => p.UID).Distinct().Count());
+            // The second paste lands 8 px off the first, which covers the same place.
+            Assert.Equal(parts[1].Bounds.Location + new Size(8, 8), parts[2].Bounds.Location);
+
+            editor.Select(rect.UID);
+            editor.Cut();
+            Assert.DoesNotContain(rect, Parts(editor));
+            editor.Paste();
+            Assert.Equal(3, Parts(editor).Length);
+        }
+
+        [Fact]
+        public void Polygon_TakesClickedPoints_AndTheMenuAddsAndDeletesAVertex()
+        {
+            UVScreenEditor editor = NewEditor();
+            UVScreenEditor.AdditionalParts.PartsType = UVScreenEditor.AdditionalPartsType.Polygon;
+            Mouse(editor, "MouseDown", 100, 100);
+            Mouse(editor, "MouseClick", 300, 100);
+            Mouse(editor, "MouseClick", 300, 300);
+            Mouse(editor, "MouseDoubleClick", 300, 300);
+            var polygon = Assert.IsType<RGPDShapePath>(Assert.Single(Parts(editor)));
+            Assert.Equal(new[] { new Point(100, 100), new Point(300, 100), new Point(300, 300) }, ((RGPShapePath)polygon.RGPParts).PathPoints);
+
+            // A polyline (open): the new vertex goes on the nearest edge, the second one.
+            editor.Select(polygon.UID);
+            Mouse(editor, "MouseDown", 300, 200, MouseButtons.Right);
+            Menu(editor, "addVertex");
+            Assert.Equal(new[] { new Point(100, 100), new Point(300, 100), new Point(300, 200), new Point(300, 300) }, ((RGPShapePath)polygon.RGPParts).PathPoints);
+
+            Mouse(editor, "MouseDown", 300, 100, MouseButtons.Right);
+            Menu(editor, "deleteVertex");
+            Assert.Equal(new[] { new Point(100, 100), new Point(300, 200), new Point(300, 300) }, ((RGPShapePath)polygon.RGPParts).PathPoints);
+            editor.Undo();
+            Assert.Equal(4, ((RGPShapePath)polygon.RGPParts).PathPoints.Count);
         }
 
         [Fact]

@@ -1,8 +1,12 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using belnofen.rgp30.RGPObject;
 using belnofen.rgp30.designer.Web;
+using belnofen.rgp30.designer.Windows;
 using Xunit;
 
 namespace RGP30.Tests
@@ -28,6 +32,7 @@ namespace RGP30.Tests
             s2 = RGPWorkspace.GetScreenFromID(screens.AddScreen("Main2", ScreenTypeEnum.Screen));
             var lamp = RGPLampSwitch.DefaultParts(s1, "LS0001", new Point(10, 10), 0, "SL_LAMP");
             s1.Add(lamp);
+            s1.Add(RGPLampSwitch.DefaultParts(s1, "LS0002", new Point(80, 10), 0, "SL_SWITCH"));
             s1.Add(RGPNumericDisplay.DefaultParts(s1, "DD0001", new Point(10, 80), 0, new object[] { 0 }));
             s1.Add(RGPTextList.DefaultParts(s1, "DD0002", new Point(10, 130), 0, new object[] { 0 }));
             s1.Add(RGPGauge.DefaultParts(s1, "GG0001", new Point(200, 10), 0, new object[] { 0, "GG_METER" }));
@@ -79,6 +84,30 @@ namespace RGP30.Tests
 
             Assert.True(errors.Length == 0, string.Join(" | ", errors));
             Assert.False(File.Exists(stale));
+        }
+
+        [Fact]
+        public void BuildMenu_FailedCheck_ReportsTheFailureAndWritesNothing()
+        {
+            var ws = NewProject(out var s1, out var s2);
+            // station 1 (MELiQF) has no D99999999
+            ((RGPNumericDisplay)s2.GetPartsList(false)[0]).MonitorAddress.Address = 99999999;
+            string contents = ws.GetContentsPath();
+            string output;
+
+            using (var main = new FMain(ws, TestHost.ConfigAt(Path.Combine(TestHost.WorkDir, "designer.cfg"))))
+            {
+                main.Show();
+                Application.DoEvents();
+                typeof(FMain).GetMethod("buildBToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { main, EventArgs.Empty });
+                output = main.Controls.Find("richTextBox", true)[0].Text;
+                ws.Project.Dirty = false;
+            }
+
+            var res = new System.Resources.ResourceManager("belnofen.rgp30.designer.Properties.Resources", typeof(FMain).Assembly);
+            Assert.Contains(res.GetString("MSG_OUT_HAS_ERROR"), output);
+            Assert.Contains(res.GetString("MSG_OUT_BUILD_FAILED"), output);
+            Assert.False(Directory.Exists(contents) && Directory.EnumerateFileSystemEntries(contents).Any());
         }
 
         [Fact]

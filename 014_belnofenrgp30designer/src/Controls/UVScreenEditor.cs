@@ -708,8 +708,8 @@ namespace belnofen.rgp30.designer.Controls
 					//コントロールを作成したスレッドからのコールとなる必要がある
 					this.Invoke(new Action(() =>
 					{
-						// Copy the data to the clipboard.
-						Clipboard.SetDataObject(data, true);
+						// Copy the data to the clipboard (as a DataObject: Mono keeps no format for a bare object).
+						Clipboard.SetDataObject(new DataObject(data), true);
 					}));
 				});
 

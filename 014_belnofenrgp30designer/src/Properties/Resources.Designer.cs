@@ -572,6 +572,15 @@ namespace belnofen.rgp30.designer.Properties {
         }
         
         /// <summary>
+        ///   RGP30設定完了 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MSG_OUT_SETUP_COMPLETED {
+            get {
+                return ResourceManager.GetString("MSG_OUT_SETUP_COMPLETED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   ビルド成功 に類似しているローカライズされた文字列を検索します。
         /// </summary>
         internal static string MSG_OUT_SUCCESS {

@@ -33,7 +33,8 @@ namespace belnofen.rgp30.designer.Windows
             else
             {
                 ClientSize = new Size(560, 80);
-                var link = new LinkLabel { Dock = DockStyle.Fill, Text = _path, TextAlign = ContentAlignment.MiddleCenter };
+                // Mono draws a LinkLabel's link below its bounds unless it is aligned to the top.
+                var link = new LinkLabel { Dock = DockStyle.Fill, Text = _path, TextAlign = ContentAlignment.TopLeft };
                 link.LinkClicked += (s, e) => OpenExternal();
                 Controls.Add(link);
             }
@@ -46,7 +47,10 @@ namespace belnofen.rgp30.designer.Windows
         {
             try
             {
-                Process.Start(new ProcessStartInfo(_path) { UseShellExecute = true });
+                // Mono does not shell-execute a document ("Access denied"): the desktop's opener does.
+                Process.Start(Type.GetType("Mono.Runtime") == null
+                    ? new ProcessStartInfo(_path) { UseShellExecute = true }
+                    : new ProcessStartInfo("xdg-open", "\"" + _path + "\"") { UseShellExecute = false });
             }
             catch (Exception ex)
             {

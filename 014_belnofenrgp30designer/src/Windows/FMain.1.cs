@@ -1,6 +1,7 @@
 using belnofen.rgp30.designer.Controls;
 using belnofen.rgp30.designer.Properties;
 using belnofen.rgp30.designer.Util;
+using belnofen.rgp30.designer.Web;
 using belnofen.rgp30.RGPConfig;
 using belnofen.rgp30.RGPObject;
 using belnofen.rgp30.RGPTransfer;
@@ -238,6 +239,8 @@ namespace belnofen.rgp30.designer.Windows
                 {
                     MessageBox.Show(this, Resources.ERR_NEW_PROJECT, Resources.CAP_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
+                // The new project is open for editing like a loaded one.
+                _ws.IsAfterLoadProject = true;
                 ShowProject();
             }
             catch (Exception ex)
@@ -352,7 +355,13 @@ namespace belnofen.rgp30.designer.Windows
             {
                 using (var dlg = new FTransferContents(_ws.GetContentsPath(), _ws.GetTmpPath(), FTransferContents.DialogTypeEnum.Information, (int)_ws.Project.Model))
                 {
-                    dlg.ShowDialog(this);
+                    if (dlg.ShowDialog(this) == DialogResult.OK)
+                    {
+                        // The unit's project beside this one.
+                        uvOutput.Clear();
+                        AppendInformation(Resources.CAP_RGP, dlg._piServer);
+                        AppendInformation(_title, dlg._piLocal);
+                    }
                 }
             }
             catch (Exception ex)
@@ -362,14 +371,64 @@ namespace belnofen.rgp30.designer.Windows
             }
         }
 
+        /// <summary>
+        /// Writes a project information (name, comment, dates, version, modules, drivers) to the output panel.
+        /// </summary>
+        private void AppendInformation(string caption, ProjectInformation pi)
+        {
+            uvOutput.AppendText(string.Format("[{0}] {1} : {2}", caption, pi.ProjectName, pi.ProjectComment));
+            uvOutput.AppendText(string.Format("  {0} - {1}  Ver.{2}", pi.ProjectCreate, pi.ProjectLastUpdate, pi.ApplicationVersion));
+            foreach (FileInformation fi in pi.ModuleList.Concat(pi.DriverList))
+            {
+                uvOutput.AppendText(string.Format("  {0} {1}", fi.Name, fi.Ver));
+            }
+        }
+
+        /// <summary>
+        /// Builds the project as Transfer does and compares it with the one transferred to the unit.
+        /// </summary>
         private void compareToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Log.Trace();
+            EnableControls(false);
             try
             {
-                using (var dlg = new FTransferContents(_ws.GetContentsPath(), _ws.GetTmpPath(), FTransferContents.DialogTypeEnum.Confirm, (int)_ws.Project.Model))
+                uvOutput.Clear();
+                string[] errors = null;
+                uvOutput.AppendText(Resources.MSG_OUT_BUILDING);
+                DWait.Execute(() =>
                 {
-                    uvOutput.AppendText(dlg.ShowDialog(this) == DialogResult.OK ? Resources.MSG_OUT_COMP_COMPLETED : Resources.MSG_OUT_COMP_CANCELED);
+                    uvOutput.AppendText(Resources.MSG_OUT_CHECKING);
+                    if (CheckError())
+                    {
+                        errors = WebContents.Build(_ws.GetContentsPath(), _ws);
+                    }
+                });
+                if (errors == null)
+                {
+                    uvOutput.AppendText(Resources.MSG_OUT_BUILD_FAILED);
+                }
+                else if (errors.Length > 0)
+                {
+                    MessageBox.Show(string.Join(Environment.NewLine, errors));
+                }
+                else
+                {
+                    RGPWorkspace.OutputSupportXML(_ws.GetContentsPath(), 80);
+                    uvOutput.AppendText(Resources.MSG_OUT_BUILD_COMPLETED);
+                    using (var dlg = new FTransferContents(_ws.GetContentsPath(), _ws.GetTmpPath(), FTransferContents.DialogTypeEnum.Confirm, (int)_ws.Project.Model))
+                    {
+                        if (dlg.ShowDialog(this) == DialogResult.OK)
+                        {
+                            // The result of the comparison (same or not same project), then the end.
+                            uvOutput.AppendText(dlg.ConfirmString);
+                            uvOutput.AppendText(Resources.MSG_OUT_COMP_COMPLETED);
+                        }
+                        else
+                        {
+                            uvOutput.AppendText(Resources.MSG_OUT_COMP_CANCELED);
+                        }
+                    }
                 }
             }
             catch (Exception ex)
@@ -377,6 +436,7 @@ namespace belnofen.rgp30.designer.Windows
                 Log.Error(ex);
                 MessageBox.Show(ex.GetBaseException().Message, Resources.CAP_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            EnableControls(true);
         }
 
         /// <summary>
@@ -393,8 +453,11 @@ namespace belnofen.rgp30.designer.Windows
                 {
                     Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
                     dlg.Controls.Add(new PropertyGrid { SelectedObject = edit, Dock = DockStyle.Fill, ToolbarVisible = false });
+                    Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Bottom };
                     dlg.Controls.Add(ok);
+                    dlg.Controls.Add(cancel);
                     dlg.AcceptButton = ok;
+                    dlg.CancelButton = cancel;
                     if (dlg.ShowDialog(this) == DialogResult.OK)
                     {
                         ro.RequireComp = edit.RequireComp;
@@ -455,10 +518,15 @@ namespace belnofen.rgp30.designer.Windows
             {
                 return;
             }
+            UVScreenEditor previous = _activeUVScreenEditor;
             _activeUVScreenEditor = editor;
             if (editor == null)
             {
-                uvPartsList.ShowPartsList(null);
+                // No editor left: the last one's tree leaves the parts list.
+                if (previous != null)
+                {
+                    uvPartsList.HidePartsList(previous.TreeView);
+                }
                 propertyGrid.SelectedObject = _ws.Project?.RGPProperty;
                 return;
             }
@@ -471,12 +539,13 @@ namespace belnofen.rgp30.designer.Windows
         private void CloseEditor(UVScreenEditor editor)
         {
             TabPage page = editor.Parent as TabPage;
+            // The editor first: disposing the page disposes it, and a second Dispose fails.
+            editor.Dispose();
             if (page != null)
             {
                 c1DockingTabMain.TabPages.Remove(page);
                 page.Dispose();
             }
-            editor.Dispose();
             if (editor == _activeUVScreenEditor)
             {
                 ActivateEditor((c1DockingTabMain.SelectedTab)?.Controls.OfType<UVScreenEditor>().FirstOrDefault());

@@ -444,9 +444,11 @@ namespace belnofen.rgp30.designer.Windows
                         errors = WebContents.Build(_ws.GetContentsPath(), _ws);
                     }
                 });
-                // This runs after the wait returns, whether or not the check passed and whether or
-                // not Build ran.
-                RGPOBJ.RGPWorkspace.OutputSupportXML(_ws.GetContentsPath(), 80);
+                // Only after Build ran: a failed check writes nothing.
+                if (errors != null)
+                {
+                    RGPOBJ.RGPWorkspace.OutputSupportXML(_ws.GetContentsPath(), 80);
+                }
 
                 // errors stays null when CheckError returns false, so a failed check is reported
                 // as a failed build. An empty array means success. A non-empty array is shown as
@@ -490,9 +492,11 @@ namespace belnofen.rgp30.designer.Windows
                         errors = WebContents.Build(_ws.GetContentsPath(), _ws);
                     }
                 });
-                // This runs after the wait returns, whether or not the check passed and whether or
-                // not Build ran.
-                RGPOBJ.RGPWorkspace.OutputSupportXML(_ws.GetContentsPath(), 80);
+                // Only after Build ran: a failed check writes nothing.
+                if (errors != null)
+                {
+                    RGPOBJ.RGPWorkspace.OutputSupportXML(_ws.GetContentsPath(), 80);
+                }
 
                 // A null result means the check failed and the build was skipped. An empty array
                 // means success, and only then is the transfer dialog shown.
@@ -696,7 +700,7 @@ namespace belnofen.rgp30.designer.Windows
                     {
                         // The completion message is written only when setup closes with OK. Any
                         // other result leaves the output unchanged.
-                        uvOutput.AppendText(Resources.MSG_OUT_COMPLETED);
+                        uvOutput.AppendText(Resources.MSG_OUT_SETUP_COMPLETED);
                     }
                 }
             }
