@@ -17,22 +17,9 @@ namespace RGP30.Tests
     [Collection("Drivers")]
     public class TableEditorTests
     {
-        static TableEditorTests()
-        {
-            // As ObjectTests: the loader looks for BaseDirectory + "Master".
-            string b = AppDomain.CurrentDomain.BaseDirectory, m = b + "Master";
-            if (!Directory.Exists(m))
-            {
-                Directory.CreateDirectory(Path.Combine(m, "Project"));
-                File.Copy(Path.Combine(b, "Master", "Project", "rgp30.mdb"), Path.Combine(m, "Project", "rgp30.mdb"));
-            }
-        }
-
         static RGPWorkspace Ws()
         {
-            RGPWorkspace ws = RGPWorkspace.GetContext(new Config());
-            Assert.True(ws.NewProject());
-            return ws;
+            return TestHost.NewProject();
         }
 
         static readonly System.Resources.ResourceManager Res =

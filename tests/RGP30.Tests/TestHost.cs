@@ -24,6 +24,8 @@ namespace RGP30.Tests
         /// entry assembly's version (the runner has none).</summary>
         static TestHost()
         {
+            // RGPObject.cfg (RGPWorkspace.WriteConfig) goes under ApplicationData: keep it in a temp folder.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(WorkDir, "config"));
             string appBase = AppDomain.CurrentDomain.BaseDirectory;
             if (!appBase.EndsWith("/"))
             {

@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using belnofen.rgp30.designer.Util;
+using belnofen.rgp30.designer.Windows;
+using belnofen.rgp30.RGPConfig;
+using belnofen.rgp30.RGPObject;
+using Xunit;
+
+namespace RGP30.Tests
+{
+    /// <summary>The designer's main window: its start and the File and Tool menu handlers that need no modal dialog.</summary>
+    [Collection("Drivers")]
+    public class DesignerTests
+    {
+        static readonly System.Resources.ResourceManager Res =
+            new System.Resources.ResourceManager("belnofen.rgp30.designer.Properties.Resources", typeof(FMain).Assembly);
+
+        static Config Cfg() => TestHost.ConfigAt(Path.Combine(TestHost.WorkDir, "designer.cfg"));
+
+        static object Call(object o, string name, params object[] args) =>
+            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+
+        static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        /// <summary>A menu item's Click handler, as the menu runs it.</summary>
+        static void Click(FMain f, string handler) => Call(f, handler, f, EventArgs.Empty);
+
+        /// <summary>The project explorer's node texts, depth first.</summary>
+        static List<string> Nodes(FMain f)
+        {
+            TreeView tv = Field<TreeView>(Field<object>(f, "uvProjectExplorer"), "treeView");
+            var list = new List<string>();
+            Action<TreeNodeCollection> walk = null;
+            walk = ns => { foreach (TreeNode n in ns) { list.Add(n.Text); walk(n.Nodes); } };
+            walk(tv.Nodes);
+            return list;
+        }
+
+        static RGPScreen AddScreen(RGPWorkspace ws, string name)
+        {
+            RGPScreens scrs = ws.Project.Applications.Folders[0].Screens;
+            return (RGPScreen)scrs.GetChildFromName(scrs.AddScreen(name));
+        }
+
+        static FMain Show(RGPWorkspace ws)
+        {
+            var f = new FMain(ws, Cfg());
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        /// <summary>Closes the window without the save question.</summary>
+        static void Close(FMain f, RGPWorkspace ws)
+        {
+            ws.Project.Dirty = false;
+            f.Close();
+            f.Dispose();
+        }
+
+        [Fact]
+        public void Start_AsProgramMain_ShowsTheProjectOfTheArgument()
+        {
+            using (var t = new TempDir())
+            {
+                RGPWorkspace ws = TestHost.NewProject();
+                AddScreen(ws, "S1");
+                string path = t.File("start.rgp"), msg;
+                Assert.True(ws.SaveAsProject(path, out msg), msg);
+
+                // Program.Main's steps after the settings: a new project, the argument opened, the
+                // workspace ready, the window bounds' config, then the main window.
+                Assert.True(ws.NewProject());
+                Assert.Equal(1, ws.OpenProject(path));
+                ws.IsAfterLoadProject = true;
+                ws.Project.Dirty = false;
+                RGPWorkspace.inInit = false;
+                AppConfig.Initialize(t.File("app.config"));
+                // (RGPWorkspace.Initialize, the drivers, ran in TestHost.NewProject.)
+                FMain f = Show(ws);
+                Assert.True(f.Visible);
+                Assert.Equal("start.rgp", Nodes(f)[0]);
+                Assert.Contains(Nodes(f), n => n.StartsWith("S1 "));
+                Assert.Equal(path, Field<ToolStripStatusLabel>(f, "toolStripStatusLabelProjectFilePath").Text);
+                Close(f, ws);
+                // The window's bounds are kept for the next start.
+                Assert.True(AppConfig.Read("FMain.Width", 0) > 0);
+            }
+        }
+
+        [Fact]
+        public void New_ClosesTheEditors_AndGivesAnEditableEmptyProject()
+        {
+            RGPWorkspace ws = TestHost.NewProject();
+            RGPScreen scr = AddScreen(ws, "S1");
+            ws.IsAfterLoadProject = true;
+            FMain f = Show(ws);
+            Call(f, "OpenScreenEditor", scr);
+            TabControl main = Field<TabControl>(f, "c1DockingTabMain");
+            Assert.Equal(1, main.TabCount);
+            RGPProject old = ws.Project;
+            old.Dirty = false;
+
+            Click(f, "newNToolStripMenuItem_Click");
+            Assert.NotSame(old, ws.Project);
+            Assert.Equal(0, main.TabCount);
+            Assert.Null(Field<object>(f, "_activeUVScreenEditor"));
+            // The new project's tree is there to add screens to, without the old screen.
+            List<string> nodes = Nodes(f);
+            Assert.Equal(ws.Project.ToString(), nodes[0]);
+            Assert.Contains("GP1", nodes);
+            Assert.DoesNotContain(nodes, n => n.StartsWith("S1 "));
+            Close(f, ws);
+        }
+
+        [Fact]
+        public void SaveAs_ThenSave_ThenOpen_GivesTheSavedProjectBack()
+        {
+            using (var t = new TempDir())
+            {
+                RGPWorkspace ws = TestHost.NewProject();
+                ws.IsAfterLoadProject = true;
+                FMain f = Show(ws);
+                string path = t.File("saved.rgp");
+                ws.Project.Comment = "first";
+                // Save As with the file chosen.
+                Assert.True((bool)Call(f, "SaveProject", path));
+                Assert.Equal(path, ws.Project.path);
+                Assert.Equal(path, Field<ToolStripStatusLabel>(f, "toolStripStatusLabelProjectFilePath").Text);
+                // Save goes to the project's path without asking.
+                ws.Project.Comment = "second";
+                Click(f, "saveSToolStripMenuItem_Click");
+                Assert.False(ws.Project.Dirty);
+
+                Click(f, "newNToolStripMenuItem_Click");
+                Assert.Null(ws.Project.path);
+                Assert.Equal(1, (int)Call(f, "OpenProject", path));
+                Assert.Equal("second", ws.Project.Comment);
+                Assert.False(ws.Project.Dirty);
+                Assert.Equal("saved.rgp", Nodes(f)[0]);
+                Close(f, ws);
+            }
+        }
+
+        static string Output(FMain f) => Field<RichTextBox>(Field<object>(f, "uvOutput"), "richTextBox").Text;
+
+        [Fact]
+        public void ErrorCheck_ListsEachProblemAsALink_ThenTheResult()
+        {
+            RGPWorkspace ws = TestHost.NewProject();
+            ws.IsAfterLoadProject = true;
+            RGPScreen scr = AddScreen(ws, "S1");
+            var dd = RGPNumericDisplay.DefaultParts(scr, "DD0001", new Point(10, 10), 0, new object[] { 0 });
+            scr.Children.Add(dd.UID, dd);
+            FMain f = Show(ws);
+
+            Click(f, "errorCheckCToolStripMenuItem_Click");
+            Assert.Equal(new[] { Res.GetString("MSG_OUT_CHECKING"), Res.GetString("MSG_OUT_SUCCESS") }, Output(f).Split('\n').Where(l => l != ""));
+
+            dd.MonitorAddress.Device.DeviceCode = 0x7fff;
+            Click(f, "errorCheckCToolStripMenuItem_Click");
+            string[] lines = Output(f).Split('\n').Where(l => l != "").ToArray();
+            Assert.Equal(Res.GetString("MSG_OUT_CHECKING"), lines[0]);
+            Assert.Equal(3, lines.Length);
+            Assert.Contains(" : DD0001", lines[1]);
+            Assert.Equal(Res.GetString("MSG_OUT_HAS_ERROR"), lines.Last());
+            // The problem's line is a link to the part.
+            Assert.Contains(dd.UID, Field<Dictionary<int, string>>(Field<object>(f, "uvOutput"), "_idList").Values);
+            Assert.True(Field<MenuStrip>(f, "menuStrip").Enabled);
+            Close(f, ws);
+        }
+    }
+}
