@@ -224,5 +224,41 @@ namespace RGP30.Tests
             editor.Ratio = 5;
             Assert.Equal(10, editor.Ratio);
         }
+
+        [Fact]
+        public void OutputLink_KeepsItsText_IsUnderlined_AndTheNextLineIsNot()
+        {
+            var output = new UVOutput { Dock = DockStyle.Fill };
+            _form = new Form();
+            _form.Controls.Add(output);
+            _form.Show();
+            output.AppendText("始め");
+            output.AppendLink("  部品 LS0001" + Environment.NewLine, "U1");
+            output.AppendText("後");
+            var box = (RichTextBox)typeof(UVOutput).GetField("richTextBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(output);
+            Assert.Equal(new[] { "始め", "  部品 LS0001", "後" }, box.Lines.Take(3).ToArray());
+            box.Select(box.GetFirstCharIndexFromLine(1), box.Lines[1].Length);
+            Assert.True(box.SelectionFont.Underline);
+            box.Select(box.GetFirstCharIndexFromLine(2), 1);
+            Assert.False(box.SelectionFont.Underline);
+        }
+
+        [Fact]
+        public void PartsBox_OffersThePolygon_AndChoosingItSetsThePartToPlace()
+        {
+            var box = new UVPartsBox();
+            _form = new Form { Size = new Size(300, 1000) };
+            _form.Controls.Add(box);
+            box.Dock = DockStyle.Fill;
+            _form.Show();
+            var tree = (TreeView)typeof(UVPartsBox).GetField("treeView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+            box.Initialize();
+            TreeNode polygon = tree.Nodes["Shape"].Nodes["Polygon"];
+            Assert.NotNull(polygon);
+            typeof(UVPartsBox).GetMethod("treeView_MouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(box, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, polygon.Bounds.X + 2, polygon.Bounds.Y + 2, 0) });
+            Assert.Equal(UVScreenEditor.AdditionalPartsType.Polygon, UVScreenEditor.AdditionalParts.PartsType);
+            UVScreenEditor.AdditionalParts = UVScreenEditor.AdditionalPartsTypeStruct.New();
+        }
     }
 }

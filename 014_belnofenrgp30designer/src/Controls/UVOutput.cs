@@ -187,7 +187,14 @@ namespace belnofen.rgp30.designer.Controls
                 this.richTextBox.SelectionStart = this.richTextBox.TextLength;
 
                 // RTF書き込み
-                this.richTextBox.SelectedRtf = rtb.Rtf;
+                // Mono's RichTextBox writes non-ASCII characters into its RTF wrongly, so the
+                // text goes in as plain text and takes the work box's underline and color there.
+                var linkStart = this.richTextBox.TextLength;
+                this.richTextBox.AppendText(text);
+                this.richTextBox.Select(linkStart, text.TrimEnd('\r', '\n').Length);
+                this.richTextBox.SelectionFont = rtb.SelectionFont;
+                this.richTextBox.SelectionColor = rtb.SelectionColor;
+                this.richTextBox.Select(this.richTextBox.TextLength, 0);
             }
 
             // リッチテキストボックスの末尾に表示行を保持していたとき

@@ -208,6 +208,8 @@ namespace belnofen.rgp30.designer.Controls
             this.treeView.Nodes["Shape"].Nodes.Add(
                 "Line", Resources.TXT_Line, "Line", "Line");
             this.treeView.Nodes["Shape"].Nodes.Add(
+                "Polygon", Resources.TXT_Polygon, "Polygon", "Polygon");
+            this.treeView.Nodes["Shape"].Nodes.Add(
     "Label", Resources.TXT_Label, "Label", "Label");
             this.treeView.Nodes["Shape"].Nodes.Add(
                 "Picture", Resources.TXT_Picture, "Picture", "Picture");
