@@ -201,7 +201,9 @@ namespace belnofen.rgp30.RGPObject
             {
                 object _at = r.Cells[colAccessType.Index].Value;
                 _sr.SymbolName = RGPBase.AdjustString(r.Cells[colName.Index].Value?.ToString());
-                _sr.AccessType = (_at is AccessType) ? (AccessType)_at : AccessType.Unknown;
+                // Mono's combo cell keeps the picked item's text, not the enum value.
+                _sr.AccessType = (_at is AccessType) ? (AccessType)_at
+                    : (_at is string _s && Enum.TryParse(_s, out AccessType _p)) ? _p : AccessType.Unknown;
                 _sr.Expression = r.Cells[colExpression.Index].Value?.ToString() ?? "";
                 _sr.Comment = r.Cells[colComment.Index].Value?.ToString() ?? "";
             }
