@@ -475,8 +475,8 @@ namespace belnofen.rgp30.RGPObject
                         dlgframe++;
                     }
                     // A frame of any type, including one that passed its own count check, may only
-                    // be placed on a Window-type screen.
-                    if (this.ScreenType != ScreenTypeEnum.Window)
+                    // be placed on a base screen.
+                    if (this.ScreenType != ScreenTypeEnum.Screen)
                     {
                         retCode |= 0x08;
                         break;
@@ -506,7 +506,7 @@ namespace belnofen.rgp30.RGPObject
                     {
                         if (action is FrameOpenAction)
                         {
-                            if(ScreenType == ScreenTypeEnum.Window)
+                            if(ScreenType == ScreenTypeEnum.Screen)
                             {
                                 continue;
                             }
@@ -517,7 +517,7 @@ namespace belnofen.rgp30.RGPObject
                         }
                         else if (action is ScreenChangeAction)
                         {
-                            if (ScreenType == ScreenTypeEnum.Window)
+                            if (ScreenType == ScreenTypeEnum.Screen)
                             {
                                 continue;
                             }

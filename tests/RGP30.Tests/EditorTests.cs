@@ -73,6 +73,8 @@ namespace RGP30.Tests
             Assert.Empty(Parts(editor));
             editor.Redo();
             Assert.Single(Parts(editor));
+            // A base screen takes a frame.
+            Assert.IsType<RGPFrame>(Place(editor, UVScreenEditor.AdditionalPartsType.Frame, 300, 40).RGPParts);
         }
 
         [Fact]
@@ -163,6 +165,19 @@ namespace RGP30.Tests
             Assert.Equal(new[] { c }, Parts(editor));
             editor.Undo();
             Assert.Equal(new[] { a, b, c }, Parts(editor));
+
+            // One part that can't be deleted keeps the whole selection.
+            typeof(UVScreenEditor).GetMethod("AddParts", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor,
+                new object[] { new System.Collections.Generic.List<RGPDParts> { RGPDScreen.CreateRGPDParts(new Fixed(editor.RGPScreen, "SP0009")) } });
+            editor.SelectAll();
+            editor.Delete();
+            Assert.Equal(4, Parts(editor).Length);
+        }
+
+        class Fixed : RGPShapeRect
+        {
+            public Fixed(RGPBase parent, string name) : base(parent, name) { Bounds = new Rectangle(400, 100, 60, 60); }
+            public override bool CanDelete => false;
         }
 
         [Fact]

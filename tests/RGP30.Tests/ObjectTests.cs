@@ -63,6 +63,29 @@ namespace RGP30.Tests
         }
 
         [Fact]
+        public void CanAddRange_TakesFramesAndScreenChangesOnBaseScreens_AndTheCloseSwitchOnDialogs()
+        {
+            RGPScreens scrs = Ws().Project.Applications.Folders[0].Screens;
+            var screen = (RGPScreen)scrs.GetChildFromName(scrs.AddScreen("B1", ScreenTypeEnum.Screen));
+            var window = (RGPScreen)scrs.GetChildFromName(scrs.AddScreen("W1", ScreenTypeEnum.Window));
+            var dialog = (RGPScreen)scrs.GetChildFromName(scrs.AddScreen("D1", ScreenTypeEnum.Window));
+            // As the project explorer does: the type is set after AddScreen.
+            window.ScreenType = dialog.ScreenType = ScreenTypeEnum.Window;
+            dialog.IsDialog = true;
+            Func<RGPScreen, RGPParts, int> check = (s, p) => { string msg; return s.CanAddRange(new[] { p }, out msg); };
+            Func<RGPScreen, RGPParts> frame = s => RGPFrame.DefaultParts(s, "IF0007", new Rectangle(0, 0, 120, 120), 0, new object[] { "IF_FRAME" });
+            Func<RGPScreen, string, RGPParts> sw = (s, type) => RGPLampSwitch.DefaultParts(s, "LS0002", Point.Empty, 0, type);
+
+            Assert.Equal(0, check(screen, frame(screen)));
+            Assert.Equal(0, check(screen, sw(screen, "SL_SW_CHGSCRN")));
+            Assert.Equal(0, check(screen, sw(screen, "SL_SW_FOPEN")));
+            Assert.Equal(0x08, check(window, frame(window)));
+            Assert.Equal(0x08, check(window, sw(window, "SL_SW_CHGSCRN")));
+            Assert.Equal(0x08, check(screen, sw(screen, "SL_SW_FCLOSE")));
+            Assert.Equal(0, check(dialog, sw(dialog, "SL_SW_FCLOSE")));
+        }
+
+        [Fact]
         public void CheckProject_ReportsABadAddress_AndSuccessWhenClean()
         {
             RGPWorkspace ws = Ws();
