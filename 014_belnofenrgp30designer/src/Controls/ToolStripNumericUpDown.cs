@@ -16,6 +16,9 @@ namespace belnofen.rgp30.designer.Controls
 
         public NumericUpDown NumericUpDown => (NumericUpDown)Control;
 
+        /// <summary>The size comes from the form's resources (Mono's tool strip would give the spin buttons only).</summary>
+        public override System.Drawing.Size GetPreferredSize(System.Drawing.Size constrainingSize) => Size;
+
         public event EventHandler ValueChanged;
 
         public decimal Increment
