@@ -249,6 +249,8 @@ namespace belnofen.rgp30.SlaveDriver.ControlDeviceAddress
 			if (style == DispStyle.Oct)
 			{
 				this.Text = Convert.ToString((int)this.Value, 8);
+				// Text set from the value is no user edit (Value would parse it again).
+				this.UserEdit = false;
 			}
 			else
 			{
@@ -260,15 +262,16 @@ namespace belnofen.rgp30.SlaveDriver.ControlDeviceAddress
 		{
 			if (style == DispStyle.Oct)
 			{
+				string text = this.Text;
+				this.UserEdit = false;
 				try
 				{
-					SetValue(Convert.ToInt32(this.Text, 8));
+					SetValue(Convert.ToInt32(text, 8));
 				}
 				catch (Exception)
 				{
 					UpdateEditText();
 				}
-				this.UserEdit = false;
 			}
 			else
 			{

@@ -144,10 +144,15 @@ namespace RGP30.Tests
             var d = Edit(RGP30, new DialogDevice { Mode = Mode.Input, Accesstype = AccessType.Bit, DeviceCode = GW, DeviceAddress = 123, Bit = 4 });
             Assert.Equal(new object[] { GW, "GW", 123, 4, true }, new object[] { d.DeviceCode, d.DeviceName, d.DeviceAddress, d.Bit, d.Status });
 
-            // An address past the area is pulled back to its last one; X shows octal.
-            d = Edit(MELiQF, new DialogDevice { Mode = Mode.Output, Accesstype = AccessType.Bit, DeviceCode = X, DeviceAddress = 5000 },
-                ctl => Assert.Contains(ctl.Controls.OfType<DeviceNo>(), c => !(c is BitNo) && c.Text == "1777"));
-            Assert.Equal(new object[] { X, "X", 0x3ff }, new object[] { d.DeviceCode, d.DeviceName, d.DeviceAddress });
+            // An address past the area is pulled back to its last one; X shows octal and reads a typed number as octal.
+            d = Edit(MELiQF, new DialogDevice { Mode = Mode.Output, Accesstype = AccessType.Bit, DeviceCode = X, DeviceAddress = 5000 }, ctl =>
+            {
+                DeviceNo no = ctl.Controls.OfType<DeviceNo>().Single(c => !(c is BitNo));
+                Assert.Equal("1777", no.Text);
+                Assert.Equal(0x3ff, ctl.Device.DeviceAddress);
+                no.Text = "17";
+            });
+            Assert.Equal(new object[] { X, "X", 15 }, new object[] { d.DeviceCode, d.DeviceName, d.DeviceAddress });
 
             // A device of an area the mode does not offer gets the driver's default.
             d = Edit(RGP30, new DialogDevice { Mode = Mode.Output, Accesstype = AccessType.Float, DeviceCode = GW, DeviceAddress = 7 });
