@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using belnofen.rgp30.designer.Controls;
 using belnofen.rgp30.designer.Util;
 using belnofen.rgp30.designer.Windows;
 using belnofen.rgp30.RGPConfig;
@@ -146,6 +147,31 @@ namespace RGP30.Tests
                 Assert.Equal("saved.rgp", Nodes(f)[0]);
                 Close(f, ws);
             }
+        }
+
+        [Fact]
+        public void PartsStateButton_RedrawsTheOpenScreenInThatState()
+        {
+            RGPWorkspace ws = TestHost.NewProject();
+            ws.IsAfterLoadProject = true;
+            RGPScreen scr = AddScreen(ws, "S1");
+            var lamp = RGPLampSwitch.DefaultParts(scr, "LS0001", new Point(0, 0), 0, "SL_LAMP");
+            scr.Children.Add(lamp.UID, lamp);
+            FMain f = Show(ws);
+            var editor = (UVScreenEditor)Call(f, "OpenScreenEditor", scr);
+            Func<Color> centre = () =>
+            {
+                for (int i = 0; i < 100 && Field<bool>(editor, "_isBuffering"); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Application.DoEvents();
+                return Field<Bitmap>(editor, "_bufferfg").GetPixel(lamp.Width / 2, lamp.Height / 2);
+            };
+            Color off = centre();
+
+            Field<ToolStripItem>(f, "toolStripRadioButtonPartsState1").PerformClick();
+            Assert.Equal(1, lamp.Value);
+            Assert.Equal("1", Field<ToolStripTextBox>(f, "toolStripTextBoxPartsStateValue").Text);
+            Assert.NotEqual(off, centre());
+            Close(f, ws);
         }
 
         static string Output(FMain f) => Field<RichTextBox>(Field<object>(f, "uvOutput"), "richTextBox").Text;

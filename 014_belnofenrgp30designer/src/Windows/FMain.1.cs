@@ -39,6 +39,8 @@ namespace belnofen.rgp30.designer.Windows
             _cfg = cfg;
             InitializeComponent();
             _title = Text;
+            // Mono's tool strip gives this text box no width; keep the designed 50.
+            toolStripTextBoxPartsStateValue.TextBox.MinimumSize = new Size(50, 0);
             c1DockingTabMain.SelectedIndexChanged += (s, e) => ActivateEditor((c1DockingTabMain.SelectedTab as C1DockingTabPage)?.Controls.OfType<UVScreenEditor>().FirstOrDefault());
         }
 
@@ -682,6 +684,7 @@ namespace belnofen.rgp30.designer.Windows
                 int value = Convert.ToInt32(button.Text, 16);
                 toolStripTextBoxPartsStateValue.Text = value.ToString();
                 _activeUVScreenEditor?.SetValue(value);
+                _activeUVScreenEditor?.RefreshBuffer(true);
             }
         }
 
@@ -698,6 +701,7 @@ namespace belnofen.rgp30.designer.Windows
             {
                 e.Handled = true;
                 _activeUVScreenEditor?.SetValue(value);
+                _activeUVScreenEditor?.RefreshBuffer(true);
                 foreach (ToolStripRadioButton button in toolStripPartsState.Items.OfType<ToolStripRadioButton>())
                 {
                     button.Checked = Convert.ToInt32(button.Text, 16) == value;
