@@ -62,7 +62,7 @@ namespace RGP30.Tests
         readonly DriverFolder drivers;
         public DriverTests(DriverFolder f) { drivers = f; f.Load(); }
 
-        static Device Dev(int code, int addr, AccessType type, int bit = 0, int no = 0)
+        internal static Device Dev(int code, int addr, AccessType type, int bit = 0, int no = 0)
         {
             return new Device { DeviceCode = code, DeviceAddress = addr, Accesstype = type, Bit = bit, No = no };
         }

@@ -5,6 +5,7 @@ using belnofen.rgp30.SlaveDriver.Common;
 using belnofen.rgp30.SlaveDriver.ControlDeviceAddress;
 using belnofen.rgp30.SlaveDriver.ScanList;
 using Xunit;
+using static RGP30.Tests.DriverTests;
 
 namespace RGP30.Tests
 {
@@ -16,11 +17,6 @@ namespace RGP30.Tests
 
         readonly DriverFolder drivers;
         public ModbusTests(DriverFolder f) { drivers = f; f.Load(); }
-
-        static Device Dev(int code, int addr, AccessType type, int bit = 0, int no = 0)
-        {
-            return new Device { DeviceCode = code, DeviceAddress = addr, Accesstype = type, Bit = bit, No = no };
-        }
 
         [Fact]
         public void LoadDriver_RegistersTheModbusFamilyAndTheDeviceDefinedByXml()
