@@ -124,6 +124,7 @@ namespace RGP30.Tests
             Assert.DoesNotContain("data.js", page);
             Assert.DoesNotContain("main.js", page);
             Assert.True(Directory.Exists(Path.Combine(contents, "GP1", "Table", "barcodes")));
+            Assert.True(File.Exists(Path.Combine(contents, "GP1", "common", "NaN.svg")));
         }
     }
 }

@@ -716,6 +716,8 @@ $@"<!DOCTYPE html>
                 OutputScreenTable(gpx, pageTable);
             }
 
+            gpx.OutputCommonFile("NaN", "svg");
+
             // フォルダー情報出力
             FileInfo fileInfo = new FileInfo(Path.Combine(gpx.ScriptsDir.FullName, "folder.js"));
             using (StreamWriter sw = new StreamWriter(fileInfo.OpenWrite()))
