@@ -68,6 +68,7 @@ namespace RGP30.Tests
             // the scan list of GP1 polls station 1, and the pictures are where pictbl.css points
             Assert.True(File.Exists(Path.Combine(gp1, "S1.xml")));
             Assert.True(Directory.Exists(Path.Combine(gp1, "Table", "images")));
+            Assert.True(File.Exists(Path.Combine(gp1, "images", "favicon.ico")));
             Assert.True(File.Exists(Path.Combine(contents, "Slave.xml")));
         }
 
