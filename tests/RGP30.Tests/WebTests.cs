@@ -1,8 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using belnofen.rgp30.RGPObject;
 using belnofen.rgp30.designer.Web;
@@ -70,6 +72,62 @@ namespace RGP30.Tests
             Assert.True(Directory.Exists(Path.Combine(gp1, "Table", "images")));
             Assert.True(File.Exists(Path.Combine(gp1, "images", "favicon.ico")));
             Assert.True(File.Exists(Path.Combine(contents, "Slave.xml")));
+        }
+
+        /// <summary>The built page (its scripts run by node on a stand-in DOM and fed as main.js feeds
+        /// them) shows each numeric display's value as the screen editor shows it, and the shown text
+        /// typed in writes the same value back.</summary>
+        [Fact]
+        public void Build_NumericDisplayPage_ShowsTheDesignersTextAndWritesTypedTextBack()
+        {
+            var ws = NewProject(out var s1, out var s2);
+            var fixedPoint = RGPNumericDisplay.DefaultParts(s2, "DD0002", new Point(10, 60), 0, new object[] { 0 });
+            fixedPoint.EnableScaling = true;
+            fixedPoint.ScalingType = ScalingTypeEnum.Fixed_Point;
+            fixedPoint.FixedPoint = 2;
+            var real = RGPNumericDisplay.DefaultParts(s2, "DD0003", new Point(10, 110), 0, new object[] { 0 });
+            real.DataType = RGPNumericDisplay.DataTypeEnum.Float;
+            s2.Add(fixedPoint);
+            s2.Add(real);
+            var parts = s2.GetPartsList(false).Cast<RGPNumericDisplay>().ToArray();
+            foreach (var p in parts) p.EnableInput = true;
+            string contents = ws.GetContentsPath();
+            Assert.Empty(WebContents.Build(contents, ws));
+
+            string html = File.ReadAllText(Path.Combine(contents, "GP1", "html", $"page2_{s2.UID}.html"));
+            var scripts = Regex.Matches(html, @"src=""\.\./scripts/([^""]+)""").Cast<Match>().Select(m => m.Groups[1].Value)
+                .Where(f => !f.StartsWith("jquery") && !f.StartsWith("media_stream") && f != "main.js");
+            string harness = Path.Combine(contents, "harness.js");
+            File.WriteAllText(harness, @"
+var vm = require('vm'), fs = require('fs'), path = require('path'), elms = {}, written = {};
+global.window = global; global.navigator = { userAgent: 'Chrome/' }; global.addEventListener = function () {};
+global.document = { addEventListener: function () {}, getElementById: function (id) {
+    return elms[id] || (elms[id] = { a: {}, style: {}, addEventListener: function () {}, querySelector: function () { return null; },
+        setAttribute: function (k, v) { this.a[k] = String(v); }, getAttribute: function (k) { return k in this.a ? this.a[k] : null; },
+        removeAttribute: function (k) { delete this.a[k]; } }); } };
+process.argv.slice(3).forEach(function (f) { vm.runInThisContext(fs.readFileSync(path.join(process.argv[2], f), 'utf8'), { filename: f }); });
+window.rgpWrite = function (i, v) { written[i] = v; };
+rgpInputDialog = function (title, text, done) { done(text); };
+[1234, -42].forEach(function (raw) {
+    page.update(new Array(16).fill(raw));
+    page.children.forEach(function (c) { c.input(); console.log(raw + ' ' + c.uid + ' ' + c.elm.getAttribute('data-text') + ' ' + written[c.cfg.writeIndex]); });
+});");
+            var psi = new ProcessStartInfo("node", $"\"{harness}\" \"{Path.Combine(contents, "GP1", "scripts")}\" {string.Join(" ", scripts)}")
+            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            string output;
+            using (var node = Process.Start(psi))
+            {
+                output = node.StandardOutput.ReadToEnd() + node.StandardError.ReadToEnd();
+                node.WaitForExit();
+            }
+
+            var expected = new[] { 1234, -42 }.SelectMany(raw => parts.Select(p =>
+            {
+                p.Value = raw;
+                p.UpdatePartsView();
+                return $"{raw} {p.UID} {p.DisplayData.Text} {raw}";
+            }));
+            Assert.Equal(string.Join("\n", expected), output.Trim());
         }
 
         [Fact]

@@ -1,8 +1,10 @@
 /*
  * RGPNumericDisplay.js: a numeric display (WebPage OutputJsRGPNumericDisplay).
- * The value at readIndex is scaled (enableScaling: 'Fixed_Point' shifts the point by fixedPoint
- * places, 'Offsett_Gain' is v * scaleCoefficient + scaleOffset, 'Zero_Span' maps zb..sb onto
- * zr..sr), else a whole number gets decimalPlace places; it is shown as data-text, and data-state
+ * The value at readIndex is scaled (enableScaling: 'Fixed_Point' shifts the point of a whole number
+ * by fixedPoint places, 'Offsett_Gain' is v * scaleCoefficient + scaleOffset, 'Zero_Span' maps
+ * zb..sb onto zr..sr) and shown as the designer shows it (RGPNumericDisplay.UpdatePartsView:
+ * fixedPoint places for Fixed_Point, decimalPlace places for a Float or other scaling, else none;
+ * an unscaled whole number is not divided); it is shown as data-text, and data-state
  * is HH/H/L/LL by the enabled limits. No value yet shows the NaN cross. With enableInput a touch
  * opens an input dialog whose value, scaled back, is written to writeIndex.
  */
@@ -23,30 +25,30 @@ function RGPNumericDisplay(uid, cfg) {
 
 RGPNumericDisplay.prototype.places = function () {
     var c = this.cfg;
-    return c.enableScaling && c.scalingType === 'Fixed_Point' ? c.fixedPoint : c.decimalPlace;
+    if (c.dataType === 'Float' || (c.enableScaling && c.scalingType !== 'Fixed_Point')) return c.decimalPlace;
+    return c.enableScaling ? c.fixedPoint : 0;
 };
 
 RGPNumericDisplay.prototype.scale = function (v) {
     var c = this.cfg;
     if (c.enableScaling) {
-        if (c.scalingType === 'Fixed_Point') return v / Math.pow(10, c.fixedPoint);
+        if (c.scalingType === 'Fixed_Point') return c.dataType === 'Float' ? v : v / Math.pow(10, c.fixedPoint);
         if (c.scalingType === 'Offsett_Gain') return v * c.scaleCoefficient + c.scaleOffset;
         if (c.scalingType === 'Zero_Span') return c.zr + (v - c.zb) * (c.sr - c.zr) / (c.sb - c.zb);
-        return v;
     }
-    return c.dataType === 'Float' ? v : v / Math.pow(10, c.decimalPlace);
+    return v;
 };
 
 RGPNumericDisplay.prototype.unscale = function (r) {
     var c = this.cfg;
     var v;
     if (c.enableScaling) {
-        if (c.scalingType === 'Fixed_Point') v = r * Math.pow(10, c.fixedPoint);
+        if (c.scalingType === 'Fixed_Point') v = c.dataType === 'Float' ? r : r * Math.pow(10, c.fixedPoint);
         else if (c.scalingType === 'Offsett_Gain') v = (r - c.scaleOffset) / c.scaleCoefficient;
         else if (c.scalingType === 'Zero_Span') v = c.zb + (r - c.zr) * (c.sb - c.zb) / (c.sr - c.zr);
         else v = r;
     } else {
-        v = c.dataType === 'Float' ? r : r * Math.pow(10, c.decimalPlace);
+        v = r;
     }
     return c.dataType === 'Float' ? v : Math.round(v);
 };
