@@ -201,5 +201,39 @@ namespace RGP30.Tests
             Assert.True(Field<MenuStrip>(f, "menuStrip").Enabled);
             Close(f, ws);
         }
+
+        static ProjectExplorerTreeView Explorer(FMain f) => Field<ProjectExplorerTreeView>(Field<object>(f, "uvProjectExplorer"), "treeView");
+
+        /// <summary>The object's node chosen in the explorer (a node's Name is its object's UID).</summary>
+        static void Select(FMain f, RGPBase o) => Explorer(f).SelectedNode = (ProjectExplorerTreeNode)Explorer(f).Nodes.Find(o.UID, true)[0];
+
+        [Fact]
+        public void GridEdits_OfADeviceAndOfScreens_ShowInTheExplorerAndTheEditorTabs()
+        {
+            RGPWorkspace ws = TestHost.NewProject();
+            ws.IsAfterLoadProject = true;
+            RGPScreen s1 = AddScreen(ws, "A1"), s2 = AddScreen(ws, "A2");
+            var dev = (RGPDevice)ws.Project.Devices.Children.Values[1];
+            FMain f = Show(ws);
+            Call(f, "OpenScreenEditor", s2);
+            Call(f, "OpenScreenEditor", s1);
+            Action changed = () => Call(f, "propertyGrid_PropertyValueChanged", null, null);
+
+            // The grid shows what the explorer selects; a value typed there, then the grid's event.
+            Select(f, dev);
+            dev.Driver.DriverCode = 0x20001;   // MELSEC iQ-F
+            changed();
+            Assert.Contains("S1: [MELSEC iQ-F", Explorer(f).SelectedNode.Text);
+            Select(f, s2);
+            s2.Name = "B2";
+            changed();
+            Select(f, s1);
+            s1.Name = "B1";
+            changed();
+            Assert.Contains(s1.ToString(), Nodes(f));
+            Assert.Contains(s2.ToString(), Nodes(f));
+            Assert.Equal(new[] { s2.ToString(), s1.ToString() }, Field<TabControl>(f, "c1DockingTabMain").TabPages.Cast<TabPage>().Select(p => p.Text));
+            Close(f, ws);
+        }
     }
 }

@@ -498,7 +498,7 @@ namespace belnofen.rgp30.designer.Windows
                 editor = new UVScreenEditor(screen) { Dock = DockStyle.Fill };
                 editor.AfterSelect += (s, uids) => { propertyGrid.SelectedObjects = editor.SelectedRGPProperties; };
                 editor.PartsPropertyValueChanged += (s, uids) => { propertyGrid.Refresh(); uvPartsList.ShowPartsList(editor.TreeView); };
-                editor.ScreenPropertyValueChanged += (s, uids) => { propertyGrid.Refresh(); uvProjectExplorer.UpdateAllNodes(); };
+                editor.ScreenPropertyValueChanged += (s, uids) => { propertyGrid.Refresh(); uvProjectExplorer.UpdateAllNodes(); UpdateTabTexts(); };
                 editor.RatioChanged += (s, ratio) => { toolStripNumericUpDownZoomSize.Value = ratio; };
                 editor.AdditionalPartsCleared += s => uvPartsBox.ResetSelection();
                 editor.GotFocus += (s, e) => ActivateEditor(editor);
@@ -509,6 +509,17 @@ namespace belnofen.rgp30.designer.Windows
             c1DockingTabMain.SelectedTab = editor.Parent as TabPage;
             ActivateEditor(editor);
             return editor;
+        }
+
+        /// <summary>
+        /// The editor tabs show their screens' current names.
+        /// </summary>
+        private void UpdateTabTexts()
+        {
+            foreach (UVScreenEditor editor in Editors)
+            {
+                editor.Parent.Text = editor.RGPScreen.ToString();
+            }
         }
 
         /// <summary>
@@ -653,7 +664,8 @@ namespace belnofen.rgp30.designer.Windows
             Log.Trace();
             try
             {
-                if (_activeUVScreenEditor != null)
+                RGPBase owner = (propertyGrid.SelectedObject as RGPPropertyBase)?.Owner;
+                if (_activeUVScreenEditor != null && (owner == _activeUVScreenEditor.RGPScreen || owner is RGPParts))
                 {
                     // A change made while the screen itself is shown goes to the screen's undo step.
                     if (propertyGrid.SelectedObject == _activeUVScreenEditor.RGPScreen.RGPProperty)
@@ -665,6 +677,17 @@ namespace belnofen.rgp30.designer.Windows
                         _activeUVScreenEditor.DoChangeRGPPartstProperties();
                     }
                     _activeUVScreenEditor.RefreshBuffer(true);
+                }
+                else if (owner is RGPDevice)
+                {
+                    // A device or a screen outside the active editor changed: its node (and the
+                    // screen's tab) take the new text, the selection stays.
+                    uvProjectExplorer.UpdateDeviceNodes();
+                }
+                else if (owner is RGPScreen)
+                {
+                    uvProjectExplorer.UpdateScreenNodes((RGPScreens)owner.Parent);
+                    UpdateTabTexts();
                 }
                 UpdateTitle();
             }
