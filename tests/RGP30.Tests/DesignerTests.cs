@@ -235,5 +235,23 @@ namespace RGP30.Tests
             Assert.Equal(new[] { s2.ToString(), s1.ToString() }, Field<TabControl>(f, "c1DockingTabMain").TabPages.Cast<TabPage>().Select(p => p.Text));
             Close(f, ws);
         }
+
+        [Fact]
+        public void DeviceDialog_ClosedWithOK_KeepsItsDeviceSelected()
+        {
+            RGPWorkspace ws = TestHost.NewProject();
+            ws.IsAfterLoadProject = true;
+            var dev = (RGPDevice)ws.Project.Devices.Children.Values[2];
+            FMain f = Show(ws);
+            Select(f, dev);
+            using (var ok = new Timer { Interval = 200 })
+            {
+                ok.Tick += (s, e) => { ok.Stop(); ((IButtonControl)Application.OpenForms.OfType<Form>().Last().AcceptButton).PerformClick(); };
+                ok.Start();
+                Call(Field<object>(f, "uvProjectExplorer"), "OpenPropertyDialog", Explorer(f).SelectedNode);
+            }
+            Assert.Equal(dev.UID, Explorer(f).SelectedNode.Name);
+            Close(f, ws);
+        }
     }
 }

@@ -635,12 +635,15 @@ namespace belnofen.rgp30.designer.Controls
         }
 
         private void OpenPropertyDialog(ProjectExplorerTreeNode node) {
+            // The index is read while the node is in the tree: a removed node has none (Mono
+            // gives 0).
+            int index = node.Index;
             RGPBase o = this._project.GetChildFromName(node.UID, true);
             if (o != null) {
                 using (Form dialog = DProperty.CreateDialog(o)) {
                     // The device list was rebuilt, so the stale node is not reused. The device at
                     // the same index is reselected from the tree.
-                    if (dialog == null) { this.treeView.SelectedNode = (ProjectExplorerTreeNode)this.treeView.Nodes[0].Nodes[0].Nodes[node.Index]; return; }
+                    if (dialog == null) { this.treeView.SelectedNode = (ProjectExplorerTreeNode)this.treeView.Nodes[0].Nodes[0].Nodes[index]; return; }
 
                     if (dialog.ShowDialog(this) == DialogResult.OK) {
                         if (o is RGPDevice) {
@@ -659,7 +662,7 @@ namespace belnofen.rgp30.designer.Controls
             // UpdateDeviceNodes detaches the old device nodes, so the node at the same index under
             // project → devices is selected instead.
             if (o is RGPDevice) {
-                this.treeView.SelectedNode = (ProjectExplorerTreeNode)this.treeView.Nodes[0].Nodes[0].Nodes[node.Index];
+                this.treeView.SelectedNode = (ProjectExplorerTreeNode)this.treeView.Nodes[0].Nodes[0].Nodes[index];
             }
         }
 
