@@ -174,6 +174,20 @@ namespace RGP30.Tests
             Assert.Equal(4, Parts(editor).Length);
         }
 
+        [Fact]
+        public void UndoOfDeletingTheTopPart_PutsItBackOnTop()
+        {
+            UVScreenEditor editor = NewEditor();
+            RGPDParts a = Place(editor, UVScreenEditor.AdditionalPartsType.Rectangle, 0, 0);
+            RGPDParts b = Place(editor, UVScreenEditor.AdditionalPartsType.Rectangle, 100, 0);
+
+            editor.Delete();
+            editor.Undo();
+            Assert.Equal(new[] { a, b }, Parts(editor));
+            // The screen's own order, the one saved, too.
+            Assert.Equal(new[] { a.UID, b.UID }, editor.RGPScreen.Children.Values.Select(c => c.UID));
+        }
+
         class Fixed : RGPShapeRect
         {
             public Fixed(RGPBase parent, string name) : base(parent, name) { Bounds = new Rectangle(400, 100, 60, 60); }

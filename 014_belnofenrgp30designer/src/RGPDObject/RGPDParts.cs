@@ -140,7 +140,8 @@ namespace belnofen.rgp30.designer.RGPDObject
         /// <summary>
         /// The target neighbour is captured before Remove. When this part already sits in parent,
         /// removing it shifts indices, and inserting before that neighbour's node index keeps the
-        /// intended position.
+        /// intended position. When that neighbour is this part itself, it goes back to index: a
+        /// removed node has no index (Mono reports 0).
         /// </summary>
         public virtual void MoveTo(RGPDBase parent, int index)
         {
@@ -149,7 +150,7 @@ namespace belnofen.rgp30.designer.RGPDObject
             this.Remove();
             if (rgpdElement != null)
             {
-                parent.Insert(rgpdElement.TreeNode.Index, this);
+                parent.Insert(rgpdElement == this ? index : rgpdElement.TreeNode.Index, this);
             }
             else
             {
