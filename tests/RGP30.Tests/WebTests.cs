@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using belnofen.rgp30.RGPObject;
+using belnofen.rgp30.RGPUtil;
 using belnofen.rgp30.designer.Web;
 using belnofen.rgp30.designer.Windows;
 using Xunit;
@@ -72,18 +73,25 @@ namespace RGP30.Tests
         }
 
         [Fact]
-        public void Build_Twice_RewritesTheFolder()
+        public void Build_Twice_RewritesTheFolder_WithTheSameFiles()
         {
             var ws = NewProject(out var s1, out var s2);
             string contents = ws.GetContentsPath();
             string stale = Path.Combine(contents, "GP1", "html", "stale.html");
 
-            WebContents.Build(contents, ws);
-            File.WriteAllText(stale, "");
-            var errors = WebContents.Build(contents, ws);
+            using (var t = new TempDir())
+            {
+                WebContents.Build(contents, ws);
+                Assert.True(RGPHash.CreateHash(contents, t.File("project.hash")));
+                File.WriteAllText(stale, "");
+                var errors = WebContents.Build(contents, ws);
 
-            Assert.True(errors.Length == 0, string.Join(" | ", errors));
-            Assert.False(File.Exists(stale));
+                Assert.True(errors.Length == 0, string.Join(" | ", errors));
+                Assert.False(File.Exists(stale));
+                // the hash list Compare takes after Transfer: the parts' own pictures are written alike
+                Assert.True(RGPHash.CreateHash(contents, t.File("tmp.hash")));
+                Assert.Equal(File.ReadAllText(t.File("project.hash")), File.ReadAllText(t.File("tmp.hash")));
+            }
         }
 
         [Fact]

@@ -111,6 +111,12 @@ namespace belnofen.rgp30.designer.Web
             else if (image.Path.Length > 0)
             {
                 var img = image.GetImage((object)null);
+                // libgdiplus leaves the unused slots of a loaded palette (the parts' own 4-bit
+                // pictures) random: a 32-bit copy encodes the same on every build.
+                if (img != null && Type.GetType("Mono.Runtime") != null)
+                {
+                    img = new Bitmap(img);
+                }
                 if (img != null)
                 {
                     string file = "img" + RGPImage.GetImageHash(img) + ".png";
