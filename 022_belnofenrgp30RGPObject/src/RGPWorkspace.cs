@@ -1982,8 +1982,9 @@ namespace belnofen.rgp30.RGPObject
         private static string FormatedDirString(string path)
         {
             string ret = "";
-            // Removes at most one trailing backslash and upper-cases, e.g. "C:\App\" becomes
-            // "C:\APP". An empty path throws.
+            // Turns '/' (Mono's separator) into a backslash, removes at most one trailing
+            // backslash and upper-cases, e.g. "C:\App\" becomes "C:\APP". An empty path throws.
+            path = path.Replace('/', '\\');
             if (path.Substring(path.Length - 1, 1) == "\\")
             {
                 ret = path.Substring(0, path.Length - 1).ToUpper();

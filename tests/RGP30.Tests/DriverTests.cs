@@ -40,6 +40,8 @@ namespace RGP30.Tests
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(drv, name));
             }
             File.WriteAllText(Path.Combine(drv, "XmlDevice.xml"), XmlDevice);
+            // The assemblies come from the designer's Driver/ whichever loads first (Info lists them there).
+            DriverInfo.LoadDriver(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Driver"));
             Loaded = Load();
         }
 

@@ -137,6 +137,8 @@ namespace RGP30.Tests
                 Assert.Equal("Changed", dlg._piLocal.ProjectName);
                 Assert.NotEqual("Changed", dlg._piServer.ProjectName);
                 Assert.Equal(ws.Project.CreateTime.ToString("yyyy-MM-dd HH:mm:ss"), dlg._piServer.ProjectCreate);
+                // the drivers RGPWorkspace.Initialize loaded from Driver/ under the base folder
+                Assert.Contains(dlg._piLocal.DriverList, d => d.Name == "belnofen.rgp30.SlaveDriver.DriverDL8.dll");
                 dlg.Dispose();
             }
         }
