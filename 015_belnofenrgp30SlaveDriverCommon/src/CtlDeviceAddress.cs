@@ -227,12 +227,13 @@ namespace belnofen.rgp30.SlaveDriver.ControlDeviceAddress
 			UpdateEditText();
 		}
 
+		/// <summary>
+		/// Reads the number the box shows: Mono counts the first keystroke after SetValue's
+		/// redraw as no edit (UserEdit stays false), so the text is read in any case.
+		/// </summary>
 		public int GetValue()
 		{
-			if (this.UserEdit)
-			{
-				ValidateEditText();
-			}
+			ValidateEditText();
 			return (int)this.Value;
 		}
 

@@ -160,6 +160,15 @@ namespace RGP30.Tests
         }
 
         [Fact]
+        public void AddressControl_HandsBackTheNumberTypedOverTheShownOne()
+        {
+            // One keystroke over the number that SetValue showed (Mono counts it as no edit).
+            var d = Edit(RGP30, new DialogDevice { Mode = Mode.Input, Accesstype = AccessType.I16, DeviceCode = GW, DeviceAddress = 1 },
+                ctl => ctl.Controls.OfType<DeviceNo>().Single(c => !(c is BitNo)).Text = "5");
+            Assert.Equal(5, d.DeviceAddress);
+        }
+
+        [Fact]
         public void ScanList_Create_WritesGpDevicesAndTheSlmpStation()
         {
             using (var t = new TempDir())
