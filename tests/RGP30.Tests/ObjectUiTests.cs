@@ -1,7 +1,11 @@
+using System;
+using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Design;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using belnofen.rgp30.RGPConfig;
 using belnofen.rgp30.RGPObject;
 using belnofen.rgp30.RGPObject.UI;
@@ -64,6 +68,37 @@ namespace RGP30.Tests
                 Assert.Equal(DialogResult.OK, ClickOK(dlg));
                 Assert.Equal(150m, ((RGPGaugeProperty)g.RGPProperty).MaxD);
             }
+        }
+
+        // The grid's editor service: types max/min into the limit dialog's grid and closes it.
+        sealed class LimitTyped : IServiceProvider, IWindowsFormsEditorService
+        {
+            readonly DialogResult result; readonly double max, min;
+            public LimitTyped(DialogResult r, double mx, double mn) { result = r; max = mx; min = mn; }
+            public object GetService(Type t) { return this; }
+            public void CloseDropDown() { }
+            public void DropDownControl(Control c) { }
+            public DialogResult ShowDialog(Form dlg)
+            {
+                var l = (Limit)dlg.Controls.OfType<PropertyGrid>().Single().SelectedObject;
+                l.MaxValue = max;
+                l.MinValue = min;
+                return result;
+            }
+        }
+
+        [Fact]
+        public void LimitEditor_OnAnIntegerNumericDisplay_ChangesItsLimitOnOKOnly()
+        {
+            RGPNumericDisplay nd = RGPNumericDisplay.DefaultParts(NewScreen(), "DD0001", new Point(0, 0), 0, new object[] { 0 });
+            // An I16 display shows its limit as LimitD; the grid sets what the editor returns.
+            PropertyDescriptor pd = TypeDescriptor.GetProperties(nd.RGPProperty)["LimitD"];
+            var editor = (UITypeEditor)pd.GetEditor(typeof(UITypeEditor));
+            pd.SetValue(nd.RGPProperty, editor.EditValue(null, new LimitTyped(DialogResult.OK, 1000, 10), pd.GetValue(nd.RGPProperty)));
+            Assert.Equal(new[] { 1000.0, 10.0 }, new[] { nd.LimitF.MaxValue, nd.LimitF.MinValue });
+
+            pd.SetValue(nd.RGPProperty, editor.EditValue(null, new LimitTyped(DialogResult.Cancel, 5, 1), pd.GetValue(nd.RGPProperty)));
+            Assert.Equal(new[] { 1000.0, 10.0 }, new[] { nd.LimitF.MaxValue, nd.LimitF.MinValue });
         }
 
         [Fact]

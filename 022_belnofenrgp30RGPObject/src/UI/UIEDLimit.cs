@@ -24,7 +24,8 @@ namespace belnofen.rgp30.RGPObject.UI
             Limit limit = value as Limit;
             if (edSvc == null || limit == null) return value;
 
-            // 複製を編集し、ＯＫのときだけ置き換える
+            // 複製を編集し、ＯＫのときだけ与えられた Limit へ書き戻す (the part keeps one Limit instance;
+            // the grid's LimitD drops any other)
             Limit work = limit.Copy();
             using (Form dlg = new Form())
             {
@@ -48,7 +49,11 @@ namespace belnofen.rgp30.RGPObject.UI
                 dlg.Text = Properties.Resources.PROP_LIMMIT;
                 dlg.FormBorderStyle = FormBorderStyle.FixedDialog;
                 dlg.MaximizeBox = dlg.MinimizeBox = dlg.ShowInTaskbar = false;
-                if (edSvc.ShowDialog(dlg) == DialogResult.OK) return work;
+                if (edSvc.ShowDialog(dlg) == DialogResult.OK)
+                {
+                    limit.MaxValue = work.MaxValue;
+                    limit.MinValue = work.MinValue;
+                }
             }
             return value;
         }
