@@ -71,7 +71,7 @@ namespace belnofen.rgp30.RGPObject {
             _monitorAddrPopup = new DevAddress((RGPParts)null);
 			// Popup monitoring watches a bit turning on, while screen-change monitoring reads a
 			// word value.
-			_monitorAddrPopup.AccessType= AccessType.I8;
+			_monitorAddrPopup.AccessType= AccessType.Bit;
             _monitorAddrChgScreen = new DevAddress((RGPParts)null);
 			_monitorAddrChgScreen.AccessType = AccessType.I16;
 		}

@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using belnofen.rgp30.RGPObject;
+using belnofen.rgp30.RGPObject.UI;
 using belnofen.rgp30.designer.Web;
 using belnofen.rgp30.designer.Windows;
 using Xunit;
@@ -108,6 +110,31 @@ namespace RGP30.Tests
             Assert.Contains(res.GetString("MSG_OUT_HAS_ERROR"), output);
             Assert.Contains(res.GetString("MSG_OUT_BUILD_FAILED"), output);
             Assert.False(Directory.Exists(contents) && Directory.EnumerateFileSystemEntries(contents).Any());
+        }
+
+        [Fact]
+        public void Build_ScansTheFoldersPopupMonitorAddressAsABit()
+        {
+            var ws = NewProject(out var s1, out var s2);
+            RGPFolder gp1 = ws.Project.Applications.Folders[0];
+            gp1.EnablePopup = true;
+            // Station 1 picked in the address dialog, which offers its area for the address's type.
+            using (var dlg = new DDeviceAddress2(null, gp1.PopupMonitorAddress.CopyAll(), false, false, false))
+            {
+                dlg.Show();
+                ((ComboBox)dlg.Controls.Find("cmbConnectDriver", true).Single()).SelectedIndex = 1;
+                ((Button)dlg.AcceptButton).PerformClick();
+                gp1.PopupMonitorAddress = dlg.Address.CopyAll();
+            }
+            string contents = ws.GetContentsPath();
+
+            var errors = WebContents.Build(contents, ws);
+
+            Assert.True(errors.Length == 0, string.Join(" | ", errors));
+            Assert.StartsWith("B/S1:", gp1.PopupMonitorAddress.ToString());
+            // The folder's addresses are each page's first entries of the scan list.
+            var pages = XDocument.Load(Path.Combine(contents, "GP1", "DEV_INPUT.xml")).Root.Elements("PAGE");
+            Assert.Equal(new[] { "Bit", "Bit" }, pages.Select(p => p.Element("DEV").Element("DEVICE").Element("ACCESS").Value));
         }
 
         [Fact]
