@@ -53,6 +53,9 @@ namespace belnofen.rgp30.RGPObject.UI
                 {
                     limit.MaxValue = work.MaxValue;
                     limit.MinValue = work.MinValue;
+                    // The grid redraws a value only when it gets another object back: refresh it.
+                    for (Control c = edSvc as Control; c != null; c = c.Parent)
+                        if (c is PropertyGrid) { c.Refresh(); break; }
                 }
             }
             return value;
