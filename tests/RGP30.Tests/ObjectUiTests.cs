@@ -1,3 +1,5 @@
+using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -63,6 +65,31 @@ namespace RGP30.Tests
 
                 Assert.Equal(DialogResult.OK, ClickOK(dlg));
                 Assert.Equal(150m, ((RGPGaugeProperty)g.RGPProperty).MaxD);
+            }
+        }
+
+        // Mono's PropertyGrid drops a whole category whose label is also the label of a property
+        // of the object: every category of the shown properties must appear in the grid.
+        [Fact]
+        public void PropertyGrid_ShowsEveryCategoryOfALampAFolderAndAScreen()
+        {
+            RGPScreen scr = NewScreen();
+            RGPLampSwitch lamp = RGPLampSwitch.DefaultParts(scr, "LS0001", new Point(10, 10), 0, "SL_LAMP");
+            ((RGPLampSwitchProperty)lamp.RGPProperty).EnableSwitch = true;
+            foreach (object prop in new object[] { lamp.RGPProperty, scr.Parent.Parent.RGPProperty, scr.RGPProperty })
+            {
+                var shown = TypeDescriptor.GetConverter(prop).GetProperties(null, prop, new Attribute[] { BrowsableAttribute.Yes });
+                using (var f = new Form())
+                using (var grid = new PropertyGrid { Dock = DockStyle.Fill })
+                {
+                    f.Controls.Add(grid);
+                    f.Show();
+                    grid.SelectedObject = prop;
+                    GridItem root = grid.SelectedGridItem;
+                    while (root.Parent != null) root = root.Parent;
+                    Assert.Equal(shown.Cast<PropertyDescriptor>().Select(p => p.Category).Distinct().OrderBy(c => c),
+                        root.GridItems.Cast<GridItem>().Select(g => g.Label).OrderBy(c => c));
+                }
             }
         }
 
