@@ -104,7 +104,6 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
             // btnOK
             // 
             resources.ApplyResources(this.btnOK, "btnOK");
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOK.Name = "btnOK";
             this.btnOK.UseVisualStyleBackColor = true;
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
@@ -116,7 +115,6 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
             // btnApply
             // 
             resources.ApplyResources(this.btnApply, "btnApply");
-            this.btnApply.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnApply.Name = "btnApply";
             this.btnApply.UseVisualStyleBackColor = true;
             this.btnApply.Click += new System.EventHandler(this.btnOK_Click);
@@ -301,7 +299,6 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
             // btnAddrMon
             // 
             this.btnAddrMon.Address = null;
-            this.btnAddrMon.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnAddrMon.ExtStr = "";
             resources.ApplyResources(this.btnAddrMon, "btnAddrMon");
             this.btnAddrMon.Name = "btnAddrMon";

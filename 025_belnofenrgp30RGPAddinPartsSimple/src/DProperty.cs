@@ -224,8 +224,7 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
             {
                 btn.Address = frm.Address;
             }
-            // btnAddrMon has DialogResult.Cancel in the designer, so clicking it would close this
-            // dialog. Resetting to None keeps it open whatever the address dialog returns.
+            // This dialog stays open whatever the address dialog returns.
             this.DialogResult = DialogResult.None;
 
         }
@@ -235,9 +234,8 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            // btnOK and btnApply both carry DialogResult.OK, and WinForms applies a button's
-            // DialogResult before raising Click, so it is reset here. Otherwise a failed check
-            // would still close the dialog.
+            // btnOK and btnApply carry no DialogResult (Mono closes a modal dialog on a button's
+            // DialogResult even when Click resets it): only a passed check below sets OK.
             DialogResult = DialogResult.None;
             try
             {

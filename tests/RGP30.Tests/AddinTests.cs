@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Windows.Forms;
 using belnofen.rgp30.RGPAddinParts;
 using belnofen.rgp30.RGPAddinParts.IPCam;
 using belnofen.rgp30.RGPAddinParts.QRCode;
@@ -135,6 +136,48 @@ namespace RGP30.Tests
 
             g.Limit = new belnofen.rgp30.RGPAddinParts.SimpleGauge.Limit { Max = 50, Min = 50 };
             Assert.False(g.Check(null).Result);
+        }
+
+        // Shows dlg as a modal dialog and runs act in it, closing each message box or dialog that
+        // act opens. True when dlg is still open afterwards.
+        static bool StaysOpen(Form dlg, Action act)
+        {
+            bool open = false;
+            using (var t = new Timer { Interval = 300 })
+            {
+                t.Tick += (s, e) =>
+                {
+                    Form other = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != dlg && f.Modal && f.Visible);
+                    if (other != null) other.Close();
+                    else { t.Stop(); open = true; dlg.Close(); }
+                };
+                EventHandler shown = null;
+                shown = (s, e) => { dlg.Shown -= shown; t.Start(); act(); };
+                dlg.Shown += shown;
+                dlg.ShowDialog();
+            }
+            return open;
+        }
+
+        [Fact]
+        public void GaugeDialog_AndItsAddressDialog_StayOpenAfterARefusedEntry()
+        {
+            var g = Place<RGPSGaugeV>(NewScreen(), Gauge);
+            g.Limit = new belnofen.rgp30.RGPAddinParts.SimpleGauge.Limit { Max = 100, Min = 0, EnableHH = true, HH = 90, EnableH = true, H = 80 };
+            using (var dlg = new belnofen.rgp30.RGPAddinParts.SimpleGauge.DProperty(g))
+            {
+                Control C(string name) => dlg.Controls.Find(name, true).Single();
+                Assert.True(StaysOpen(dlg, () => ((Button)C("btnAddrMon")).PerformClick()));
+                // HH below H: "値が正しくありません", and the dialog keeps what was typed.
+                Assert.True(StaysOpen(dlg, () => { ((NumericUpDown)C("nudHH")).Value = 70; ((Button)C("btnOK")).PerformClick(); }));
+                Assert.Equal(70, ((NumericUpDown)C("nudHH")).Value);
+                Assert.Equal(90, g.Limit.HH);
+            }
+            // The address dialog's symbol tab with no symbol chosen.
+            using (var dlg = new belnofen.rgp30.RGPObject.UI.DDeviceAddress2(g, g.MonitorAddress, false, false, false))
+            {
+                Assert.True(StaysOpen(dlg, () => { ((TabControl)dlg.Controls.Find("tabMain", true).Single()).SelectedIndex = 1; dlg.AcceptButton.PerformClick(); }));
+            }
         }
 
         [Fact]

@@ -118,8 +118,8 @@ namespace belnofen.rgp30.RGPObject.UI
                 if (cmbConnectDriver.SelectedIndex == -1)
                 {
                     DProperty.ShowErrorBox(this, belnofen.rgp30.RGPObject.Properties.Resources.ERR_ENTER_SNBLORADDR);
-                    // btnOK's DialogResult is OK. Resetting it to None keeps the dialog open after
-                    // the error box.
+                    // btnOK carries no DialogResult (Mono closes a modal dialog on it even when
+                    // Click resets it), so the dialog stays open after the error box.
                     this.DialogResult = DialogResult.None;
                     return;
                 }
@@ -172,6 +172,7 @@ namespace belnofen.rgp30.RGPObject.UI
 
                 RGPWorkspace.SetDirty();
             }
+            this.DialogResult = DialogResult.OK;
 
         } // end btnOK_Click
 
