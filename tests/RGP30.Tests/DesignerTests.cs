@@ -14,7 +14,7 @@ using Xunit;
 
 namespace RGP30.Tests
 {
-    /// <summary>The designer's main window: its start and the File and Tool menu handlers that need no modal dialog.</summary>
+    /// <summary>The designer's main window: its start, toolbars, and the File and Tool menu handlers that need no modal dialog.</summary>
     [Collection("Drivers")]
     public class DesignerTests
     {
@@ -171,6 +171,37 @@ namespace RGP30.Tests
             Assert.Equal(1, lamp.Value);
             Assert.Equal("1", Field<ToolStripTextBox>(f, "toolStripTextBoxPartsStateValue").Text);
             Assert.NotEqual(off, centre());
+            Close(f, ws);
+        }
+
+        [Fact]
+        public void Toolbars_EachShowInItsRow_AndTheViewMenuTogglesItsOwn()
+        {
+            RGPWorkspace ws = TestHost.NewProject();
+            FMain f = Show(ws);
+            ToolStripPanel panel = Field<ToolStripPanel>(f, "toolStripPanel");
+            ToolStrip standard = Field<ToolStrip>(f, "toolStripStandard"), edit = Field<ToolStrip>(f, "toolStripEdit");
+            Action shownInRows = () =>
+            {
+                ToolStrip[] strips = panel.Controls.Cast<ToolStrip>().ToArray();
+                Assert.All(strips, s => Assert.True(s.Visible && s.Bottom <= panel.Height, s.Name));
+                Assert.DoesNotContain(strips, a => strips.Any(b => a != b && a.Bounds.IntersectsWith(b.Bounds)));
+                // Standard, Tool and Window share the first row, above Edit, above the parts state.
+                Assert.Equal(new[] { 0, 0, 0 }, new[] { standard, Field<ToolStrip>(f, "toolStripTool"), Field<ToolStrip>(f, "toolStripWindow") }.Select(s => s.Top));
+                Assert.True(edit.Top > 0 && Field<ToolStrip>(f, "toolStripPartsState").Top > edit.Top);
+            };
+            shownInRows();
+
+            var item = Field<ToolStripMenuItem>(f, "toolBarStandardSToolStripMenuItem");
+            item.PerformClick();
+            Application.DoEvents();
+            Assert.False(item.Checked);
+            Assert.False(standard.Visible);
+            Assert.True(edit.Visible);
+            item.PerformClick();
+            Application.DoEvents();
+            Assert.True(item.Checked);
+            shownInRows();
             Close(f, ws);
         }
 

@@ -41,6 +41,20 @@ namespace belnofen.rgp30.designer.Windows
             _title = Text;
             // Mono's tool strip gives this text box no width; keep the designed 50.
             toolStripTextBoxPartsStateValue.TextBox.MinimumSize = new Size(50, 0);
+            // Mono's tool strip panel ignores the strips' Locations: it fills its rows in TabIndex order,
+            // opens a row only for a strip that does not fit or a stretched one, and misplaces a strip
+            // that it must widen. Give it the designed rows (Standard, Tool, Window / Edit / State)
+            // and the strips' own widths.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                ToolStrip[] strips = { toolStripStandard, toolStripTool, toolStripWindow, toolStripEdit, toolStripPartsState };
+                for (int i = 0; i < strips.Length; i++)
+                {
+                    strips[i].TabIndex = i;
+                    strips[i].Size = strips[i].GetPreferredSize(Size.Empty);
+                }
+                toolStripEdit.Stretch = true;
+            }
             c1DockingTabMain.SelectedIndexChanged += (s, e) => ActivateEditor((c1DockingTabMain.SelectedTab as C1DockingTabPage)?.Controls.OfType<UVScreenEditor>().FirstOrDefault());
         }
 
