@@ -14,7 +14,7 @@ using Xunit;
 
 namespace RGP30.Tests
 {
-    /// <summary>The designer's main window: its start, toolbars, and the File and Tool menu handlers that need no modal dialog.</summary>
+    /// <summary>The designer's main window: its start, toolbars and keys, and the File and Tool menu handlers that need no modal dialog.</summary>
     [Collection("Drivers")]
     public class DesignerTests
     {
@@ -202,6 +202,46 @@ namespace RGP30.Tests
             Application.DoEvents();
             Assert.True(item.Checked);
             shownInRows();
+            Close(f, ws);
+        }
+
+        [Fact]
+        public void EditorKeys_AndTheWheel_ReachTheirTargetsThroughTheMessageFilter()
+        {
+            RGPWorkspace ws = TestHost.NewProject();
+            ws.IsAfterLoadProject = true;
+            RGPScreen scr = AddScreen(ws, "S1");
+            var lamp = RGPLampSwitch.DefaultParts(scr, "LS0001", new Point(100, 100), 0, "SL_LAMP");
+            scr.Children.Add(lamp.UID, lamp);
+            FMain f = Show(ws);
+            var editor = (UVScreenEditor)Call(f, "OpenScreenEditor", scr);
+            editor.Select(lamp.UID);
+            editor.Focus();
+            Application.DoEvents();
+            // The filter Program.Main adds to the application.
+            var filter = (IMessageFilter)Activator.CreateInstance(typeof(FMain).Assembly.GetType("belnofen.rgp30.designer.Util.WinMessageFilter"));
+            Func<Control, int, IntPtr, IntPtr, bool> send = (c, msg, w, l) =>
+            {
+                Message m = Message.Create(c.Handle, msg, w, l);
+                return filter.PreFilterMessage(ref m);
+            };
+
+            // A key of the focused editor goes to the main window, which runs the edit command.
+            Assert.True(send(editor, 0x100, (IntPtr)Keys.Right, IntPtr.Zero));
+            Assert.Equal(101, lamp.Location.X);
+            // Copy waits in a dialog; the editor keeps the focus, so the next key still reaches it.
+            Click(f, "copyCToolStripMenuItem_Click");
+            Assert.True(send(editor, 0x100, (IntPtr)Keys.Delete, IntPtr.Zero));
+            Assert.DoesNotContain(lamp.UID, scr.Children.Keys);
+
+            // The wheel scrolls the control under the pointer (the explorer), not the focused editor.
+            TreeView tree = Field<TreeView>(Field<object>(f, "uvProjectExplorer"), "treeView");
+            tree.ExpandAll();
+            tree.TopNode = tree.Nodes[0];
+            Application.DoEvents();
+            send(tree, 0x200, IntPtr.Zero, IntPtr.Zero);
+            Assert.True(send(editor, 0x20A, (IntPtr)(-120 << 16), IntPtr.Zero));
+            Assert.NotSame(tree.Nodes[0], tree.TopNode);
             Close(f, ws);
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -34,6 +35,7 @@ namespace belnofen.rgp30.designer.Windows
         public static void Execute(Action action)
         {
             Exception error = null;
+            Control focused = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.ContainsFocus)?.ActiveControl;
             using (DWait dlg = new DWait())
             {
                 dlg.Shown += (s, e) =>
@@ -57,6 +59,12 @@ namespace belnofen.rgp30.designer.Windows
                     worker.Start();
                 };
                 dlg.ShowDialog();
+            }
+            // Windows gives the focus back to the control that had it (a screen editor's keys need
+            // it); Mono leaves no control focused.
+            if (focused != null && !focused.ContainsFocus)
+            {
+                focused.Focus();
             }
             if (error != null)
             {
