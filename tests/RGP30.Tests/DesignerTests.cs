@@ -229,8 +229,10 @@ namespace RGP30.Tests
             // A key of the focused editor goes to the main window, which runs the edit command.
             Assert.True(send(editor, 0x100, (IntPtr)Keys.Right, IntPtr.Zero));
             Assert.Equal(101, lamp.Location.X);
-            // Copy waits in a dialog; the editor keeps the focus, so the next key still reaches it.
+            // Copy waits in a dialog and Select all focuses the editor's page: the editor keeps the
+            // focus, so the next keys still reach it (Ctrl held: its bit in the key code).
             Click(f, "copyCToolStripMenuItem_Click");
+            Assert.True(send(editor, 0x100, (IntPtr)(Keys.Control | Keys.A), IntPtr.Zero));
             Assert.True(send(editor, 0x100, (IntPtr)Keys.Delete, IntPtr.Zero));
             Assert.DoesNotContain(lamp.UID, scr.Children.Keys);
 

@@ -123,7 +123,8 @@ namespace belnofen.rgp30.designer.Windows
                 case Keys.Control | Keys.X: cutTToolStripMenuItem_Click(this, e); break;
                 case Keys.Control | Keys.C: copyCToolStripMenuItem_Click(this, e); break;
                 case Keys.Control | Keys.V: pastePToolStripMenuItem_Click(this, e); break;
-                case Keys.Control | Keys.A: selectAllLToolStripMenuItem_Click(this, e); break;
+                // Select all gives the focus to the editor's page; the keys that follow are the editor's.
+                case Keys.Control | Keys.A: selectAllLToolStripMenuItem_Click(this, e); editor.Focus(); break;
                 case Keys.Escape: editor.CancelMouseOperation(); break;
                 case Keys.Left: editor.Offset(-step, 0); break;
                 case Keys.Right: editor.Offset(step, 0); break;
