@@ -247,6 +247,31 @@ namespace RGP30.Tests
             Close(f, ws);
         }
 
+        [Fact]
+        public void CtrlS_InTheEditor_ReachesTheMenuAndSaves()
+        {
+            using (var t = new TempDir())
+            {
+                RGPWorkspace ws = TestHost.NewProject();
+                ws.IsAfterLoadProject = true;
+                RGPScreen scr = AddScreen(ws, "S1");
+                FMain f = Show(ws);
+                string path = t.File("keys.rgp");
+                Assert.True((bool)Call(f, "SaveProject", path));
+                File.Delete(path);
+                var editor = (UVScreenEditor)Call(f, "OpenScreenEditor", scr);
+                editor.Focus();
+                Application.DoEvents();
+                ws.Project.Dirty = true;
+                var filter = (IMessageFilter)Activator.CreateInstance(typeof(FMain).Assembly.GetType("belnofen.rgp30.designer.Util.WinMessageFilter"));
+                Message m = Message.Create(editor.Handle, 0x100, (IntPtr)(Keys.Control | Keys.S), IntPtr.Zero);
+                Assert.True(filter.PreFilterMessage(ref m));
+                Assert.False(ws.Project.Dirty);
+                Assert.True(File.Exists(path));
+                Close(f, ws);
+            }
+        }
+
         static string Output(FMain f) => Field<RichTextBox>(Field<object>(f, "uvOutput"), "richTextBox").Text;
 
         [Fact]
@@ -306,6 +331,46 @@ namespace RGP30.Tests
             Assert.Contains(s1.ToString(), Nodes(f));
             Assert.Contains(s2.ToString(), Nodes(f));
             Assert.Equal(new[] { s2.ToString(), s1.ToString() }, Field<TabControl>(f, "c1DockingTabMain").TabPages.Cast<TabPage>().Select(p => p.Text));
+            Close(f, ws);
+        }
+
+        [Fact]
+        public void RootNode_ShowsTheProjectsProperties_AndTheFileNameOfSaveAs()
+        {
+            using (var t = new TempDir())
+            {
+                RGPWorkspace ws = TestHost.NewProject();
+                ws.IsAfterLoadProject = true;
+                FMain f = Show(ws);
+                Select(f, ws.Project.Applications.Folders[0]);
+                Select(f, ws.Project);
+                Assert.Same(ws.Project.RGPProperty, Field<PropertyGrid>(f, "propertyGrid").SelectedObject);
+                Assert.True((bool)Call(f, "SaveProject", t.File("named.rgp")));
+                Assert.Equal("named.rgp", Nodes(f)[0]);
+                Close(f, ws);
+            }
+        }
+
+        [Fact]
+        public void UsePopup_OfAFolder_ShowsThePopupRowsAtOnce()
+        {
+            RGPWorkspace ws = TestHost.NewProject();
+            ws.IsAfterLoadProject = true;
+            RGPFolder gp1 = ws.Project.Applications.Folders[0];
+            FMain f = Show(ws);
+            Select(f, gp1);
+            PropertyGrid grid = Field<PropertyGrid>(f, "propertyGrid");
+            Func<int> rows = () =>
+            {
+                GridItem root = grid.SelectedGridItem;
+                while (root.Parent != null) root = root.Parent;
+                return root.GridItems.Cast<GridItem>().Sum(c => c.GridItems.Count);
+            };
+            int before = rows();
+            ((RGPFolderProperty)gp1.RGPProperty).EnablePopup = true;
+            Call(f, "propertyGrid_PropertyValueChanged", null, null);
+            // Screen, Monitor address and Popup location.
+            Assert.Equal(before + 3, rows());
             Close(f, ws);
         }
 

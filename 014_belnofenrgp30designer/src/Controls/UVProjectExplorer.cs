@@ -280,6 +280,10 @@ namespace belnofen.rgp30.designer.Controls
                 imgIndex = 12;
             }
             this.treeView.Nodes[0].ImageIndex = this.treeView.Nodes[0].SelectedImageIndex = imgIndex;
+            // The root takes the project's file name, which Save As may have given it.
+            if (imgIndex != 0) {
+                this.treeView.Nodes[0].Text = this._project.ToString();
+            }
         }
 
         public void UpdateDeviceNodes() {

@@ -130,7 +130,11 @@ namespace belnofen.rgp30.designer.Windows
                 case Keys.Right: editor.Offset(step, 0); break;
                 case Keys.Up: editor.Offset(0, -step); break;
                 case Keys.Down: editor.Offset(0, step); break;
-                default: e.Handled = false; break;
+                default:
+                    // The filter took the key before the menu saw it: it goes to the shortcuts (Ctrl+N/O/S).
+                    Message msg = Message.Create(Handle, 0x100, (IntPtr)e.KeyCode, IntPtr.Zero);
+                    e.Handled = ProcessCmdKey(ref msg, e.KeyData);
+                    break;
             }
         }
         #endregion
@@ -632,7 +636,9 @@ namespace belnofen.rgp30.designer.Windows
 
         private void uvProjectExplorer_AfterSelect(object sender, string uid)
         {
-            propertyGrid.SelectedObject = RGPWorkspace.GetRGPObject(uid)?.RGPProperty;
+            // The root node is the project itself, which GetRGPObject (its children) does not find.
+            RGPBase obj = uid == _ws.Project?.UID ? _ws.Project : RGPWorkspace.GetRGPObject(uid);
+            propertyGrid.SelectedObject = obj?.RGPProperty;
         }
 
         private void uvProjectExplorer_NodeAdded(object sender, string uid)
@@ -703,6 +709,11 @@ namespace belnofen.rgp30.designer.Windows
                 {
                     uvProjectExplorer.UpdateScreenNodes((RGPScreens)owner.Parent);
                     UpdateTabTexts();
+                }
+                else
+                {
+                    // A folder or the project: Mono's grid reads again the rows a value shows or hides.
+                    propertyGrid.Refresh();
                 }
                 UpdateTitle();
             }
