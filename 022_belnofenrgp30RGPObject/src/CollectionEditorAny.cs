@@ -25,8 +25,22 @@ namespace belnofen.rgp30.RGPObject
         {
             CollectionForm collectionForm = base.CreateCollectionForm();
 
-            // Hides the same internal child control as the other collection editors.
-            collectionForm.Controls[0].Controls[1].Visible = false;
+            // Hides the Add and Remove buttons: on .NET the second child of the form's layout
+            // panel holds them; Mono's form holds its controls itself (Controls[0] has none).
+            if (collectionForm.Controls[0].Controls.Count > 1)
+            {
+                collectionForm.Controls[0].Controls[1].Visible = false;
+            }
+            else
+            {
+                foreach (Control c in collectionForm.Controls)
+                {
+                    if (c is ComboBox || c.Text == "Add" || c.Text == "Remove")
+                    {
+                        c.Visible = false;
+                    }
+                }
+            }
 
             // The title is built from the element type's name and is not localized.
             collectionForm.Text = typeof(T).Name + " Collection Edior";

@@ -25,9 +25,22 @@ namespace belnofen.rgp30.RGPObject
         {
             CollectionForm collectionForm = base.CreateCollectionForm();
 
-            // Hides the second child of the form's first control, relying on the framework's
-            // internal form layout.
-            collectionForm.Controls[0].Controls[1].Visible = false;
+            // Hides the Add and Remove buttons: on .NET the second child of the form's layout
+            // panel holds them; Mono's form holds its controls itself (Controls[0] has none).
+            if (collectionForm.Controls[0].Controls.Count > 1)
+            {
+                collectionForm.Controls[0].Controls[1].Visible = false;
+            }
+            else
+            {
+                foreach (Control c in collectionForm.Controls)
+                {
+                    if (c is ComboBox || c.Text == "Add" || c.Text == "Remove")
+                    {
+                        c.Visible = false;
+                    }
+                }
+            }
 
             collectionForm.Text = Properties.Resources.TXT_DEV_ADDR_COLLECTION_EDITOR;
             return collectionForm;

@@ -922,13 +922,15 @@ namespace belnofen.rgp30.RGPObject
                         {
                             // Rebuilds the bit-monitor list to exactly BitNumber entries (1 to 4).
                             // The constructors call this before the ctor body sets BitNumber, so a
-                            // fresh part starts with one entry. Any slot left without a device is
-                            // then reset to the default bit address.
+                            // fresh part starts with one entry. Each added slot (a new DevAddress
+                            // has a zeroed device) and any slot without a device is then reset to
+                            // the default bit address.
+                            int count = _monitorAddressBit.Count;
                             _monitorAddressBit = new SupList<DevAddress>(_monitorAddressBit, _bitNumber);
                             // 不正値は初期化
                             for (int i = 0; i < _monitorAddressBit.Count; ++i)
                             {
-                                if (_monitorAddressBit[i].Device == null)
+                                if (i >= count || _monitorAddressBit[i].Device == null)
                                 {
                                     _monitorAddressBit[i] = RGPWorkspace.GetDefaultAddress(true, 0, this);
                                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Data;
 using System.Resources;
@@ -8,12 +9,14 @@ namespace belnofen.rgp30.RGPObject
 {
     /// <summary>
     /// Wraps a property descriptor and passes every call through unchanged, except DisplayName and
-    /// Description, which are looked up from resources.
+    /// Description, which are looked up from resources, and array values under Mono (see below).
     /// </summary>
     public class RGPPropertyDescriptor : PropertyDescriptor
     {
+        private static readonly bool _mono = Type.GetType("Mono.Runtime") != null;
         private PropertyDescriptor _desc;
         private object _instance;
+        private Array _set;
         public RGPPropertyDescriptor(PropertyDescriptor desc, object instance) : base(desc)
         {
             _desc = desc;
@@ -28,7 +31,10 @@ namespace belnofen.rgp30.RGPObject
         }
         public override object GetValue(object component)
         {
-            return _desc.GetValue(component);
+            // Mono's grid counts a set as made only when the getter then gives the value set, and
+            // the array getters return copies: a copy equal to the array set stands for it.
+            object value = _desc.GetValue(component);
+            return StructuralComparisons.StructuralEqualityComparer.Equals(_set, value) ? _set : value;
         }
         public override void ResetValue(object component)
         {
@@ -37,10 +43,50 @@ namespace belnofen.rgp30.RGPObject
         public override void SetValue(object component, object value)
         {
             _desc.SetValue(component, value);
+            _set = _mono ? value as Array : null;
         }
         public override bool ShouldSerializeValue(object component)
         {
             return _desc.ShouldSerializeValue(component);
+        }
+        /// <summary>
+        /// The array getters return copies, and Mono's grid puts an element edited under an array
+        /// into that copy without setting the array back; there each element sets it back.
+        /// </summary>
+        public override TypeConverter Converter
+        {
+            get
+            {
+                if (_mono && base.Converter is ArrayConverter)
+                {
+                    return new ArrayElementConverter(this);
+                }
+                return base.Converter;
+            }
+        }
+        private class ArrayElementConverter : ArrayConverter
+        {
+            private RGPPropertyDescriptor _array;
+            public ArrayElementConverter(RGPPropertyDescriptor array) { _array = array; }
+            public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes)
+            {
+                PropertyDescriptorCollection pc = new PropertyDescriptorCollection(null);
+                foreach (PropertyDescriptor desc in base.GetProperties(context, value, attributes))
+                {
+                    pc.Add(new ArrayElementDescriptor(desc, _array));
+                }
+                return pc;
+            }
+        }
+        private class ArrayElementDescriptor : RGPPropertyDescriptor
+        {
+            private RGPPropertyDescriptor _array;
+            public ArrayElementDescriptor(PropertyDescriptor desc, RGPPropertyDescriptor array) : base(desc, null) { _array = array; }
+            public override void SetValue(object component, object value)
+            {
+                base.SetValue(component, value);
+                _array.SetValue(_array._instance, component);
+            }
         }
         public override string DisplayName
         {

@@ -100,6 +100,20 @@ namespace RGP30.Tests
             Assert.Equal(ReasonEnum.HasError, got.Last());
         }
 
+        // The bits that BitNumber adds take the default bit address (a new DevAddress has a
+        // zeroed device, which no driver knows).
+        [Fact]
+        public void BitNumber_GivesEachAddedBitTheDefaultBitAddress()
+        {
+            RGPWorkspace ws = Ws();
+            ((RGPDevice)ws.Project.Devices.Children.Values[1]).Driver.DriverCode = 0x20001;   // MELSEC iQ-F
+            RGPScreens scrs = ws.Project.Applications.Folders[0].Screens;
+            RGPScreen scr = (RGPScreen)scrs.GetChildFromName(scrs.AddScreen("S1"));
+            var ls = RGPLampSwitch.DefaultParts(scr, "LS0001", new Point(10, 10), 0, "SL_LAMP");
+            ls.BitNumber = 3;
+            Assert.Equal(new[] { "B/S1:M0", "B/S1:M0", "B/S1:M0" }, ls.MonitorAddressBit.Select(a => a.ToString()));
+        }
+
         [Fact]
         public void ScreenClipboard_CopiesAScreenWithItsParts()
         {

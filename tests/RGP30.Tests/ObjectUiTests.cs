@@ -101,6 +101,55 @@ namespace RGP30.Tests
             Assert.Equal(new[] { 1000.0, 10.0 }, new[] { nd.LimitF.MaxValue, nd.LimitF.MinValue });
         }
 
+        // Mono's grid sets an element edited under an array row into the array it read (a copy)
+        // through the descriptor that the row's converter gives, and sets nothing back.
+        [Fact]
+        public void PropertyGrid_AnElementSetUnderMonitorAddressReachesTheLamp()
+        {
+            RGPLampSwitch ls = RGPLampSwitch.DefaultParts(NewScreen(), "LS0001", new Point(10, 10), 0, "SL_LAMP");
+            ls.BitNumber = 2;
+            object prop = ls.RGPProperty;
+            PropertyDescriptor pd = TypeDescriptor.GetConverter(prop).GetProperties(null, prop, null)["MonitorAddressBit"];
+            object array = pd.GetValue(prop);
+            var address = new DevAddress(ls);
+            pd.Converter.GetProperties(null, array, null)["[1]"].SetValue(array, address);
+            Assert.Same(address, ls.MonitorAddressBit[1]);
+        }
+
+        // The grid's context and editor service: edits the first item in the collection editor and
+        // clicks OK.
+        sealed class FirstItemEdited : IServiceProvider, IWindowsFormsEditorService, ITypeDescriptorContext
+        {
+            public IContainer Container => null; public object Instance => null; public PropertyDescriptor PropertyDescriptor => null;
+            public bool OnComponentChanging() => true; public void OnComponentChanged() { }
+            public object GetService(Type t) { return this; }
+            public void CloseDropDown() { }
+            public void DropDownControl(Control c) { }
+            public DialogResult ShowDialog(Form dlg)
+            {
+                dlg.Show();
+                ((Disp)dlg.Controls.OfType<PropertyGrid>().Single().SelectedObject).Text = "OFF";
+                ((Button)dlg.AcceptButton).PerformClick();
+                return dlg.DialogResult;
+            }
+        }
+
+        // The collection editor opens on Mono, and Mono's grid counts the array set as made (and
+        // raises PropertyValueChanged, an undo step) only when the getter then gives that value.
+        [Fact]
+        public void CollectionEditor_OnALampsFigures_OpensAndItsEditReachesTheLamp()
+        {
+            RGPLampSwitch ls = RGPLampSwitch.DefaultParts(NewScreen(), "LS0001", new Point(10, 10), 0, "SL_LAMP");
+            object prop = ls.RGPProperty;
+            PropertyDescriptor pd = TypeDescriptor.GetConverter(prop).GetProperties(null, prop, null)["LampDisps"];
+            var editor = (UITypeEditor)pd.GetEditor(typeof(UITypeEditor));
+            var service = new FirstItemEdited();
+            object edited = editor.EditValue(service, service, pd.GetValue(prop));
+            pd.SetValue(prop, edited);
+            Assert.Equal("OFF", ls.LampDisps[0].Text);
+            Assert.Same(edited, pd.GetValue(prop));
+        }
+
         // Mono's PropertyGrid drops a whole category whose label is also the label of a property
         // of the object: every category of the shown properties must appear in the grid.
         [Fact]
