@@ -25,22 +25,8 @@ namespace belnofen.rgp30.RGPObject
         {
             CollectionForm collectionForm = base.CreateCollectionForm();
 
-            // Hides the Add and Remove buttons: on .NET the second child of the form's layout
-            // panel holds them; Mono's form holds its controls itself (Controls[0] has none).
-            if (collectionForm.Controls[0].Controls.Count > 1)
-            {
-                collectionForm.Controls[0].Controls[1].Visible = false;
-            }
-            else
-            {
-                foreach (Control c in collectionForm.Controls)
-                {
-                    if (c is ComboBox || c.Text == "Add" || c.Text == "Remove")
-                    {
-                        c.Visible = false;
-                    }
-                }
-            }
+            // Hides the Add and Remove buttons, as the other collection editors do.
+            CollectionEditorDevAddr.HideAddRemove(collectionForm);
 
             // The title is built from the element type's name and is not localized.
             collectionForm.Text = typeof(T).Name + " Collection Edior";

@@ -25,8 +25,18 @@ namespace belnofen.rgp30.RGPObject
         {
             CollectionForm collectionForm = base.CreateCollectionForm();
 
-            // Hides the Add and Remove buttons: on .NET the second child of the form's layout
-            // panel holds them; Mono's form holds its controls itself (Controls[0] has none).
+            HideAddRemove(collectionForm);
+
+            collectionForm.Text = Properties.Resources.TXT_DEV_ADDR_COLLECTION_EDITOR;
+            return collectionForm;
+        }
+
+        /// <summary>
+        /// Hides the Add and Remove buttons: on .NET the second child of the form's layout panel
+        /// holds them; Mono's form holds its controls itself (Controls[0] has none).
+        /// </summary>
+        internal static void HideAddRemove(Form collectionForm)
+        {
             if (collectionForm.Controls[0].Controls.Count > 1)
             {
                 collectionForm.Controls[0].Controls[1].Visible = false;
@@ -41,9 +51,6 @@ namespace belnofen.rgp30.RGPObject
                     }
                 }
             }
-
-            collectionForm.Text = Properties.Resources.TXT_DEV_ADDR_COLLECTION_EDITOR;
-            return collectionForm;
         }
 
         protected override Type CreateCollectionItemType()
