@@ -134,6 +134,8 @@ namespace RGP30.Tests
                 Assert.True((bool)Call(f, "SaveProject", path));
                 Assert.Equal(path, ws.Project.path);
                 Assert.Equal(path, Field<ToolStripStatusLabel>(f, "toolStripStatusLabelProjectFilePath").Text);
+                // The root node takes the file name at once.
+                Assert.Equal("saved.rgp", Nodes(f)[0]);
                 // Save goes to the project's path without asking.
                 ws.Project.Comment = "second";
                 Click(f, "saveSToolStripMenuItem_Click");
@@ -335,20 +337,15 @@ namespace RGP30.Tests
         }
 
         [Fact]
-        public void RootNode_ShowsTheProjectsProperties_AndTheFileNameOfSaveAs()
+        public void RootNode_ShowsTheProjectsProperties()
         {
-            using (var t = new TempDir())
-            {
-                RGPWorkspace ws = TestHost.NewProject();
-                ws.IsAfterLoadProject = true;
-                FMain f = Show(ws);
-                Select(f, ws.Project.Applications.Folders[0]);
-                Select(f, ws.Project);
-                Assert.Same(ws.Project.RGPProperty, Field<PropertyGrid>(f, "propertyGrid").SelectedObject);
-                Assert.True((bool)Call(f, "SaveProject", t.File("named.rgp")));
-                Assert.Equal("named.rgp", Nodes(f)[0]);
-                Close(f, ws);
-            }
+            RGPWorkspace ws = TestHost.NewProject();
+            ws.IsAfterLoadProject = true;
+            FMain f = Show(ws);
+            Select(f, ws.Project.Applications.Folders[0]);
+            Select(f, ws.Project);
+            Assert.Same(ws.Project.RGPProperty, Field<PropertyGrid>(f, "propertyGrid").SelectedObject);
+            Close(f, ws);
         }
 
         [Fact]
