@@ -1,7 +1,7 @@
 using System;
-using System.Collections;
 using System.ComponentModel;
 using System.Data;
+using System.Drawing.Design;
 using System.Resources;
 using System.Text;
 
@@ -9,14 +9,16 @@ namespace belnofen.rgp30.RGPObject
 {
     /// <summary>
     /// Wraps a property descriptor and passes every call through unchanged, except DisplayName and
-    /// Description, which are looked up from resources, and array values under Mono (see below).
+    /// Description, which are looked up from resources, and, under Mono, the values that the grid
+    /// sets and its editors (see below).
     /// </summary>
     public class RGPPropertyDescriptor : PropertyDescriptor
     {
         private static readonly bool _mono = Type.GetType("Mono.Runtime") != null;
         private PropertyDescriptor _desc;
         private object _instance;
-        private Array _set;
+        private static readonly object _none = new object();
+        private object _next = _none;
         public RGPPropertyDescriptor(PropertyDescriptor desc, object instance) : base(desc)
         {
             _desc = desc;
@@ -31,10 +33,13 @@ namespace belnofen.rgp30.RGPObject
         }
         public override object GetValue(object component)
         {
-            // Mono's grid counts a set as made only when the getter then gives the value set, and
-            // the array getters return copies: a copy equal to the array set stands for it.
-            object value = _desc.GetValue(component);
-            return StructuralComparisons.StructuralEqualityComparer.Equals(_set, value) ? _set : value;
+            // Mono's grid reads the value again right after it sets one, and counts the set as a
+            // change (and raises PropertyValueChanged, an undo step) only when that read gives the
+            // value set; .NET's counts every set. That read gives it, so an array getter's copy, a
+            // clamped number or a setter that drops the value (LimitD) still counts.
+            object next = _next;
+            _next = _none;
+            return next != _none ? next : _desc.GetValue(component);
         }
         public override void ResetValue(object component)
         {
@@ -43,7 +48,7 @@ namespace belnofen.rgp30.RGPObject
         public override void SetValue(object component, object value)
         {
             _desc.SetValue(component, value);
-            _set = _mono ? value as Array : null;
+            _next = _mono ? value : _none;
         }
         public override bool ShouldSerializeValue(object component)
         {
@@ -62,6 +67,33 @@ namespace belnofen.rgp30.RGPObject
                     return new ArrayElementConverter(this);
                 }
                 return base.Converter;
+            }
+        }
+        /// <summary>
+        /// .NET's grid sets any other object than the one it gave the editor; Mono's sets it only
+        /// when it differs from the getter's, which an editor that changed the part itself (the
+        /// gauge's Limit) has already made equal. There the read before the set gives the value
+        /// the editor was given.
+        /// </summary>
+        public override object GetEditor(Type editorBaseType)
+        {
+            object editor = base.GetEditor(editorBaseType);
+            return _mono && editor is UITypeEditor ? new EditorOnMono((UITypeEditor)editor, this) : editor;
+        }
+        private class EditorOnMono : UITypeEditor
+        {
+            private UITypeEditor _editor;
+            private RGPPropertyDescriptor _owner;
+            public EditorOnMono(UITypeEditor editor, RGPPropertyDescriptor owner) { _editor = editor; _owner = owner; }
+            public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context) => _editor.GetEditStyle(context);
+            public override bool GetPaintValueSupported(ITypeDescriptorContext context) => _editor.GetPaintValueSupported(context);
+            public override void PaintValue(PaintValueEventArgs e) => _editor.PaintValue(e);
+            public override bool IsDropDownResizable => _editor.IsDropDownResizable;
+            public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+            {
+                object result = _editor.EditValue(context, provider, value);
+                if (!ReferenceEquals(result, value)) _owner._next = value;
+                return result;
             }
         }
         private class ArrayElementConverter : ArrayConverter

@@ -336,6 +336,45 @@ namespace RGP30.Tests
             Close(f, ws);
         }
 
+        // A limit set in its dialog (numeric display, gauge) and a clamped Bit number: each is one
+        // undo step of the screen editor.
+        [Fact]
+        public void LimitDialogs_AndAClampedBitNumber_AreEachOneUndoStep()
+        {
+            RGPWorkspace ws = TestHost.NewProject();
+            ws.IsAfterLoadProject = true;
+            RGPScreen scr = AddScreen(ws, "S1");
+            var nd = RGPNumericDisplay.DefaultParts(scr, "DD0001", new Point(0, 0), 0, new object[] { 0 });
+            nd.EnableInput = nd.EnableInputRange = true;
+            var gauge = RGPGauge.DefaultParts(scr, "GG0001", new Point(200, 0), 0, "", "GG_TANK");
+            var lamp = RGPLampSwitch.DefaultParts(scr, "LS0001", new Point(400, 0), 0, "SL_LAMP");
+            foreach (RGPParts p in new RGPParts[] { nd, gauge, lamp }) scr.Children.Add(p.UID, p);
+            FMain f = Show(ws);
+            var grid = Field<PropertyGrid>(f, "propertyGrid");
+            Func<string, GridItem> row = label => TestHost.Row(grid, label);
+            Func<Func<object>, object[]> undoRedo = value =>
+            {
+                object now = value();
+                Click(f, "undoUToolStripMenuItem_Click");
+                object before = value();
+                Click(f, "redoBToolStripMenuItem_Click");
+                return new[] { before, now, value() };
+            };
+
+            Call(f, "ShowObject", nd.UID);
+            TestHost.Edit(row("Limit"), dlg => ((Limit)dlg.Controls.OfType<PropertyGrid>().Single().SelectedObject).MaxValue = 1000);
+            Assert.Equal(new object[] { 32767.0, 1000.0, 1000.0 }, undoRedo(() => nd.LimitF.MaxValue));
+
+            Call(f, "ShowObject", gauge.UID);
+            TestHost.Edit(row("Limit"), dlg => dlg.Controls.Find("ntxtMax", true).Single().Text = "500");
+            Assert.Equal(new object[] { 10000m, 500m, 500m }, undoRedo(() => ((RGPGaugeProperty)gauge.RGPProperty).MaxD));
+
+            Call(f, "ShowObject", lamp.UID);
+            TestHost.TypeIn(row("Bit number"), "9");
+            Assert.Equal(new object[] { 1, 4, 4 }, undoRedo(() => lamp.BitNumber));
+            Close(f, ws);
+        }
+
         [Fact]
         public void RootNode_ShowsTheProjectsProperties()
         {

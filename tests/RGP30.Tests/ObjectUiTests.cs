@@ -150,6 +150,53 @@ namespace RGP30.Tests
             Assert.Same(edited, pd.GetValue(prop));
         }
 
+        // Mono's collection editor: Add (when a kind is offered; with none, Mono shows a modal error).
+        static void Add(Form dlg)
+        {
+            if (dlg.Controls.OfType<ComboBox>().Single().Items.Count > 0)
+                ((Button)dlg.Controls.Cast<Control>().Single(c => c.Text == "Add")).PerformClick();
+        }
+
+        static PropertyGrid Grid(Form f)
+        {
+            var grid = new PropertyGrid { Dock = DockStyle.Fill };
+            f.Controls.Add(grid);
+            f.Show();
+            return grid;
+        }
+
+        // The Trigger list is a fixed-size array: Add, then OK, gives the folder the trigger.
+        [Fact]
+        public void TriggerList_AddThenOK_GivesTheFolderTheTrigger()
+        {
+            RGPFolder folder = NewProject().Project.Applications.Folders[0];
+            using (var f = new Form())
+            {
+                PropertyGrid grid = Grid(f);
+                grid.SelectedObject = folder.RGPProperty;
+                TestHost.Edit(TestHost.Row(grid, "Trigger list"), Add);
+            }
+            Assert.IsType<OnCycle>(folder.Triggers.Single());
+        }
+
+        // A trigger's actions are of its owner's kind: ChangeScreen for a folder's, ChangeSubScreen
+        // for a screen's.
+        [Fact]
+        public void TriggerActions_AddTheKindOfTheTriggersOwner()
+        {
+            RGPScreen scr = NewScreen();
+            using (var f = new Form())
+            {
+                PropertyGrid grid = Grid(f);
+                foreach (var t in new[] { (new OnCycle(scr.Parent.Parent.UID), typeof(TriggerActionChangeScreen)), (new OnCycle(scr.UID), typeof(TriggerActionChangeSubScreen)) })
+                {
+                    grid.SelectedObject = t.Item1;
+                    TestHost.Edit(TestHost.Row(grid, "Trigger actions"), Add);
+                    Assert.Equal(new[] { t.Item2, t.Item2 }, t.Item1.TriggerActions.Select(a => a.GetType()));
+                }
+            }
+        }
+
         // Mono's PropertyGrid drops a whole category whose label is also the label of a property
         // of the object: every category of the shown properties must appear in the grid.
         [Fact]

@@ -1,8 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Runtime.Serialization;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using belnofen.rgp30.RGPConfig;
 using belnofen.rgp30.RGPObject;
 using Xunit;
@@ -70,6 +73,40 @@ namespace RGP30.Tests
                 if (!initialized) { RGPWorkspace.Initialize(); initialized = true; }
                 Assert.True(ws.NewProject());
                 return ws;
+            }
+        }
+
+        /// <summary>The row of Mono's property grid with this label.</summary>
+        public static GridItem Row(PropertyGrid grid, string label)
+        {
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null) root = root.Parent;
+            Func<GridItem, GridItem> find = null;
+            find = g => g.Label?.Trim() == label ? g : g.GridItems.Cast<GridItem>().Select(find).FirstOrDefault(x => x != null);
+            return find(root);
+        }
+
+        /// <summary>A value typed into the row, as Mono's grid sets it.</summary>
+        public static void TypeIn(GridItem row, string text) =>
+            row.GetType().GetMethod("SetValue").Invoke(row, new object[] { text, null });
+
+        /// <summary>The row's "..." as Mono's grid runs it: <paramref name="fill"/> works in the
+        /// editor's dialog, then its OK is clicked.</summary>
+        public static void Edit(GridItem row, Action<Form> fill) =>
+            row.GetType().GetMethod("EditValue").Invoke(row, new object[] { new Dialog(fill) });
+
+        sealed class Dialog : IWindowsFormsEditorService
+        {
+            readonly Action<Form> fill;
+            public Dialog(Action<Form> fill) { this.fill = fill; }
+            public void CloseDropDown() { }
+            public void DropDownControl(Control c) { }
+            public DialogResult ShowDialog(Form dlg)
+            {
+                dlg.Show();
+                fill(dlg);
+                ((Button)dlg.AcceptButton).PerformClick();
+                return dlg.DialogResult;
             }
         }
     }

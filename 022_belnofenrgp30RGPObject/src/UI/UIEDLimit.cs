@@ -53,9 +53,8 @@ namespace belnofen.rgp30.RGPObject.UI
                 {
                     limit.MaxValue = work.MaxValue;
                     limit.MinValue = work.MinValue;
-                    // The grid redraws a value only when it gets another object back: refresh it.
-                    for (Control c = edSvc as Control; c != null; c = c.Parent)
-                        if (c is PropertyGrid) { c.Refresh(); break; }
+                    // The grid sets only another object than it gave (a change, an undo step).
+                    return work;
                 }
             }
             return value;
