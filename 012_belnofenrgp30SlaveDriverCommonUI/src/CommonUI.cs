@@ -363,7 +363,7 @@ namespace belnofen.rgp30.SlaveDriver.Common.UI
 			{
 				//	ビットアクセスのデバイスであればデータ幅から示されてるビットを自動選択する
 				if ((this._device.DeviceCode == 65536) || (this._device.DeviceCode == 65537))
-					this._device.Bit = ((int)this.nudWord.Value % 16) - 1;
+					this._device.Bit = ((int)this.nudWord.Value - 1) % 16;
 			}
 			this.BuildAddressString();
 		}
