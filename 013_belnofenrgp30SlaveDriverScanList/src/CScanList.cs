@@ -212,7 +212,7 @@ namespace belnofen.rgp30.SlaveDriver.ScanList
                 dm[pageNo] = new belnofen.rgp30.SlaveDriver.DeviceMemory.CDeviceMemory(GPNo, pageNo);
             }
 
-            slave = new belnofen.rgp30.SlaveDriver.DeviceList.CDeviceList[SLAVE_MAX];
+            slave = new belnofen.rgp30.SlaveDriver.DeviceList.CDeviceList[SLAVE_MAX + 1];
             // Station 0 always carries the built-in driver, so the constructor creates it and
             // SetSlaveType refuses that driver code for any station.
             slave[0] = new belnofen.rgp30.SlaveDriver.DeviceList.CDeviceList(GPNo, 0, DriverCode_RGP30, Pages, dm);
@@ -465,7 +465,7 @@ namespace belnofen.rgp30.SlaveDriver.ScanList
                 }
 
                 // ドライバごとのスキャンリスト生成 
-                for (int slaveNo = 0; slaveNo < SLAVE_MAX; slaveNo++)
+                for (int slaveNo = 0; slaveNo < slave.Length; slaveNo++)
                 {
                     // Empty stations give null, and null == false is false, so they are skipped.
                     // Only a station whose scan list fails stops Create, and files written for
