@@ -334,7 +334,7 @@ namespace belnofen.rgp30.designer.Controls
                 // プロポーショナルフォントの場合入力位置が中心がずれて判定され
                 // 選択した文字だけでなくそれ以降も含んだ判定となるため
                 // 行先頭がハイパーリンク文字列かどうかで判定する
-                if ((!string.IsNullOrEmpty(str)) && (font.Underline))
+                if ((!string.IsNullOrEmpty(str)) && (font != null) && (font.Underline))
                 {
                     // 文章中のハイパーリンクをダブルクリックしたとき
                     this.LinkDoubleClicked(sender, key);
