@@ -238,7 +238,6 @@ namespace belnofen.rgp30.designer.Controls
                     offsety += FitToGrid(bounds.Bottom) - bounds.Bottom;
                     break;
                 case ContentAlignment.BottomCenter:
-                    offsetx += FitToGrid(bounds.Left) - bounds.Left;
                     offsety += FitToGrid(bounds.Bottom) - bounds.Bottom;
                     break;
                 case ContentAlignment.BottomRight:
