@@ -654,8 +654,8 @@ namespace belnofen.rgp30.designer.Controls
 			{
 				parts.Select(true);
 				// スクロールバーの位置を直す
-				this._screenClipBounds.X = -(int)Math.Round((parts.Bounds.X + parts.Bounds.Width / 2) * _ratio) + (int)(pictureBox.Width / 2 * _ratio);
-				this._screenClipBounds.Y = -(int)Math.Round((parts.Bounds.Y + parts.Bounds.Height / 2) * _ratio) + (int)(pictureBox.Height / 2 * _ratio);
+				this._screenClipBounds.X = -(int)Math.Round((parts.Bounds.X + parts.Bounds.Width / 2) * _ratio) + pictureBox.Width / 2;
+				this._screenClipBounds.Y = -(int)Math.Round((parts.Bounds.Y + parts.Bounds.Height / 2) * _ratio) + pictureBox.Height / 2;
 			}
 			AdjustScrollbars();
 			this.RefreshBuffer(true);
