@@ -254,12 +254,17 @@ namespace belnofen.rgp30.designer.Util
             {
                 try
                 {
-                    // The cast is to AppSettingsSection, so a section written by the sectioned
-                    // Write, which is a ClientSettingsSection, is left unchanged here.
+                    // A section written by the sectioned Write is a ClientSettingsSection, whose
+                    // key is removed through its setting element.
                     AppSettingsSection sec = config.GetSection(section) as AppSettingsSection;
                     if (sec != null)
                     {
                         sec.Settings.Remove(key);
+                    }
+                    ClientSettingsSection cs = config.GetSection(section) as ClientSettingsSection;
+                    if (cs != null && cs.Settings.Get(key) != null)
+                    {
+                        cs.Settings.Remove(cs.Settings.Get(key));
                     }
                 }
                 catch
