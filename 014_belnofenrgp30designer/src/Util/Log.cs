@@ -154,7 +154,7 @@ namespace belnofen.rgp30.designer.Util
                             }
                             if (pageNo < 1)
                             {
-                                pageNo = maxPageNo;
+                                pageNo = 1;
                                 return false;
                             }
                             if (pageNo > maxPageNo)
@@ -181,7 +181,7 @@ namespace belnofen.rgp30.designer.Util
                         // Continuation lines, such as exception stack traces, carry no level
                         // prefix and keep the colour of the previous line; they start as F, hidden
                         // until expandTrace is on.
-                        if (Enum.TryParse(line.Substring(1, 1), out LogLevel newLevel))
+                        if (line.Length > 1 && Enum.TryParse(line.Substring(1, 1), out LogLevel newLevel))
                         {
                             logLevel = newLevel;
                         }
