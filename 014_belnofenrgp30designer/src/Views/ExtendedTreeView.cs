@@ -587,9 +587,9 @@ namespace belnofen.rgp30.designer.Views
 						}
 						else if (Nodes.Count > 0)
 						{
-							// Starts at the first root's last child and descends through expanded
-							// last children.
-							TreeNode node = Nodes[0].LastNode;
+							// Starts at the first root's last child (or the first root when it has
+							// none) and descends through expanded last children.
+							TreeNode node = Nodes[0].LastNode ?? Nodes[0];
 							while (node.IsExpanded && (node.LastNode != null))
 							{
 								node = node.LastNode;
