@@ -48,6 +48,7 @@ namespace belnofen.rgp30.designer.Views
 		/// <param name="context"></param>
 		protected override void Serialize(SerializationInfo si, StreamingContext context)
 		{
+			base.Serialize(si, context);
 			// Writes the five flags under the keys the deserialization constructor reads back.
 			si.AddValue("Drag", Drag);
 			si.AddValue("Drop", Drop);
