@@ -103,7 +103,7 @@ namespace belnofen.rgp30.designer.Web
             var html = $"<!DOCTYPE html><html><head><meta charset=\"UTF- 8\"" +
                 $"http-equiv=\"X-UA-Compatible\"content=\"IE=edge\"><title>Page Open</title>" +
                 $"<script type=\"text/javascript\">setTimeout('link()', 0);function link(){href}</script></head></html>";
-            using (StreamWriter so = new StreamWriter(_menuFile.OpenWrite()))
+            using (StreamWriter so = new StreamWriter(_menuFile.Create()))
             {
                 so.Write(html);
             }
@@ -111,7 +111,7 @@ namespace belnofen.rgp30.designer.Web
 
         void OutputHtml()
         {
-            using (StreamWriter so = new StreamWriter(_htmlFile.OpenWrite()))
+            using (StreamWriter so = new StreamWriter(_htmlFile.Create()))
             {
                 string vpStr = "";
                 if (_screen.EnableViewport)
@@ -335,7 +335,7 @@ namespace belnofen.rgp30.designer.Web
 
         void OutputCss(bool IsIE)
         {
-            using (StreamWriter so = new StreamWriter(IsIE ? _cssFileIe.OpenWrite() : _cssFile.OpenWrite()))
+            using (StreamWriter so = new StreamWriter(IsIE ? _cssFileIe.Create() : _cssFile.Create()))
             {
                 string tmp = "";
                 so.Write(
@@ -1457,7 +1457,7 @@ $@"
                 }
             }
 
-            using (StreamWriter so = new StreamWriter(_jsFile.OpenWrite()))
+            using (StreamWriter so = new StreamWriter(_jsFile.Create()))
             {
                 so.Write(
                     $@"
@@ -1762,7 +1762,7 @@ $@"
                 switchActionType: '{SwitchActionType.WordAction}',
                 wordActionType: '{wo.WordActionType}',
                 srcReadIndex: {ReadIndexString(wo.SourceAddress)},
-                srcDataType: '{wo.TargetAddress.AccessType}',
+                srcDataType: '{wo.SourceAddress?.AccessType ?? wo.TargetAddress.AccessType}',
                 tgtReadIndex: {ReadIndexString(wo.TargetAddress)},
                 tgtDataType: '{wo.TargetAddress.AccessType}',
                 writeIndex: {wo.TargetAddress.WriteIndex},
