@@ -401,14 +401,14 @@ namespace belnofen.rgp30.RGPAddinParts.IPCam
             js.AppendLine("\t\t" + $"'{this.UID}',");
             js.AppendLine("\t\t" + "{");
             js.AppendLine("\t\t\t" + $"protocol: '{proto}',");
-            js.AppendLine("\t\t\t" + $"ipAddress: '{this.IPAddress}',");
+            js.AppendLine("\t\t\t" + $"ipAddress: '{HttpUtility.JavaScriptStringEncode(this.IPAddress)}',");
             js.AppendLine("\t\t\t" + $"port: '{this.Port}',");
             js.AppendLine("\t\t\t" + $"liveType: '{this.LiveType}',");
-            js.AppendLine("\t\t\t" + $"liveUri: '{liveUri}',");
+            js.AppendLine("\t\t\t" + $"liveUri: '{HttpUtility.JavaScriptStringEncode(liveUri)}',");
             // Interval is emitted as a bare number, while every other option is a quoted string.
             js.AppendLine("\t\t\t" + $"interval: {this.Interval},");
-            js.AppendLine("\t\t\t" + $"cmdZoomP: '{this.CmdZoomP}',");
-            js.AppendLine("\t\t\t" + $"cmdZoomM: '{this.CmdZoomM}'");
+            js.AppendLine("\t\t\t" + $"cmdZoomP: '{HttpUtility.JavaScriptStringEncode(this.CmdZoomP)}',");
+            js.AppendLine("\t\t\t" + $"cmdZoomM: '{HttpUtility.JavaScriptStringEncode(this.CmdZoomM)}'");
             js.AppendLine("\t\t\t");
             js.AppendLine("\t\t" + "}");
             js.AppendLine("\t" + "));");
