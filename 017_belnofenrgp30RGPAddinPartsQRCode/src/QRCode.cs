@@ -306,11 +306,36 @@ namespace belnofen.rgp30.RGPAddinParts.QRCode
       // written by name, for example 'Text'.
       sb.AppendLine("\t\t" + string.Format("inputMode: '{0}',",InputMode));
       sb.AppendLine("\t\t" + string.Format("readIndex: {0},",RGPTools.ReadIndexString(MonitorAddress)));
-      sb.AppendLine("\t\t" + string.Format("text: '{0}',",Text));
+      sb.AppendLine("\t\t" + string.Format("text: '{0}',",EscapeJsString(Text)));
       sb.AppendLine("\t\t" + string.Format("number: {0},",Number));
       sb.AppendLine("\t" + "}");
       sb.AppendLine("));");
       return sb.ToString();
+    }
+    private static string EscapeJsString(string s)
+    {
+      if (s == null) return "";
+      StringBuilder b = new StringBuilder();
+      foreach (char c in s)
+      {
+        switch (c)
+        {
+          case '\\': b.Append("\\\\"); break;
+          case '\'': b.Append("\\'"); break;
+          case '"': b.Append("\\\""); break;
+          case '\n': b.Append("\\n"); break;
+          case '\r': b.Append("\\r"); break;
+          case '<': b.Append("\\u003c"); break;
+          case '>': b.Append("\\u003e"); break;
+          case '\u2028': b.Append("\\u2028"); break;
+          case '\u2029': b.Append("\\u2029"); break;
+          default:
+            if (c < ' ') b.AppendFormat("\\u{0:x4}", (int)c);
+            else b.Append(c);
+            break;
+        }
+      }
+      return b.ToString();
     }
     public string GetName()
     {
