@@ -99,9 +99,9 @@ namespace belnofen.rgp30.RGPArchive
         {
             Dispose();
             // Reopening with FileShare.None keeps the archive held between calls. If the file is
-            // missing, for example after a failed Compress, this throws out of Compress or Extract
-            // instead of returning false.
-            _fs = new IO.FileStream(path, IO.FileMode.Open, IO.FileAccess.Read, IO.FileShare.None);
+            // missing, for example after a failed Compress, the archive is simply left unheld.
+            try { _fs = new IO.FileStream(path, IO.FileMode.Open, IO.FileAccess.Read, IO.FileShare.None); }
+            catch { _fs = null; }
         }
 
         void Unlock(string path)

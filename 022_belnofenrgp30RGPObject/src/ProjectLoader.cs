@@ -183,7 +183,10 @@ namespace belnofen.rgp30.RGPObject
 			}
 
 			// 保存先にファイルを保存する
-			_archiver.Compress(diTmpSrc, pathPrj, RGPWorkspace.GetContext().Config.RO.RequireComp);
+			if (!_archiver.Compress(diTmpSrc, pathPrj, RGPWorkspace.GetContext().Config.RO.RequireComp))
+			{
+				throw new IOException(pathPrj);
+			}
             try
             {
 				RGPTools.DeleteDirRecursive(diTmpSrc.FullName);

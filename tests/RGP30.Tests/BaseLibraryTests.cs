@@ -54,6 +54,7 @@ namespace RGP30.Tests
                     Assert.Equal("テキスト", File.ReadAllText(Path.Combine(dst, "画面データ.txt"), Encoding.UTF8));
 
                     Assert.False(a.Extract(new FileInfo(zip), dst));
+                    Assert.False(a.Extract(new FileInfo(t.File("missing.rgp")), dst));
                 }
             }
         }
