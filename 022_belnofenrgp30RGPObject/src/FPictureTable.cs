@@ -528,17 +528,17 @@ namespace belnofen.rgp30.RGPObject
                             _pr.Number = (int)_d.nudNum.Value;
                             _pr.Path = _d.FileName;
                             _pr.Comment = _d.txtComment.Text;
-                            // The new row takes the next position as its key, so it appears just
+                            // The new row takes the key after the highest one, so it appears just
                             // above the placeholder.
-                            _picRows.Add(_picRows.Count, _pr);
+                            _picRows.Add(_picRows.Count == 0 ? 0 : _picRows.Keys[_picRows.Count - 1] + 1, _pr);
                         }
                         else
                         {
                             //更新する
-                            _picRows[_lvi.Index].Grp = 0;
-                            _picRows[_lvi.Index].Number = (int)_d.nudNum.Value;
-                            _picRows[_lvi.Index].Path = _d.FileName;
-                            _picRows[_lvi.Index].Comment = _d.txtComment.Text;
+                            _picRows.Values[_lvi.Index].Grp = 0;
+                            _picRows.Values[_lvi.Index].Number = (int)_d.nudNum.Value;
+                            _picRows.Values[_lvi.Index].Path = _d.FileName;
+                            _picRows.Values[_lvi.Index].Comment = _d.txtComment.Text;
                         }
                         // Rebuilds the images and the list length so positions and ImageIndex
                         // values match the changed rows again.
@@ -723,9 +723,10 @@ namespace belnofen.rgp30.RGPObject
                             {
                                 _fis[_i].Delete();
                             }
-                            for (int _i = _di.GetDirectories().Length - 1; _i >= 0; _i--)
+                            DirectoryInfo[] _dis = _di.GetDirectories();
+                            for (int _i = _dis.Length - 1; _i >= 0; _i--)
                             {
-                                RGPTools.DeleteDirRecursive(_di.FullName);
+                                RGPTools.DeleteDirRecursive(_dis[_i].FullName);
                             }
                         }
                         catch (System.Exception _ex)

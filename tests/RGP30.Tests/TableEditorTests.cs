@@ -166,5 +166,58 @@ namespace RGP30.Tests
                 Assert.Equal(0, ws.Database.ExecuteScl<int>("select count(*) from Symbol"));
             }
         }
+
+        /// <summary>A row deleted from the middle of the picture table, then a row edited after it
+        /// and a new one added: each dialog shows and changes the row that was chosen.</summary>
+        [Fact]
+        public void Pictures_AfterAMiddleRowIsDeleted_EditAndAddReachTheirRows()
+        {
+            RGPWorkspace ws = Ws();
+            string lib = Path.Combine(ws.Loader.WorkPath, "imgList");
+            Directory.CreateDirectory(lib);
+            foreach (var n in new[] { 1, 2, 3 })
+            {
+                using (var bmp = new System.Drawing.Bitmap(8, 8)) bmp.Save(Path.Combine(lib, $"img{n}.png"));
+                ws.Database.Execute("insert into PictureTable (Grp, [Number], Path, Comment) values (?,?,?,?)", 0, n, $"img{n}.png", $"c{n}");
+            }
+            using (FPictureTable f = FPictureTable.GetForm(ws, null))
+            {
+                f.Show();
+                var lv = (ListView)f.Controls.Find("lvMain", true).Single();
+                void Run(string handler, int index, EventArgs e)
+                {
+                    lv.SelectedIndices.Clear();
+                    lv.SelectedIndices.Add(index);
+                    f.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { lv, e });
+                }
+                string shown = null;
+                void InDialog(int index)
+                {
+                    using (var t = new Timer { Interval = 100 })
+                    {
+                        t.Tick += (s, e) =>
+                        {
+                            var d = Application.OpenForms.OfType<belnofen.rgp30.RGPObject.UI.DSelectPicture>().FirstOrDefault(x => x.Visible);
+                            if (d == null) return;
+                            t.Stop();
+                            shown = d.txtComment.Text;
+                            d.txtComment.Text = "new";
+                            d.GetType().GetField("_sourcePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(d, Path.Combine(lib, "img1.png"));
+                            ((Button)d.AcceptButton).PerformClick();
+                        };
+                        t.Start();
+                        Run("lvMain_DoubleClick", index, EventArgs.Empty);
+                    }
+                }
+
+                Run("lvMain_KeyDown", 1, new KeyEventArgs(Keys.Delete));
+                InDialog(1);
+                Assert.Equal("c3", shown);
+                InDialog(2);
+                Assert.Equal(new[] { "1|c1", "3|new", "0|new" },
+                    Enumerable.Range(0, 3).Select(i => lv.Items[i].SubItems[2].Text + "|" + lv.Items[i].SubItems[3].Text));
+                Assert.Equal("*", lv.Items[3].Tag);
+            }
+        }
     }
 }

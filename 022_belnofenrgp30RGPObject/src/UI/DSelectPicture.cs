@@ -70,9 +70,9 @@ namespace belnofen.rgp30.RGPObject.UI
             StartPosition = FormStartPosition.CenterParent;
             ResumeLayout(false);
 
-            if (rows.ContainsKey(idx))
+            if (idx >= 0 && idx < rows.Count)
             {
-                FPictureTable.picRow row = rows[idx];
+                FPictureTable.picRow row = rows.Values[idx];
                 nudNum.Value = row.Number;
                 txtComment.Text = row.Comment;
                 FileName = row.Path;
