@@ -75,8 +75,11 @@ namespace belnofen.rgp30.RGPObject {
 
         public override Object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType) {
             if (destinationType == typeof(string) && value is int) {
-                // Looks the value up in whichever list was selected last, which is kvList[0] until
-                // SetListItems has run.
+                if (context != null && context.PropertyDescriptor != null) {
+                    SetListItems(context);
+                }
+                // Looks the value up in the list chosen by the property's ListTypeAttribute, or in
+                // the last selected list when there is no property context.
                 int val = (int)value;
                 if (_list.ContainsKey(val)) {
                     return _list[val];
