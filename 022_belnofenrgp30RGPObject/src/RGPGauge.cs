@@ -1034,7 +1034,7 @@ namespace belnofen.rgp30.RGPObject
             // value without rethrowing, so the setter returns normally and the rejected entry just
             // disappears. The change notification raised by SetProperty has already fired and is
             // not undone.
-            flag = base.SetProperty<T>(ref field, value, "SetPropertyLmt");
+            flag = base.SetProperty<T>(ref field, value, propertyName);
             try
             {
                 this.CheckLimit();
