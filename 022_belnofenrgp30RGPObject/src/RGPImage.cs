@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using System.IO;
+using System.IO.Compression;
 using System.Data;
 using System.Drawing;
 using System.Text;
@@ -204,7 +205,9 @@ namespace belnofen.rgp30.RGPObject
             if (IsVector)
             {
                 string sSvg = "";
-                using (StreamReader sr = new StreamReader(path, Encoding.UTF8))
+                using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
+                using (Stream src = fi.Extension.ToUpper() == ".SVGZ" ? (Stream)new GZipStream(fs, CompressionMode.Decompress) : fs)
+                using (StreamReader sr = new StreamReader(src, Encoding.UTF8))
                 {
                     sSvg = sr.ReadToEnd();
                 }
