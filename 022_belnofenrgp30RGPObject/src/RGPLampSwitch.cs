@@ -322,6 +322,8 @@ namespace belnofen.rgp30.RGPObject
             _interlockAddress = RGPWorkspace.GetDefaultAddress(true, 0, this);
 			_interlockAddress.AccessType = AccessType.Bit;
 
+			_switchAction = new SupList<SwitchAction>(this);
+
 			// The type is set on the field first, so the EnableSwitch setter below sees it when it
 			// decides whether to add a default action.
 			_LSType = tmp.LampSwitchType;
@@ -355,9 +357,8 @@ namespace belnofen.rgp30.RGPObject
             DispNorm.Size = this.Size;
             DispToutched = tmp.DispToutched;
             DispToutched.Size = this.Size;
-            // SwitchAction is assigned after EnableSwitch. Until then _switchAction is still null,
-            // so a switch-enabled copy reaches _switchAction.Count in EnableSwitch's setter while
-            // the list is null.
+            // SwitchAction is assigned after EnableSwitch, so it replaces any default action the
+            // setter added to the still-empty list.
             SwitchAction = tmp.SwitchAction;
 
 			_beep = tmp._beep;
