@@ -703,9 +703,9 @@ namespace belnofen.rgp30.RGPObject
             {
                 tTotal += CheckPictSize(rgpParts);
 
-                // The list includes groups, and CheckPictSize(part) also walks a group's children,
-                // so members of a group may be counted more than once.
-                foreach (RGPParts rgpParts2 in this.GetPartsList(false))
+                // The list leaves out groups, since their members are listed on their own, so each
+                // member of a group is counted once.
+                foreach (RGPParts rgpParts2 in this.GetPartsList(true))
                 {
                     tTotal += CheckPictSize(rgpParts2);
                 }
@@ -740,7 +740,7 @@ namespace belnofen.rgp30.RGPObject
             }
             try
             {
-                foreach (RGPParts rgpParts in this.GetPartsList(false))
+                foreach (RGPParts rgpParts in this.GetPartsList(true))
                 {
                     tTotal += CheckPictSize(rgpParts);
                 }
