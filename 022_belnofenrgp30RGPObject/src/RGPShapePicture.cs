@@ -166,7 +166,7 @@ namespace belnofen.rgp30.RGPObject
 			_displayData._borderSize = 1;
 			// The background is sized from GBounds here, while the Image setter and
 			// UpdatePartsView size it from Size.
-			_displayData._backGround = _img.GetImage(GBounds.Size);
+			_displayData._backGround = (System.Drawing.Image)_img.GetImage(GBounds.Size)?.Clone();
             _monitorAddress = RGPWorkspace.GetDefaultAddress(false, 0, this);
             // Value access is set so the monitored device is read as a value that selects the
             // table image.
@@ -396,6 +396,7 @@ namespace belnofen.rgp30.RGPObject
         {
             // 画像の更新
             System.Drawing.Image image = null;
+            System.Drawing.Image previousBackGround = _displayData._backGround;
             // With the picture table, the image is chosen by the current Value. If no image
             // matches, it falls back to the plain image.
             if (_usePictureTable)
@@ -434,6 +435,7 @@ namespace belnofen.rgp30.RGPObject
                                 g.DrawImage(image, new Rectangle(0, 0, image.Size.Width, image.Size.Height));
                                 // A clone is taken because cirimg is disposed when its using block
                                 // ends.
+                                _displayData._backGround?.Dispose();
                                 _displayData._backGround = (System.Drawing.Image)cirimg?.Clone();
                             }
                         }
@@ -441,6 +443,7 @@ namespace belnofen.rgp30.RGPObject
                 }
                 else
                 {
+                    _displayData._backGround?.Dispose();
                     _displayData._backGround = (System.Drawing.Image)image?.Clone();
                 }
 
@@ -452,6 +455,11 @@ namespace belnofen.rgp30.RGPObject
             {
                 // When no image is available, the background is cleared.
                 _displayData._backGround = null;
+            }
+
+            if (previousBackGround != null && previousBackGround != _displayData._backGround)
+            {
+                previousBackGround.Dispose();
             }
         }
 
