@@ -206,7 +206,7 @@ namespace belnofen.rgp30.RGPObject
                 else
                 {
                     // 設定値を番号に変換
-                    if (this.Disps.Length > value)
+                    if (value >= 0 && this.Disps.Length > value)
                     {
                         DisplayData.SetStringDisp(this.Disps[value]);
                     }
@@ -256,7 +256,7 @@ namespace belnofen.rgp30.RGPObject
             {
                 // A value with no matching entry shows an empty display, whereas the Value setter
                 // falls back to entry 0.
-                if (_disps.Count > _value)
+                if (_value >= 0 && _disps.Count > _value)
                 {
                     // 文字列を作成
                     DisplayData.SetStringDisp(_disps[_value]);
