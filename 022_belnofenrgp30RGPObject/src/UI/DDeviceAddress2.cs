@@ -31,7 +31,7 @@ namespace belnofen.rgp30.RGPObject.UI
             InitializeComponent();
             if (AddrOnly)
             {
-                tabMain.TabPages[1].Hide();
+                tabMain.TabPages.RemoveAt(1);
             }
 
             // RGP6ならばシステム変数は⽆視する
@@ -506,7 +506,7 @@ namespace belnofen.rgp30.RGPObject.UI
 
                     // The access flags are intersected with the symbol's flags. For example, 6 & 2
                     // gives 2. A missing AccessType reads as 0 and clears every flag.
-                    int at = (int)_devAddressTmp.Device.Accesstype;
+                    int at = (int)_devAddress.Device.Accesstype;
                     at &= Database.DBInt(drv["AccessType"], 0);
                     _devAddressTmp.Device.Accesstype = (AccessType)at; // ビットフラグだからね
                 }
@@ -520,7 +520,7 @@ namespace belnofen.rgp30.RGPObject.UI
                     _devAddressTmp.IsSymbol = true;
                     _devAddressTmp.IsExpression = true;
 
-                    int at = (int)_devAddressTmp.Device.Accesstype;
+                    int at = (int)_devAddress.Device.Accesstype;
                     at &= Database.DBInt(drv["AccessType"], 0);
                     _devAddressTmp.Device.Accesstype = (AccessType)at; // ビットフラグだからね
                 }
@@ -536,7 +536,10 @@ namespace belnofen.rgp30.RGPObject.UI
 
         private void DDeviceAddress_FormClosed(object sender, FormClosedEventArgs e)
         {
-            _chiled.Dispose();
+            if (_chiled != null)
+            {
+                _chiled.Dispose();
+            }
         }
 
         private void rbtn_CheckedChanged(object sender, EventArgs e)
