@@ -194,10 +194,10 @@ namespace belnofen.rgp30.RGPObject.UI
         private void DSelectImage_Load(object sender, EventArgs e)
         {
             // Maps the current table Number to its list position. -1 leaves nothing selected.
-            int n = lblNumber.Value;
+            int n = -1;
             foreach (var p in _picRows)
             {
-                if (p.Value.Number == _rimg.Number)
+                if (_rimg != null && p.Value.Number == _rimg.Number)
                 {
                     n = p.Key;
                     break;
