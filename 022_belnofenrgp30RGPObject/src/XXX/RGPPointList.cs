@@ -110,12 +110,11 @@ namespace belnofen.rgp30.RGPObject.XXX {
         }
 
         public RGPPointListNode Previous {
-            // At the head of the list the wrapped node is null, so reading X, Y or Location from
-            // it throws.
-            get { return GetInstance(_node.Previous, _parts); }
+            // At the head of the list there is no previous node, so this returns null.
+            get { return _node.Previous == null ? null : GetInstance(_node.Previous, _parts); }
         }
         public RGPPointListNode Next {
-            get { return GetInstance(_node.Next, _parts); }
+            get { return _node.Next == null ? null : GetInstance(_node.Next, _parts); }
         }
 
         public int X {
