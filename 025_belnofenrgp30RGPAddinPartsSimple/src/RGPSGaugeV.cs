@@ -1400,9 +1400,8 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
 				double cr = 50;	//目盛円半径（％）
 				double cr2 = cr - rd;	//目盛内径（％）
 
-				// alDeg is shared between the high pair and the low pair. It is reassigned before
-				// the low pair only if LL is enabled. If LL is off, the L arc is shifted by the HH
-				// sweep instead.
+				// alDeg is shared between the high pair and the low pair. It is reset before the
+				// low pair and reassigned only if LL is enabled.
 				double alDeg = 0;
 				if (this.Limit.EnableHH)
 				{
@@ -1436,6 +1435,7 @@ namespace belnofen.rgp30.RGPAddinParts.SimpleGauge
                         "                            transform=\"translate(50, 50) rotate({11})\" fill=\"{12}\" />",
 						cr, cr, cr, cr * Math.Sin(ndl_rad), -cr * Math.Cos(ndl_rad), cr2 * Math.Sin(ndl_rad), -cr2 * Math.Cos(ndl_rad), cr2, cr2, -cr2, cr, ndl_stt - alDeg, AddinnPartsCommon.RGBAString(LHColor)));
 				}
+				alDeg = 0;
 				if (this.Limit.EnableLL)
 				{
 					// The low arcs are mirrored: the x terms and sweep flags are negated, and they
