@@ -1,4 +1,4 @@
-// Stand-in for the Jet OLE DB provider (System.Data.OleDb, Microsoft.Jet.OLEDB.4.0) as 021 RGPData
+// Stand-in for the Jet OLE DB provider (System.Data.OleDb, Microsoft.Jet.OLEDB.4.0) as RGPData
 // calls it: only the members Database.cs and CursorEx.cs use. The .mdb file is a SQLite database,
 // opened through Mono.Data.Sqlite; the Jet dialect of the given SQL is translated here.
 using System;

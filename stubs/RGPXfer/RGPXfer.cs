@@ -1,5 +1,5 @@
 // Stand-in for the transfer client of the RGP30 panel unit (its TCP file-transfer protocol), as
-// 023 FTransferContents calls it: only those members. Each unit is a folder on this machine,
+// RGPTransfer's FTransferContents calls it: only those members. Each unit is a folder on this machine,
 // $RGP30_UNIT_DIR/<address>_<port>/ (default: <LocalApplicationData>/RGP30Units); it holds unit.ini
 // (lines user=, pass=, model=; missing lines mean "", "", 0) and the transferred files under
 // contents/. No address is ever contacted.

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace RGP30.Tests
 {
-    // The project database (021) on a copy of the master database the build makes.
+    // The project database (RGPData) on a copy of the master database the build makes.
     public class DatabaseTests
     {
         static string CopyMaster(TempDir t)

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace RGP30.Tests
 {
-    // The property dialog of 022 (DProperty hosting CtlPropLampSwitch/CtlPropGauge) and the
+    // The property dialog of RGPObject (DProperty hosting CtlPropLampSwitch/CtlPropGauge) and the
     // resources its forms and the designer load. The workspace is one per process, so these
     // tests share the collection of the other workspace tests.
     [Collection("Drivers")]

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace RGP30.Tests
 {
-    // Transfer, Compare and Info of the transfer dialog (023) as the designer's menus open it, against
+    // Transfer, Compare and Info of the transfer dialog (RGPTransfer) as the designer's menus open it, against
     // a unit kept in a temp folder by the transfer stand-in (RGP30_UNIT_DIR); no address is contacted.
     public class TransferTests
     {
