@@ -56,7 +56,7 @@ namespace RGP30.Tests
             }
         }
 
-        // Dropping a part on a screen (UVScreenEditor.6.cs): made by class name, 120x120, named by prefix.
+        // Dropping a part on a screen (UVScreenEditor.NewParts.cs): made by class name, 120x120, named by prefix.
         static T Place<T>(RGPScreen screen, string className) where T : RGPParts
         {
             var p = (T)AddinnPartsCommon.CreateInstanceFromList(RGPWorkspace._listType, className, screen, "A0009");
