@@ -19,7 +19,7 @@ namespace belnofen.rgp30.RGPObject.UI
         /// </summary>
         private DevAddress _devAddress = null;
         private DevAddress _devAddressTmp = null;
-        private CtlDeviceAddress _chiled = null;
+        private CtlDeviceAddress _child = null;
         private RGPParts _rgpParts = null;
 
         /// <summary>
@@ -140,12 +140,12 @@ namespace belnofen.rgp30.RGPObject.UI
             if (cmbConnectDriver.SelectedItem != null)
             {
 
-                if (_chiled.Device.Status)
+                if (_child.Device.Status)
                 {
                     DriverItem di = (DriverItem)cmbConnectDriver.SelectedItem;
 
-                    // The caller gets a clone because _chiled is disposed when the form closes.
-                    _devAddress.Device = (DialogDevice)_chiled.Device.Clone();
+                    // The caller gets a clone because _child is disposed when the form closes.
+                    _devAddress.Device = (DialogDevice)_child.Device.Clone();
                     _devAddress.rgpDevice = di.rgpDevice;
                     _devAddress.ConnectDeviceNo = di.DriverNo;
                     _devAddress.SymbolName = cmbSymbol.Text;
@@ -244,7 +244,7 @@ namespace belnofen.rgp30.RGPObject.UI
             if (item != null && _devAddressTmp != null)
             {
                 // The editor control type depends on the driver code of the chosen device.
-                _chiled = DriverInfo.GetDeviceAddressControlByDrivercode(item.rgpDevice.Driver.DriverCode);
+                _child = DriverInfo.GetDeviceAddressControlByDrivercode(item.rgpDevice.Driver.DriverCode);
                 DialogDevice tmp_dev = (DialogDevice)_devAddressTmp.Device.Clone();
                 // The editor is given DeviceCode 2 in place of 4098. Only this clone changes;
                 // _devAddressTmp keeps 4098.
@@ -253,21 +253,21 @@ namespace belnofen.rgp30.RGPObject.UI
                     tmp_dev.DeviceCode = 2;
                 }
 
-                _chiled.Device = tmp_dev;
-                _chiled.Dock = DockStyle.Fill;
+                _child.Device = tmp_dev;
+                _child.Dock = DockStyle.Fill;
 
-                pnlConteiner.Controls.Add(_chiled);
+                pnlConteiner.Controls.Add(_child);
             }
 
         } // end ChangeChiled
 
-        private void _chiled_PropertyChanged(object sender, EventArgs e)
+        private void _child_PropertyChanged(object sender, EventArgs e)
         {
             if (cmbConnectDriver.SelectedIndex != -1)
             {
                 DriverItem di = (DriverItem)cmbConnectDriver.SelectedItem;
 
-                string tmp = string.Format(_chiled.ToString(), "S" + di.DriverNo + ":");
+                string tmp = string.Format(_child.ToString(), "S" + di.DriverNo + ":");
 
                 string disp = DriverInfo.GetDeviceString(
                     _devAddressTmp.DeviceCode,
@@ -276,7 +276,7 @@ namespace belnofen.rgp30.RGPObject.UI
                     _devAddressTmp.DeviceCode, _devAddressTmp.Device.No, _devAddressTmp.BitPosition);
             }
 
-        } // end _chiled_PropertyChanged
+        } // end _child_PropertyChanged
 
         private void InitList()
         {
@@ -536,9 +536,9 @@ namespace belnofen.rgp30.RGPObject.UI
 
         private void DDeviceAddress_FormClosed(object sender, FormClosedEventArgs e)
         {
-            if (_chiled != null)
+            if (_child != null)
             {
-                _chiled.Dispose();
+                _child.Dispose();
             }
         }
 

@@ -231,19 +231,19 @@ namespace belnofen.rgp30.designer.Controls
         {
             try
             {
-                var parts3DeList = this._screen.Find<RGPDParts>(true);
+                var partsList = this._screen.Find<RGPDParts>(true);
 
-                #region Xo[
+                #region Horizontal scroll bar
                 // The scroll width starts as the clip width and grows only when some part sticks
                 // out past the screen's original width, scaled by zoom. For example, right edge
                 // 1200 at ratio 0.5 gives 600.
                 var width = this._screenClipBounds.Width;
 
                 // i܂oĂ邩
-                if (parts3DeList.Count > 0)
+                if (partsList.Count > 0)
                 {
                     // p[cςłgDĂꍇ
-                    var partsMaxRight = parts3DeList.Select((r) => r.Bounds.Right).Max();
+                    var partsMaxRight = partsList.Select((r) => r.Bounds.Right).Max();
                     // Parts that lie inside the screen do not widen the scroll range.
                     if (this._screen.RGPScreen.SizeOrigin.Width < partsMaxRight)
                     {
@@ -293,14 +293,14 @@ namespace belnofen.rgp30.designer.Controls
                     this.DrawBuffer(bakValue - this.hScrollBar.Value, Orientation.Horizontal);
                 }
                 #endregion
-                #region X`
+                #region Vertical scroll bar
                 var height = this._screenClipBounds.Height;
 
                 // i܂oĂ邩
-                if (parts3DeList.Count > 0)
+                if (partsList.Count > 0)
                 {
                     // p[cςłgDĂꍇ
-                    var partsMaxBottom = parts3DeList.Select((r) => r.Bounds.Bottom).Max();
+                    var partsMaxBottom = partsList.Select((r) => r.Bounds.Bottom).Max();
                     if (this._screen.RGPScreen.SizeOrigin.Height < partsMaxBottom)
                     {
                         height = (int)(partsMaxBottom * this._ratio);
