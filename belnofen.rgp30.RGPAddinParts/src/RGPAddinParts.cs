@@ -26,7 +26,7 @@ namespace belnofen.rgp30.RGPAddinParts
       }
       catch
       {
-        return (IAddinParts) null;
+        return null;
       }
     }
 
@@ -36,18 +36,18 @@ namespace belnofen.rgp30.RGPAddinParts
       object rgpBase,
       string name)
     {
-      IAddinParts objReturn = (IAddinParts) null;
+      IAddinParts objReturn = null;
       if (listType.ContainsKey(className))
       {
         try
         {
           // The listed type must have a constructor taking (rgpBase, name); any construction
           // failure or wrong type yields null.
-          objReturn = (IAddinParts) Activator.CreateInstance(listType[className], rgpBase, (object) name);
+          objReturn = (IAddinParts) Activator.CreateInstance(listType[className], rgpBase, name);
         }
         catch
         {
-          objReturn = (IAddinParts) null;
+          objReturn = null;
         }
       }
       return objReturn;
@@ -57,10 +57,10 @@ namespace belnofen.rgp30.RGPAddinParts
     {
       // Alpha is scaled from 0..255 to 0..1 and rounded to two places, e.g. A=128 gives 0.5 and
       // A=255 gives 1.
-      double num = color.A == (byte) 0 ? 0.0 : Math.Round((double) ((float) color.A / (float) byte.MaxValue), 2);
+      double num = color.A == 0 ? 0.0 : Math.Round((double) ((float) color.A / (float) byte.MaxValue), 2);
       // The number is formatted with the current culture, so the decimal separator follows thread
       // settings.
-      return string.Format(string.Format("rgba({0}, {1}, {2}, {3})", (object) color.R, (object) color.G, (object) color.B, (object) num));
+      return string.Format(string.Format("rgba({0}, {1}, {2}, {3})", color.R, color.G, color.B, num));
     }
 
     public static bool VerifyDN(string match, string val)
@@ -105,7 +105,7 @@ namespace belnofen.rgp30.RGPAddinParts
         if (attribute != null)
           flag = this.GetVisibility(attribute, instance);
         if (flag)
-          pdc.Add((PropertyDescriptor) new AddinPropertyDescriptor(property));
+          pdc.Add(new AddinPropertyDescriptor(property));
       }
       return this.Sort(pdc);
     }
@@ -117,9 +117,9 @@ namespace belnofen.rgp30.RGPAddinParts
       {
         FromResourceAttribute attribute = (FromResourceAttribute) property.Attributes[typeof (FromResourceAttribute)];
         if (attribute == null)
-          sortedList.Add(string.Format("0000_{0}", (object) property.DisplayName), property.Name);
+          sortedList.Add(string.Format("0000_{0}", property.DisplayName), property.Name);
         else
-          sortedList.Add(string.Format("{0:0000}_{1}", (object) attribute.Order, (object) property.DisplayName), property.Name);
+          sortedList.Add(string.Format("{0:0000}_{1}", attribute.Order, property.DisplayName), property.Name);
       }
       // Sort by property names in key order; pdc itself is left unchanged and the sorted copy is
       // returned.
@@ -132,7 +132,7 @@ namespace belnofen.rgp30.RGPAddinParts
     private PropertyDescriptor _desc;
 
     public AddinPropertyDescriptor(PropertyDescriptor desc)
-      : base((MemberDescriptor) desc)
+      : base(desc)
     {
       this._desc = desc;
     }
@@ -178,7 +178,7 @@ namespace belnofen.rgp30.RGPAddinParts
     {
       get
       {
-        if ((FromResourceAttribute) this._desc.Attributes[typeof (FromResourceAttribute)] != null)
+        if (this._desc.Attributes[typeof (FromResourceAttribute)] != null)
         {
           string str = "!";
           if (str == null)
