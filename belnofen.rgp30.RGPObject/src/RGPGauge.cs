@@ -163,25 +163,21 @@ namespace belnofen.rgp30.RGPObject
             set
             {
                 base.SetProperty<RGPGauge.GaugeTypeEnum>(ref this._gaugeType, value, "GaugeType");
-                bool flag = this._disp == null;
-                if (!flag)
+                if (this._disp != null)
                 {
-                    bool flag2 = value == RGPGauge.GaugeTypeEnum.TankA;
-                    if (flag2)
+                    if (value == RGPGauge.GaugeTypeEnum.TankA)
                     {
                         this._disp.Image = RGPImage.FromInternal("TankA", this);
                     }
                     else
                     {
-                        bool flag3 = value == RGPGauge.GaugeTypeEnum.MeterA;
-                        if (flag3)
+                        if (value == RGPGauge.GaugeTypeEnum.MeterA)
                         {
                             this._disp.Image = RGPImage.FromInternal("MeterA", this);
                         }
                         else
                         {
-                            bool flag4 = value == RGPGauge.GaugeTypeEnum.VerticalGauge;
-                            if (flag4)
+                            if (value == RGPGauge.GaugeTypeEnum.VerticalGauge)
                             {
                                 this._disp.Image = RGPImage.FromInternal("VerticalGauge", this);
                             }
@@ -219,8 +215,7 @@ namespace belnofen.rgp30.RGPObject
             {
                 // The address's access type is kept matched to the data type, except while checks
                 // are inhibited, presumably so loading does not change the stored address.
-                bool flag = this._monitorAddress != null && !RGPWorkspace.InhibitCheck;
-                if (flag)
+                if (this._monitorAddress != null && !RGPWorkspace.InhibitCheck)
                 {
                     this._monitorAddress.AccessType = (SlaveDriver.Common.AccessType)value;
                 }
@@ -240,8 +235,7 @@ namespace belnofen.rgp30.RGPObject
             {
                 // Only equality with the other bound is rejected here; a reversed Max and Min are
                 // accepted and give a descending scale.
-                bool flag = this._minD == value && !RGPWorkspace.InhibitCheck;
-                if (flag)
+                if (this._minD == value && !RGPWorkspace.InhibitCheck)
                 {
                     throw new RGPException(Resources.ERR_EQUAL_MIN_MAX);
                 }
@@ -261,8 +255,7 @@ namespace belnofen.rgp30.RGPObject
             }
             set
             {
-                bool flag = this._minF == value && !RGPWorkspace.InhibitCheck;
-                if (flag)
+                if (this._minF == value && !RGPWorkspace.InhibitCheck)
                 {
                     throw new RGPException(Resources.ERR_EQUAL_MIN_MAX);
                 }
@@ -279,8 +272,7 @@ namespace belnofen.rgp30.RGPObject
             }
             set
             {
-                bool flag = this._maxD == value && !RGPWorkspace.InhibitCheck;
-                if (flag)
+                if (this._maxD == value && !RGPWorkspace.InhibitCheck)
                 {
                     throw new RGPException(Resources.ERR_EQUAL_MIN_MAX);
                 }
@@ -297,8 +289,7 @@ namespace belnofen.rgp30.RGPObject
             }
             set
             {
-                bool flag = this._maxF == value && !RGPWorkspace.InhibitCheck;
-                if (flag)
+                if (this._maxF == value && !RGPWorkspace.InhibitCheck)
                 {
                     throw new RGPException(Resources.ERR_EQUAL_MIN_MAX);
                 }
@@ -533,8 +524,7 @@ namespace belnofen.rgp30.RGPObject
         public static RGPGauge DefaultParts(RGPBase parent, string name, Point location, int value, params object[] args)
         {
             // Exactly two extra args are required; only args[1], the style key, is read.
-            bool flag = args.Length != 2;
-            if (flag)
+            if (args.Length != 2)
             {
                 throw new Exception("Invalid args.");
             }
@@ -552,8 +542,7 @@ namespace belnofen.rgp30.RGPObject
             catch
             {
             }
-            bool flag2 = text == "GG_TANK";
-            if (flag2)
+            if (text == "GG_TANK")
             {
                 rGPGauge.Size = new Size(200, 300);
                 rGPGauge.Disp.Image = RGPImage.FromInternal("TankA", rGPGauge);
@@ -564,8 +553,7 @@ namespace belnofen.rgp30.RGPObject
             }
             else
             {
-                bool flag3 = text == "GG_BAR";
-                if (flag3)
+                if (text == "GG_BAR")
                 {
                     rGPGauge.Size = new Size(120, 300);
                     rGPGauge.Disp.Image = RGPImage.FromInternal("VerticalGauge", rGPGauge);
@@ -601,21 +589,18 @@ namespace belnofen.rgp30.RGPObject
                 float num = 0f;
                 string text = Resources.PROP_MAX.Trim();
                 string text2 = "";
-                bool flag2 = IsFloat;
-                if (flag2)
+                if (IsFloat)
                 {
                     // Equal Max and Min leave no span to draw or order thresholds against, so this
                     // is rejected before the direction is worked out.
-                    bool flag3 = fMax == fMin;
-                    if (flag3)
+                    if (fMax == fMin)
                     {
                         throw new RGPException(Resources.ERR_EQUAL_MIN_MAX);
                     }
                     // A Max below Min is allowed and makes the scale run downward; the flag flips
                     // every comparison below so the thresholds must decrease from Max toward Min
                     // instead of increase.
-                    bool flag4 = fMax < fMin;
-                    if (flag4)
+                    if (fMax < fMin)
                     {
                         flag = true;
                     }
@@ -624,17 +609,14 @@ namespace belnofen.rgp30.RGPObject
                     // compared. With Max 100, Min 0, HH 90, L 20 and H, LL off, the checks are 100
                     // > 90, 90 > 20 and 20 > 0.
                     num = fMax;
-                    bool flag5 = enableHH;
-                    if (flag5)
+                    if (enableHH)
                     {
                         text2 = Resources.PROP_HH;
-                        bool flag6 = flag;
-                        if (flag6)
+                        if (flag)
                         {
                             // Comparisons are strict in both directions, so two neighbours that
                             // are equal are rejected just like ones out of order.
-                            bool flag7 = num >= fHH;
-                            if (flag7)
+                            if (num >= fHH)
                             {
                                 // text names the previous point in the chain (Max or the last
                                 // enabled threshold) and text2 the current one, so the message
@@ -644,8 +626,7 @@ namespace belnofen.rgp30.RGPObject
                         }
                         else
                         {
-                            bool flag8 = num <= fHH;
-                            if (flag8)
+                            if (num <= fHH)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
@@ -653,23 +634,19 @@ namespace belnofen.rgp30.RGPObject
                         num = fHH;
                         text = text2;
                     }
-                    bool flag9 = enableH;
-                    if (flag9)
+                    if (enableH)
                     {
                         text2 = Resources.PROP_H;
-                        bool flag10 = flag;
-                        if (flag10)
+                        if (flag)
                         {
-                            bool flag11 = num >= fH;
-                            if (flag11)
+                            if (num >= fH)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
                         }
                         else
                         {
-                            bool flag12 = num <= fH;
-                            if (flag12)
+                            if (num <= fH)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
@@ -677,23 +654,19 @@ namespace belnofen.rgp30.RGPObject
                         num = fH;
                         text = text2;
                     }
-                    bool flag13 = enableL;
-                    if (flag13)
+                    if (enableL)
                     {
                         text2 = Resources.PROP_L;
-                        bool flag14 = flag;
-                        if (flag14)
+                        if (flag)
                         {
-                            bool flag15 = num >= fL;
-                            if (flag15)
+                            if (num >= fL)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
                         }
                         else
                         {
-                            bool flag16 = num <= fL;
-                            if (flag16)
+                            if (num <= fL)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
@@ -701,23 +674,19 @@ namespace belnofen.rgp30.RGPObject
                         num = fL;
                         text = text2;
                     }
-                    bool flag17 = enableLL;
-                    if (flag17)
+                    if (enableLL)
                     {
                         text2 = Resources.PROP_LL;
-                        bool flag18 = flag;
-                        if (flag18)
+                        if (flag)
                         {
-                            bool flag19 = num >= fLL;
-                            if (flag19)
+                            if (num >= fLL)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
                         }
                         else
                         {
-                            bool flag20 = num <= fLL;
-                            if (flag20)
+                            if (num <= fLL)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
@@ -727,19 +696,16 @@ namespace belnofen.rgp30.RGPObject
                     }
                     // Min is always checked, against Max itself when no threshold is enabled.
                     text2 = Resources.PROP_MIN.Trim();
-                    bool flag21 = flag;
-                    if (flag21)
+                    if (flag)
                     {
-                        bool flag22 = num >= fMin;
-                        if (flag22)
+                        if (num >= fMin)
                         {
                             throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                         }
                     }
                     else
                     {
-                        bool flag23 = num <= fMin;
-                        if (flag23)
+                        if (num <= fMin)
                         {
                             throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                         }
@@ -748,34 +714,28 @@ namespace belnofen.rgp30.RGPObject
                 else
                 {
                     // The decimal branch repeats the float chain exactly, using the D fields.
-                    bool flag24 = dMax == dMin;
-                    if (flag24)
+                    if (dMax == dMin)
                     {
                         throw new RGPException(Resources.ERR_EQUAL_MIN_MAX);
                     }
-                    bool flag25 = dMax < dMin;
-                    if (flag25)
+                    if (dMax < dMin)
                     {
                         flag = true;
                     }
                     d = dMax;
-                    bool flag26 = enableHH;
-                    if (flag26)
+                    if (enableHH)
                     {
                         text2 = Resources.PROP_HH;
-                        bool flag27 = flag;
-                        if (flag27)
+                        if (flag)
                         {
-                            bool flag28 = d >= dHH;
-                            if (flag28)
+                            if (d >= dHH)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
                         }
                         else
                         {
-                            bool flag29 = d <= dHH;
-                            if (flag29)
+                            if (d <= dHH)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
@@ -783,23 +743,19 @@ namespace belnofen.rgp30.RGPObject
                         d = dHH;
                         text = text2;
                     }
-                    bool flag30 = enableH;
-                    if (flag30)
+                    if (enableH)
                     {
                         text2 = Resources.PROP_H;
-                        bool flag31 = flag;
-                        if (flag31)
+                        if (flag)
                         {
-                            bool flag32 = d >= dH;
-                            if (flag32)
+                            if (d >= dH)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
                         }
                         else
                         {
-                            bool flag33 = d <= dH;
-                            if (flag33)
+                            if (d <= dH)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
@@ -807,23 +763,19 @@ namespace belnofen.rgp30.RGPObject
                         d = dH;
                         text = text2;
                     }
-                    bool flag34 = enableL;
-                    if (flag34)
+                    if (enableL)
                     {
                         text2 = Resources.PROP_L;
-                        bool flag35 = flag;
-                        if (flag35)
+                        if (flag)
                         {
-                            bool flag36 = d >= dL;
-                            if (flag36)
+                            if (d >= dL)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
                         }
                         else
                         {
-                            bool flag37 = d <= dL;
-                            if (flag37)
+                            if (d <= dL)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
@@ -831,23 +783,19 @@ namespace belnofen.rgp30.RGPObject
                         d = dL;
                         text = text2;
                     }
-                    bool flag38 = enableLL;
-                    if (flag38)
+                    if (enableLL)
                     {
                         text2 = Resources.PROP_LL;
-                        bool flag39 = flag;
-                        if (flag39)
+                        if (flag)
                         {
-                            bool flag40 = d >= dLL;
-                            if (flag40)
+                            if (d >= dLL)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
                         }
                         else
                         {
-                            bool flag41 = d <= dLL;
-                            if (flag41)
+                            if (d <= dLL)
                             {
                                 throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                             }
@@ -856,19 +804,16 @@ namespace belnofen.rgp30.RGPObject
                         text = text2;
                     }
                     text2 = Resources.PROP_MIN.Trim();
-                    bool flag42 = flag;
-                    if (flag42)
+                    if (flag)
                     {
-                        bool flag43 = d >= dMin;
-                        if (flag43)
+                        if (d >= dMin)
                         {
                             throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                         }
                     }
                     else
                     {
-                        bool flag44 = d <= dMin;
-                        if (flag44)
+                        if (d <= dMin)
                         {
                             throw new RGPException(string.Format(Resources.ERR_INVALID_VAL_OR, text, text2));
                         }
@@ -880,15 +825,13 @@ namespace belnofen.rgp30.RGPObject
         private static Color GetDefIndColor(RGPGauge.GaugeTypeEnum type)
         {
             Color result = Color.Black;
-            bool flag = type == RGPGauge.GaugeTypeEnum.TankA;
-            if (flag)
+            if (type == RGPGauge.GaugeTypeEnum.TankA)
             {
                 result = RGPGauge.COL_IND_TANK;
             }
             else
             {
-                bool flag2 = type == RGPGauge.GaugeTypeEnum.VerticalGauge;
-                if (flag2)
+                if (type == RGPGauge.GaugeTypeEnum.VerticalGauge)
                 {
                     result = RGPGauge.COL_IND_BAR;
                 }
@@ -955,8 +898,7 @@ namespace belnofen.rgp30.RGPObject
             base.DisplayData.SetDisp(this.Disp);
             // RGP6_N projects reset the source's indicator colour to the default for its gauge type
             // before it is copied; this also changes tmp itself.
-            bool flag = RGPWorkspace.GetContext().Project.Model == ModelEnum.RGP6_N;
-            if (flag)
+            if (RGPWorkspace.GetContext().Project.Model == ModelEnum.RGP6_N)
             {
                 tmp._indicatorColor = RGPGauge.GetDefIndColor(tmp._gaugeType);
             }
@@ -1017,8 +959,7 @@ namespace belnofen.rgp30.RGPObject
                 result.Result &= flag;
                 result.Reason = ReasonEnum.InvalidPartsParam;
                 result.IsWarning = false;
-                bool flag2 = resultCallback != null;
-                if (flag2)
+                if (resultCallback != null)
                 {
                     resultCallback(result.Reason, this.UID, new Exception(ex.Message));
                 }
@@ -1068,8 +1009,7 @@ namespace belnofen.rgp30.RGPObject
         {
             // While checks are inhibited, presumably during loading or bulk copying, no ordering
             // is enforced.
-            bool flag = !RGPWorkspace.InhibitCheck;
-            if (flag)
+            if (!RGPWorkspace.InhibitCheck)
             {
                 // Float data types are checked only against the F fields and every other type only
                 // against the D fields, so the unused set may hold stale values without causing
@@ -1083,69 +1023,56 @@ namespace belnofen.rgp30.RGPObject
             // The fields are written directly, with no change notification and no ordering check.
             // A clamp can make two limits equal, such as Max and Min both 255, which only the next
             // CheckLimit or Check then reports.
-            bool flag = this._dataType == RGPGauge.DataTypeEnum.Float;
-            if (flag)
+            if (this._dataType == RGPGauge.DataTypeEnum.Float)
             {
                 // Each limit is clamped into the range of the selected data type, so after a
                 // DataType change the existing limits fit the new type. With U8 selected, a Max of
                 // 10000 becomes 255 and a Min of -5 becomes 0.
-                bool flag2 = (double)this._maxF > this.NativeHL.H;
-                if (flag2)
+                if ((double)this._maxF > this.NativeHL.H)
                 {
                     this._maxF = (float)this.NativeHL.H;
                 }
-                bool flag3 = (double)this._maxF < this.NativeHL.L;
-                if (flag3)
+                if ((double)this._maxF < this.NativeHL.L)
                 {
                     this._maxF = (float)this.NativeHL.L;
                 }
-                bool flag4 = (double)this._minF > this.NativeHL.H;
-                if (flag4)
+                if ((double)this._minF > this.NativeHL.H)
                 {
                     this._minF = (float)this.NativeHL.H;
                 }
-                bool flag5 = (double)this._minF < this.NativeHL.L;
-                if (flag5)
+                if ((double)this._minF < this.NativeHL.L)
                 {
                     this._minF = (float)this.NativeHL.L;
                 }
-                bool flag6 = (double)this._hhF > this.NativeHL.H;
-                if (flag6)
+                if ((double)this._hhF > this.NativeHL.H)
                 {
                     this._hhF = (float)this.NativeHL.H;
                 }
-                bool flag7 = (double)this._hhF < this.NativeHL.L;
-                if (flag7)
+                if ((double)this._hhF < this.NativeHL.L)
                 {
                     this._hhF = (float)this.NativeHL.L;
                 }
-                bool flag8 = (double)this._hF > this.NativeHL.H;
-                if (flag8)
+                if ((double)this._hF > this.NativeHL.H)
                 {
                     this._hF = (float)this.NativeHL.H;
                 }
-                bool flag9 = (double)this._hF < this.NativeHL.L;
-                if (flag9)
+                if ((double)this._hF < this.NativeHL.L)
                 {
                     this._hF = (float)this.NativeHL.L;
                 }
-                bool flag10 = (double)this._lF > this.NativeHL.H;
-                if (flag10)
+                if ((double)this._lF > this.NativeHL.H)
                 {
                     this._lF = (float)this.NativeHL.H;
                 }
-                bool flag11 = (double)this._lF < this.NativeHL.L;
-                if (flag11)
+                if ((double)this._lF < this.NativeHL.L)
                 {
                     this._lF = (float)this.NativeHL.L;
                 }
-                bool flag12 = (double)this._llF > this.NativeHL.H;
-                if (flag12)
+                if ((double)this._llF > this.NativeHL.H)
                 {
                     this._llF = (float)this.NativeHL.H;
                 }
-                bool flag13 = (double)this._llF < this.NativeHL.L;
-                if (flag13)
+                if ((double)this._llF < this.NativeHL.L)
                 {
                     this._llF = (float)this.NativeHL.L;
                 }
@@ -1154,66 +1081,54 @@ namespace belnofen.rgp30.RGPObject
             {
                 // The comparisons go through double, so decimal values are compared after
                 // conversion; the range endpoints are whole numbers that double holds exactly.
-                bool flag14 = (double)this._maxD > this.NativeHL.H;
-                if (flag14)
+                if ((double)this._maxD > this.NativeHL.H)
                 {
                     this._maxD = (decimal)this.NativeHL.H;
                 }
-                bool flag15 = (double)this._maxD < this.NativeHL.L;
-                if (flag15)
+                if ((double)this._maxD < this.NativeHL.L)
                 {
                     this._maxD = (decimal)this.NativeHL.L;
                 }
-                bool flag16 = (double)this._minD > this.NativeHL.H;
-                if (flag16)
+                if ((double)this._minD > this.NativeHL.H)
                 {
                     // Min alone goes through long before decimal here; for every integer type the
                     // upper bound is a whole number, so the stored value is the same as the plain
                     // conversion.
                     this._minD = (decimal)(long)this.NativeHL.H;
                 }
-                bool flag17 = (double)this._minD < this.NativeHL.L;
-                if (flag17)
+                if ((double)this._minD < this.NativeHL.L)
                 {
                     this._minD = (decimal)this.NativeHL.L;
                 }
-                bool flag18 = (double)this._hhD > this.NativeHL.H;
-                if (flag18)
+                if ((double)this._hhD > this.NativeHL.H)
                 {
                     this._hhD = (decimal)this.NativeHL.H;
                 }
-                bool flag19 = (double)this._hhD < this.NativeHL.L;
-                if (flag19)
+                if ((double)this._hhD < this.NativeHL.L)
                 {
                     this._hhD = (decimal)this.NativeHL.L;
                 }
-                bool flag20 = (double)this._hD > this.NativeHL.H;
-                if (flag20)
+                if ((double)this._hD > this.NativeHL.H)
                 {
                     this._hD = (decimal)this.NativeHL.H;
                 }
-                bool flag21 = (double)this._hD < this.NativeHL.L;
-                if (flag21)
+                if ((double)this._hD < this.NativeHL.L)
                 {
                     this._hD = (decimal)this.NativeHL.L;
                 }
-                bool flag22 = (double)this._lD > this.NativeHL.H;
-                if (flag22)
+                if ((double)this._lD > this.NativeHL.H)
                 {
                     this._lD = (decimal)this.NativeHL.H;
                 }
-                bool flag23 = (double)this._lD < this.NativeHL.L;
-                if (flag23)
+                if ((double)this._lD < this.NativeHL.L)
                 {
                     this._lD = (decimal)this.NativeHL.L;
                 }
-                bool flag24 = (double)this._llD > this.NativeHL.H;
-                if (flag24)
+                if ((double)this._llD > this.NativeHL.H)
                 {
                     this._llD = (decimal)this.NativeHL.H;
                 }
-                bool flag25 = (double)this._llD < this.NativeHL.L;
-                if (flag25)
+                if ((double)this._llD < this.NativeHL.L)
                 {
                     this._llD = (decimal)this.NativeHL.L;
                 }
