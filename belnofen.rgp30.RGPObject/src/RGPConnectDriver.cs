@@ -234,10 +234,8 @@ namespace belnofen.rgp30.RGPObject {
                 }
 
             } else {
-                // If the code has no driver information, ToString also resets the stored code to
-                // -1. This writes the field directly, with no notification and no change to
-                // PrevDriverCode.
-                _driverCode = -1;
+                // A code with no driver information (its driver is not installed here) is shown
+                // as n/a and kept, so a save does not lose it.
                 drvName = "n/a";
             }
             return drvName;

@@ -119,9 +119,9 @@ namespace belnofen.rgp30.RGPObject
                 this.ID = src.ID;
 
                 // 処理内容をコピー
-                List<RGPTriggerAction> ta = new List<RGPTriggerAction>(src.TriggerActions);
-                // Only the array is new. Both triggers hold the same action objects, so editing an
-                // action through the copy also changes the source.
+                // Each action is copied by its own type's copy constructor, so editing an action
+                // through the copy leaves the source as it was.
+                List<RGPTriggerAction> ta = new List<RGPTriggerAction>(Array.ConvertAll(src.TriggerActions, a => (RGPTriggerAction)Activator.CreateInstance(a.GetType(), a)));
                 this.TriggerActions = ta.ToArray();
             }
         }

@@ -38,6 +38,10 @@ namespace RGP30.Tests
                     RGPShapeText.DefaultParts(scr, "T1", new Point(10, 300)),
                 };
                 foreach (var x in parts) scr.Children.Add(x.UID, x);
+                // A device whose driver is not installed here is shown as n/a and keeps its code.
+                RGPDevice dev = (RGPDevice)p.Devices.Children.Values[1];
+                dev.Driver.DriverCode = 0x7f0001;
+                Assert.Contains("n/a", dev.ToString());
                 string path = t.File("p.rgp");
                 string msg;
                 bool ok = ws.SaveAsProject(path, out msg);
@@ -49,8 +53,19 @@ namespace RGP30.Tests
                 Assert.Equal(parts.Select(x => x.Name), scr2.Children.Values.Cast<RGPParts>().Select(x => x.Name));
                 Assert.Equal(scr2.UID, scr2.Children.Values[0].PID);
                 Assert.Equal(parts.Select(x => x.Bounds), scr2.Children.Values.Cast<RGPParts>().Select(x => x.Bounds));
+                Assert.Equal(0x7f0001, ((RGPDevice)ws.Project.Devices.Children.Values[1]).Driver.DriverCode);
                 Assert.Equal(0, ws.OpenProject(t.File("none.rgp")));
             }
+        }
+
+        // A copied trigger has its own actions: editing the copy's leaves the source's as it was.
+        [Fact]
+        public void TriggerCopy_HasItsOwnActions()
+        {
+            var src = new OnCycle { TriggerActions = new RGPTriggerAction[] { new TriggerActionChangeScreen { Screen = "A" } } };
+            var copy = new OnCycle(src);
+            ((TriggerActionChangeScreen)copy.TriggerActions[0]).Screen = "B";
+            Assert.Equal("A", ((TriggerActionChangeScreen)src.TriggerActions[0]).Screen);
         }
 
         static List<ReasonEnum> Check(RGPProject p)
