@@ -84,10 +84,10 @@ namespace belnofen.rgp30.SlaveDriver.DeviceList
                 {
                     // An exception from loading the assembly, GetTypes or any constructor skips
                     // the remaining types of that DLL only. The outer loop continues with the next
-                    // file.
+                    // file. Only types that can be made with no arguments are tried.
                     foreach (var type in Assembly.LoadFrom(s).GetTypes())
                     {
-                        if( ! type.IsInterface && ! type.IsAbstract && typeof(CSlaveDriver).IsAssignableFrom(type) )
+                        if( ! type.IsInterface && ! type.IsAbstract && ! type.ContainsGenericParameters && type.GetConstructor(Type.EmptyTypes) != null && typeof(CSlaveDriver).IsAssignableFrom(type) )
                         { 
                             CSlaveDriver     d1;
 
@@ -274,10 +274,13 @@ namespace belnofen.rgp30.SlaveDriver.DeviceList
                     return false;
                 }
 
-                // dev is set before Initialize, and Initialize's result is not checked. If
-                // Initialize throws, dev stays set while the method returns false.
+                // dev is set only after Initialize succeeds, so a failed or throwing Initialize
+                // leaves it unset and the method returns false.
+                if (!temp.DRV_Initialize(GPno, Slaveno, Pages, dm))
+                {
+                    return false;
+                }
                 dev     = temp;
-                dev.DRV_Initialize(GPno, Slaveno, Pages, dm);
             }
             catch(Exception)
             {
