@@ -234,6 +234,12 @@ namespace belnofen.rgp30.designer.Controls
         public void UpdateAllNodes() { this.Initialize(this._ws); }
 
         public void UpdateScreenNodes(RGPScreens screens) {
+            // From the work run by DWait.Execute, the whole update runs on the UI thread, as it
+            // reads the tree's selection and colours.
+            if (this.treeView.InvokeRequired) {
+                this.Invoke(new Action(() => this.UpdateScreenNodes(screens)));
+                return;
+            }
             // The selection is captured before the children are cleared and later restored by
             // object. Only nodes that belong to this screens collection survive the filter.
             var selectedObjects = this.treeView.SelectedNodes.Select(n => screens.GetChildFromName(n.UID)).Where(o => o != null).ToArray();
@@ -241,20 +247,20 @@ namespace belnofen.rgp30.designer.Controls
             ProjectExplorerTreeNode screensNode = this.GetOrCreateNode(screens);
             screensNode.BackColor = Color.Transparent;
             screensNode.ForeColor = Color.Black;
-            // Tree changes are marshalled to the UI thread when this is called from the work run
-            // by DWait.Execute.
+            // The check at the top has already moved a call from DWait.Execute's work to the UI
+            // thread, so the Invoke branch here is not taken.
             if (this.treeView.InvokeRequired) {
                 this.Invoke(new Action(() => {
                     screensNode.Nodes.Clear();
                     // The screens node was just cleared, so GetOrCreateNode cannot find the old
                     // children. Every screen node is rebuilt with its current text, icon and menu.
-                    var v = screens.SortedScreens().AsParallel().Select(s => this.GetOrCreateNode(s)).ToArray();
+                    var v = screens.SortedScreens().AsParallel().AsOrdered().Select(s => this.GetOrCreateNode(s)).ToArray();
                     screensNode.Nodes.AddRange(v);
                 }));
             }
             else {
                 screensNode.Nodes.Clear();
-                var v = screens.SortedScreens().AsParallel().Select(s => this.GetOrCreateNode(s)).ToArray();
+                var v = screens.SortedScreens().AsParallel().AsOrdered().Select(s => this.GetOrCreateNode(s)).ToArray();
                 screensNode.Nodes.AddRange(v);
             }
 
@@ -477,7 +483,8 @@ namespace belnofen.rgp30.designer.Controls
             {
                 if (!RGPWorkspace.BeginCopyScreen()) {
                     RGPWorkspace.IsLoading = false;
-                    DProperty.ShowErrorBox(this, Resources.ERR_COPY_SCR);
+                    // Runs in the work of DWait.Execute, so the box is shown on the UI thread.
+                    this.Invoke(new Action(() => DProperty.ShowErrorBox(this, Resources.ERR_COPY_SCR)));
                     return;
                 }
 
