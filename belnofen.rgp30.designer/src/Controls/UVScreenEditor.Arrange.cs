@@ -372,14 +372,14 @@ namespace belnofen.rgp30.designer.Controls
                 Log.Debug(string.Format("  start do: {0:hh:mm:ss.fff}", DateTime.Now), new object[0]);
                 try
                 {
-                    // Undo applies the stored pre-edit screen directly, then refreshes the backup
-                    // from it.
-                    RGPDSerializer.CopyProperties(screen, this._screen.RGPScreen);
+                    belnofen.rgp30.RGPObject.RGPWorkspace.InhibitCheck = true;
+                    // Undo applies a copy of the stored pre-edit screen, as redo does, then
+                    // refreshes the backup from it.
+                    RGPDSerializer.CopyProperties(RGPDSerializer.DeepCopy<belnofen.rgp30.RGPObject.RGPScreen>(screen), this._screen.RGPScreen);
                     this.ScreenPropertyValueChanged?.Invoke(this, new string[]
                     {
                         this._screen.UID
                     });
-                    belnofen.rgp30.RGPObject.RGPWorkspace.InhibitCheck = true;
                     this._backupProperties[screen.UID] = (belnofen.rgp30.RGPObject.RGPBase)RGPDSerializer.DeepCopy<belnofen.rgp30.RGPObject.RGPScreen>(screen);
                 }
                 finally
